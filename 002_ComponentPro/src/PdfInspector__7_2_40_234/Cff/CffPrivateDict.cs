@@ -1,0 +1,33 @@
+namespace PdfInspector__7_2_40_234.Cff
+{
+    internal class CffPrivateDict : CffDict
+    {
+        private readonly CffFontDict fontDict;
+        private CffSubrsIndex subrs;
+
+        public static CffOperator SubrsOperator { get; private set; }
+
+        static CffPrivateDict()
+        {
+            SubrsOperator = new CffOperator((byte) 19);
+        }
+
+        public CffPrivateDict(CffFontDict fontDict, long offset, int length) : base(fontDict.File, offset, length)
+        {
+            this.fontDict = fontDict;
+        }
+
+        public CffSubrsIndex Subrs
+        {
+            get
+            {
+                if (this.subrs == null)
+                {
+                    this.subrs = new CffSubrsIndex(this.File, this.fontDict.CharstringType, this.Offset + this.GetInt(SubrsOperator));
+                    this.File.ReadTable(this.subrs);
+                }
+                return this.subrs;
+            }
+        }
+    }
+}

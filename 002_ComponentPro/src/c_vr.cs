@@ -1,0 +1,3 @@
+internal class c_vr : c_qx
+{
+}

@@ -1,0 +1,12 @@
+using Foundation;
+
+namespace DorreLia.Views
+{
+    [Register("EBBNSWindowController")]
+    partial class EBBNSWindowController
+    {
+        void ReleaseDesignerOutlets()
+        {
+        }
+    }
+}
