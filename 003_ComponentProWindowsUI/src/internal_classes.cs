@@ -203,5 +203,3 @@ namespace ComponentPro.Windows.UI {   public enum ReadingMode {    AllAtOnce = 0
  }
 namespace ComponentPro.Windows.UI {   public delegate void PdfViewPageElementEventHandler(object sender, PdfViewPageElementEventArgs e);
  }
-namespace ComponentPro.Licensing.PdfViewer {   public enum UltimateLicenseExceptionStatus {    InvalidKey = 0,    InvalidDate = 1,    LicenseExpired = 2,    InvalidVersion = 3,   }
- }
