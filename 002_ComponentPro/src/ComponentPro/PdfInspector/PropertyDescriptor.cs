@@ -1,3 +1,4 @@
+using PropertyState = c_hi;
 namespace ComponentPro.PdfInspector;
 
 /// <summary>
