@@ -2,11 +2,17 @@ using System;
 using System.Windows.Forms;
 using System.IO;
 
-namespace DorreLia
+namespace DorreLia.Utilities
 {
     public class ErrorLog : IDisposable
     {
         public const string HISTORY_TAG = "<HISTORY>";
+
+        public static void RecordError(string pClassName, string pFunctionName, string pReportedError, bool isCriticalError)
+        {
+            using (ErrorLog log = new ErrorLog())
+                log.WriteErrorLog(pClassName, pFunctionName, pReportedError, isCriticalError);
+        }
 
         public void WriteErrorLog(string pClassName, string pFunctionName, string pReportedError, bool isCriticalError)
         {

@@ -276,7 +276,7 @@ namespace DorreLia
 
                     try
                     {
-                        HtmlDocument htmlDocument = new HtmlDocument();
+                        HtmlAgilityPack.HtmlDocument htmlDocument = new HtmlAgilityPack.HtmlDocument();
                         htmlDocument.LoadHtml(webResponse);
                         // This keeps only the text of the body element and drops line breaks and
                         // "/form". If there is no body element, the call throws, and the inner

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using DorreLia.Logic;
 using DorreLia.Models;
+using DorreLia.Service;
 using Newtonsoft.Json;
 
 namespace DorreLia.Services

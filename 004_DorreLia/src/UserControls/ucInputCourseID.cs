@@ -44,7 +44,7 @@ namespace DorreLia.UserControls
             Visible = false;
         }
 
-        private void Start()
+        public void Start()
         {
             if (SystemInformation.HighContrast)
             {

@@ -8,7 +8,6 @@ using DorreLia.Logic;
 using System.Text.RegularExpressions;
 using DorreLia.Service;
 using System.Collections.Generic;
-using DorreLia.Properties;
 using DorreLia.Models;
 using Newtonsoft.Json;
 using DorreLia.Utilities;

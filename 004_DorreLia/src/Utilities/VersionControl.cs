@@ -1,4 +1,3 @@
-using DorreLia.Utilities.BackupAndRecovery;
 using Microsoft.Win32;
 using System;
 

@@ -13,3 +13,10 @@ namespace DorreLia.Utilities.USB
     /// </summary>
     public delegate void UsbStateChangedEventHandler(UsbStateChangedEventArgs e);
 }
+
+namespace DorreLia.Utilities.USB
+{
+    public class UsbStateChangedEventArgs : System.EventArgs
+    {
+    }
+}

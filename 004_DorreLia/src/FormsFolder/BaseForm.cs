@@ -1,0 +1,174 @@
+using DorreLia.Models;
+using DorreLia.Service;
+using DorreLia.Services;
+using DorreLia.UserControls;
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace DorreLia.FormsFolder
+{
+    /// <summary>
+    /// The main window. It runs start-up behind the splash, then shows one screen after another:
+    /// each screen sets its public fields and hides itself, and the handler of that hide opens the
+    /// next step.
+    /// </summary>
+    public class BaseForm : Form
+    {
+        public StartUp StartUpProcess;
+        public ucWelcome Welcome;
+        public ucDownloadExams DownloadExams;
+        public ucSelectExamType SelectExamType;
+        public ucUserInputExam UserInputExam;
+
+        public BaseForm()
+        {
+            Text = "DorreLia";
+            ClientSize = new Size(900, 640);
+            StartPosition = FormStartPosition.CenterScreen;
+            BackColor = Color.White;
+        }
+
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            RunStartUp();
+        }
+
+        /// <summary>
+        /// Loads the settings, runs the start-up checks and opens the first screen, or shows the
+        /// start-up message and closes.
+        /// </summary>
+        public void RunStartUp()
+        {
+            Splash.ShowSplash();
+            using (Graphics graphics = CreateGraphics())
+                SessionSettings.DPISettings = (int)graphics.DpiX;
+            LoadSettings();
+            StartUpProcess = new StartUp();
+            StartUpProcess.StartEBB();
+            Splash.HideSplash();
+
+            if (StartUpProcess.shutdown)
+            {
+                MessageBox.Show(StartUpProcess.messageString, "DorreLia", MessageBoxButtons.OK);
+                Close();
+                return;
+            }
+            ShowWelcome();
+        }
+
+        /// <summary>
+        /// The application settings from Settings\app.enc; the school's settings from the school's
+        /// server in API mode, otherwise from Settings\current.enc.
+        /// </summary>
+        public static void LoadSettings()
+        {
+            new FolderService(false);
+            SessionSettings.AppSettings = new AppSettingsService().OpenApplicationSettingsFile(Application.ProductVersion);
+            new FolderService(SessionSettings.AppSettings.IsApi);
+
+            SchoolSettingsService schoolSettingsService = new SchoolSettingsService();
+            if (SessionSettings.AppSettings.IsApi)
+                GlobalApplicationSettings.InitializationSuccess = schoolSettingsService.SetSchoolSettings();
+            else
+            {
+                schoolSettingsService.OpenCurrentExamSettingsFile();
+                GlobalApplicationSettings.InitializationSuccess = SessionSettings.SchoolSettingInitialized;
+            }
+            new LoadExamService().OpenSettingsFile();
+        }
+
+        private void ShowStep(UserControl step)
+        {
+            Controls.Clear();
+            step.Location = new Point(0, 0);
+            step.Size = ClientSize;
+            Controls.Add(step);
+            step.Visible = true;
+        }
+
+        public void ShowWelcome()
+        {
+            Welcome = new ucWelcome();
+            Welcome.ucEBBShutdownRequest = new Action<bool>(ShutdownRequest);
+            ShowStep(Welcome);
+            Welcome.CorrectSizing();
+            Welcome.StartControl();
+            Welcome.VisibleChanged += WelcomeVisibleChanged;
+        }
+
+        private void ShutdownRequest(bool restart)
+        {
+            Close();
+        }
+
+        private void WelcomeVisibleChanged(object sender, EventArgs e)
+        {
+            if (Welcome.Visible || !Welcome.exited)
+                return;
+            if (Welcome.GoToActivation)
+                Activate();
+            else if (SessionSettings.SchoolSettings.AutoLoadCourseList)
+                ShowDownloadExams();
+            else
+                ShowSelectExamType();
+        }
+
+        /// <summary>
+        /// Asks the activation server for the school code's settings; when it answers with an
+        /// activated copy they are saved, and the welcome screen opens again either way.
+        /// </summary>
+        public new void Activate()
+        {
+            AppSettings activated = new ApiRestCalls().GetActivationPost(SessionSettings.AppSettings.SchoolCode, true);
+            if (activated != null && activated.IsActivated)
+            {
+                new AppSettingsService().SaveApplicationSettingsFile(activated);
+                SessionSettings.AppSettings = activated;
+            }
+            else
+                MessageBox.Show("DorreLia could not be activated.", "DorreLia", MessageBoxButtons.OK);
+            ShowWelcome();
+        }
+
+        public void ShowDownloadExams()
+        {
+            DownloadExams = new ucDownloadExams();
+            ShowStep(DownloadExams);
+            DownloadExams.SetupForm();
+            DownloadExams.SetUsernameFocus();
+            DownloadExams.VisibleChanged += DownloadExamsVisibleChanged;
+        }
+
+        private void DownloadExamsVisibleChanged(object sender, EventArgs e)
+        {
+            if (!DownloadExams.Visible && DownloadExams.exited)
+                ShowSelectExamType();
+        }
+
+        public void ShowSelectExamType()
+        {
+            SelectExamType = new ucSelectExamType();
+            ShowStep(SelectExamType);
+            SelectExamType.InitializeDisplay();
+            SelectExamType.SetDPISize();
+            SelectExamType.VisibleChanged += SelectExamTypeVisibleChanged;
+        }
+
+        private void SelectExamTypeVisibleChanged(object sender, EventArgs e)
+        {
+            if (!SelectExamType.Visible && SelectExamType.exited)
+                ShowUserInputExam(SelectExamType.examType);
+        }
+
+        public void ShowUserInputExam(int examType)
+        {
+            UserInputExam = new ucUserInputExam();
+            UserInputExam.setExamType(examType);
+            ShowStep(UserInputExam);
+            UserInputExam.StartControl();
+            UserInputExam.ResizeControl();
+        }
+    }
+}
