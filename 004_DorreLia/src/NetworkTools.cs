@@ -220,7 +220,7 @@ namespace DorreLia
 
                     // This assumes the URL has no query string yet. Any existing one gets a second
                     // "?" appended.
-                    HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(url + "?r=" + newRND.ToString());
+                    HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(url + (url.Contains("?") ? "&" : "?") + "r=" + newRND.ToString());
 
                     if ((!string.IsNullOrEmpty(username)) && (!string.IsNullOrEmpty(password)))
                     {

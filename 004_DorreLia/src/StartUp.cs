@@ -81,10 +81,10 @@ namespace DorreLia
                         // the download.
                         if (!string.IsNullOrEmpty(SessionSettings.SchoolSettings.HTTPServer + "processes.txt"))
                         {
-                            SessionSettings.KillProcesses = LoadKillProcesses(pNetwork.DownloadProgramsToKill(SessionSettings.SchoolSettings.HTTPServer + "processes.txt", SessionSettings.SchoolSettings.Username, SessionSettings.SchoolSettings.Username));
+                            SessionSettings.KillProcesses = LoadKillProcesses(pNetwork.DownloadProgramsToKill(SessionSettings.SchoolSettings.HTTPServer + "processes.txt", SessionSettings.SchoolSettings.Username, SessionSettings.SchoolSettings.Password));
                         }
                     } else {
-                        string ResponseText = DorreLia.Service.ApiService.ApiGet(SessionSettings.AppSettings.APIUrl + "/api/software/processes");
+                        string ResponseText = DorreLia.Service.ApiService.ApiGet("/api/software/processes");
                         List<string> ProcessList = JsonConvert.DeserializeObject<List<string>>(ResponseText);
                         SessionSettings.KillProcesses = ProcessList;
                     }
@@ -98,7 +98,7 @@ namespace DorreLia
                 if (!SessionSettings.SchoolSettings.AutoLoadCourseList)
                 {
                     //donwload the courses 
-                    pFilesPath.WriteFileClasses(pFilesPath.EBBAppPath + pFilesPath.ClassesFileName, pNetwork.DownloadExams(SessionSettings.SchoolSettings.DownloadExamsURL, SessionSettings.SchoolSettings.Username, SessionSettings.SchoolSettings.Username));
+                    pFilesPath.WriteFileClasses(pFilesPath.EBBAppPath + pFilesPath.ClassesFileName, pNetwork.DownloadExams(SessionSettings.SchoolSettings.DownloadExamsURL, SessionSettings.SchoolSettings.Username, SessionSettings.SchoolSettings.Password));
                 }
 
                 //check to see if the student can run this program

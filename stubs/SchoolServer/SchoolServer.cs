@@ -183,11 +183,9 @@ namespace SchoolServer
         // DownloadExamsURL: the class list when no user is named, else the student's exam records.
         static int Exams(HttpListenerRequest req, out string text)
         {
-            // The program appends "?r=<random>" to a URL that may already hold a query, so a second
-            // "?" separates fields too (the program escapes "?" inside values).
             var q = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
             int at = req.RawUrl.IndexOf('?');
-            foreach (string kv in (at < 0 ? "" : req.RawUrl.Substring(at + 1)).Replace('?', '&').Split('&'))
+            foreach (string kv in (at < 0 ? "" : req.RawUrl.Substring(at + 1)).Split('&'))
             {
                 int eq = kv.IndexOf('=');
                 if (eq > 0) q[Uri.UnescapeDataString(kv.Substring(0, eq))] = Uri.UnescapeDataString(kv.Substring(eq + 1));

@@ -48,7 +48,7 @@ namespace DorreLia.UserControls
             // 32 characters of the constant. For example, passcode " abc " with userId 42 gives
             // "abc42" followed by those 32 characters. A null passcode throws, and so does a
             // constant shorter than 32 characters.
-            DorreLia.Logic.Decryption decryption = new Logic.Decryption(passcode.Trim() + userId + "YOUR_DECRYPTION_SALT_PLACEHOLDER".Substring(0, 32));
+            DorreLia.Logic.Decryption decryption = new Logic.Decryption(passcode.Trim() + userId + "EXAM_FILE_SALT_PLACEHOLDER_32CHR".Substring(0, 32));
             string base64toconvert = decryption.DecryptTextFromFile(filename);
             // If the decrypted text is not valid base64, this throws a FormatException, which is
             // not caught here.
