@@ -135,8 +135,8 @@ namespace DorreLia.FormsFolder
         public void ShowDownloadExams()
         {
             DownloadExams = new ucDownloadExams();
-            ShowStep(DownloadExams);
             DownloadExams.SetupForm();
+            ShowStep(DownloadExams);
             DownloadExams.SetUsernameFocus();
             DownloadExams.VisibleChanged += DownloadExamsVisibleChanged;
         }

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using DorreLia.Logic;
 using DorreLia.Models;
+using DorreLia.Service;
 
 namespace DorreLia.Services
 {

@@ -5,6 +5,7 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using DorreLia.Models;
 using Newtonsoft.Json.Linq;
+using DorreLia.Service;
 
 namespace DorreLia.Services
 {

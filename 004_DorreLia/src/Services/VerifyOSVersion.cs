@@ -1,4 +1,5 @@
 using DorreLia.Models;
+using DorreLia.Service;
 
 namespace DorreLia.Services
 {
