@@ -47,7 +47,7 @@ internal class PdfCatalog : c_fa {
     /// </summary>
     public c_sg FindDestination(c_ih name) {
         if (Names != null && Names.Dests != null) {
-            return Names.Dests.c_9cb6e3f9<c_sg>(name.ToString(), c_hk.DestinationConverter);
+            return Names.Dests.c_9cb6e3f9<c_sg>(name.ToString(), c_hk.get_DestinationConverter());
         }
 
         return null;
@@ -59,7 +59,7 @@ internal class PdfCatalog : c_fa {
     /// </summary>
     public c_sg FindDestination(c_if name) {
         if (Dests != null) {
-            return Dests.c_d94be03d<c_sg>(name.Value, c_hk.DestinationConverter);
+            return Dests.c_d94be03d<c_sg>(name.get_Value(), c_hk.get_DestinationConverter());
         }
 
         return null;

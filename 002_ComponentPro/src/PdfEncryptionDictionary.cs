@@ -40,7 +40,7 @@ internal abstract class PdfEncryptionDictionary : c_fa {
         var algorithmField = new c_hh();
         algorithmField.Name = "V";
         // V defaults to 0 and Length to 40 bits when absent.
-        algorithm = c_3b47f1bf(algorithmField, new c_ig(document, 0), c_hk.PdfRealConverter);
+        algorithm = c_3b47f1bf(algorithmField, new c_ig(document, 0), c_hk.get_PdfRealConverter());
         var lengthField = new c_hh();
         lengthField.Name = "Length";
         length = c_3b47f1bf(lengthField, new c_ie(document, 40));
@@ -131,7 +131,7 @@ internal abstract class PdfEncryptionDictionary : c_fa {
     /// is filled from the given dictionary before it is returned.
     /// </summary>
     public static PdfEncryptionDictionary Create(c_ip document, c_id dictionary) {
-        var filterName = dictionary.c_d94be03d<c_if>("Filter").Value;
+        var filterName = dictionary.c_d94be03d<c_if>("Filter").get_Value();
 
         switch (filterName) {
         case "Standard":

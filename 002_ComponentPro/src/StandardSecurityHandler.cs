@@ -17,7 +17,7 @@ internal class StandardSecurityHandler : PdfEncryptionDictionary {
         var revisionField = new c_hh();
         revisionField.Name = "R";
         revisionField.IsRequired = true;
-        revision = c_c97d065a<c_ig>(revisionField, c_hk.PdfRealConverter);
+        revision = c_c97d065a<c_ig>(revisionField, c_hk.get_PdfRealConverter());
         var ownerField = new c_hh();
         ownerField.Name = "O";
         ownerField.IsRequired = true;
@@ -61,15 +61,15 @@ internal class StandardSecurityHandler : PdfEncryptionDictionary {
         if (encryptionKey == null) {
             // Only the first element of the document ID enters the key. Without an ID, that part
             // is left out.
-            var firstId = documentId == null ? null : documentId.c_d94be03d<c_ih>(0).Value;
+            var firstId = documentId == null ? null : documentId.c_d94be03d<c_ih>(0).get_Value();
 
             encryptionKey = ComputeEncryptionKey(
                 null,
                 firstId,
-                Length.Value,
-                (int)Revision.Value,
-                Owner.Value,
-                Permissions.Value,
+                Length.get_Value(),
+                (int)Revision.get_Value(),
+                Owner.get_Value(),
+                Permissions.get_Value(),
                 false);
         }
     }

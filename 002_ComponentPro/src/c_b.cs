@@ -59,10 +59,11 @@ internal struct c_b
 	}
 
 	/// <summary>Appends a translation.</summary>
-	public void c_20a02c5e(double offsetX, double offsetY)
+	public c_b c_20a02c5e(double offsetX, double offsetY)
 	{
 		dx += offsetX;
 		dy += offsetY;
+		return this;
 	}
 
 	/// <summary>Appends a scale about the point (centerX, centerY).</summary>

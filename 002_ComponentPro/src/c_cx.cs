@@ -3,7 +3,7 @@ using System;
 /// <summary>
 /// A colour (alpha, red, green, blue bytes) made from the components of a colour space.
 /// </summary>
-internal class c_cx
+internal struct c_cx
 {
 	private readonly byte a;
 	private readonly byte r;

@@ -203,9 +203,9 @@ internal class c_fa
     /// </summary>
     private void RegisterProperty(c_hc property)
     {
-        if (property.get_Descriptor().get_IsMultipleProperties())
+        if (property.Descriptor.IsMultipleProperties)
         {
-            foreach (string name in property.get_Descriptor().get_Name().Split('|'))
+            foreach (string name in property.Descriptor.Name.Split('|'))
             {
                 RegisterProperty(name, property);
             }
@@ -213,6 +213,6 @@ internal class c_fa
             return;
         }
 
-        RegisterProperty(property.get_Descriptor().get_Name(), property);
+        RegisterProperty(property.Descriptor.Name, property);
     }
 }

@@ -8,28 +8,16 @@ internal class c_gx
 
 	private c_kv type;
 
-	[System.Runtime.CompilerServices.SpecialName]
-	public int get_Id()
+	public int Id
 	{
-		return id;
+		get { return id; }
+		set { id = value; }
 	}
 
-	[System.Runtime.CompilerServices.SpecialName]
-	public void set_Id(int value)
+	public c_kv Type
 	{
-		id = value;
-	}
-
-	[System.Runtime.CompilerServices.SpecialName]
-	public c_kv get_Type()
-	{
-		return type;
-	}
-
-	[System.Runtime.CompilerServices.SpecialName]
-	public void set_Type(c_kv value)
-	{
-		type = value;
+		get { return type; }
+		set { type = value; }
 	}
 
 	/// <summary>
@@ -38,8 +26,8 @@ internal class c_gx
 	public override int GetHashCode()
 	{
 		int hash = 17;
-		hash = hash * 23 + get_Id().GetHashCode();
-		return hash * 23 + ((object)get_Type()).GetHashCode();
+		hash = hash * 23 + Id.GetHashCode();
+		return hash * 23 + ((object)Type).GetHashCode();
 	}
 
 	public override bool Equals(object obj)
@@ -49,9 +37,9 @@ internal class c_gx
 		{
 			return false;
 		}
-		if (get_Id() == other.get_Id())
+		if (Id == other.Id)
 		{
-			return get_Type() == other.get_Type();
+			return Type == other.Type;
 		}
 		return false;
 	}

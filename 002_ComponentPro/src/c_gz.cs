@@ -222,7 +222,7 @@ internal static partial class c_gz
 	/// higher indices. An empty sequence gives null. Count and ElementAt walk the sequence unless
 	/// it is an IList.
 	/// </summary>
-	public static TItem c_9cb6e3f9<TItem, TKey>(IEnumerable<TItem> items, TKey key, c_er<TItem, TKey> compare) where TItem : class
+	public static TItem c_9cb6e3f9<TItem, TKey>(this IEnumerable<TItem> items, TKey key, c_er<TItem, TKey> compare) where TItem : class
 	{
 		if (items.Count() == 0)
 		{
@@ -231,7 +231,7 @@ internal static partial class c_gz
 		return SearchRange(items, 0, items.Count() - 1, key, compare);
 	}
 
-	public static Point c_a0be4d8c(Rect rect)
+	public static Point c_a0be4d8c(this Rect rect)
 	{
 		return new Point((rect.Right + rect.Left) / 2.0, (rect.Bottom + rect.Top) / 2.0);
 	}

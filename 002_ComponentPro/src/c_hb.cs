@@ -9,8 +9,8 @@ internal static class c_hb
 	/// </summary>
 	public static c_b c_5f449b61(c_b matrix, c_tj textState)
 	{
-		double width = (double)textState.get_Width();
-		double advance = (width * textState.get_FontSize() + textState.get_CharSpacing() + textState.get_WordSpacing()) * (textState.get_HorizontalScaling() / 100.0);
+		double width = (double)textState.Width;
+		double advance = (width * textState.FontSize + textState.CharSpacing + textState.WordSpacing) * (textState.HorizontalScaling / 100.0);
 		return new c_b(1.0, 0.0, 0.0, 1.0, advance, 0.0) * matrix;
 	}
 

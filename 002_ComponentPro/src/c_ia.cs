@@ -67,6 +67,35 @@ internal class c_ia : c_fa, IEnumerable<object>
 		return c_fc.c_0d1f6a2e<T>(get_ContentManager(), items[index], converter);
 	}
 
+	/// <summary>The items as numbers (dash arrays); items that are not numbers give 0.</summary>
+	public double[] c_7af62614()
+	{
+		double[] result = new double[items.Count];
+		for (int i = 0; i < result.Length; i++)
+		{
+			c_ed085ef9(i, out result[i]);
+		}
+		return result;
+	}
+
+	/// <summary>The six numbers [a b c d e f] as a matrix.</summary>
+	public c_b c_eae4930a()
+	{
+		double[] m = c_7af62614();
+		return m.Length < 6 ? c_b.Identity : new c_b(m[0], m[1], m[2], m[3], m[4], m[5]);
+	}
+
+	/// <summary>Fills the array with the values read (a CMap operand list).</summary>
+	public void c_19c1ef09(object[] values)
+	{
+		items.Clear();
+		if (values != null)
+		{
+			items.AddRange(values);
+		}
+		set_IsLoaded(true);
+	}
+
 	/// <summary>The four numbers of a rectangle array [x1 y1 x2 y2], normalised.</summary>
 	public Rect c_6a8144d3()
 	{

@@ -76,6 +76,20 @@ internal class c_id : c_fa
 		return c_fc.c_0d1f6a2e<T>(get_ContentManager(), value, converter);
 	}
 
+	/// <summary>Fills the dictionary from a list of name, value pairs (a CMap operand list).</summary>
+	public void c_19c1ef09(object[] values)
+	{
+		for (int i = 0; values != null && i + 1 < values.Length; i += 2)
+		{
+			c_if key = values[i] as c_if;
+			if (key != null)
+			{
+				items[key.get_Value()] = values[i + 1];
+			}
+		}
+		set_IsLoaded(true);
+	}
+
 	public override void c_19c1ef09(c_sj obj)
 	{
 		c_id source = obj.get_Value() as c_id;

@@ -38,6 +38,22 @@ internal class c_ih : c_fa
 		set_IsLoaded(true);
 	}
 
+	/// <summary>The bytes read as UTF-16BE text (ToUnicode CMap values).</summary>
+	public string c_5c670f95()
+	{
+		return value == null ? string.Empty : System.Text.Encoding.BigEndianUnicode.GetString(value, 0, value.Length & ~1);
+	}
+
+	/// <summary>Adds one to the last byte (the next value of a bfrange).</summary>
+	public void c_4c070c15()
+	{
+		if (value != null && value.Length > 0)
+		{
+			value = (byte[])value.Clone();
+			value[value.Length - 1]++;
+		}
+	}
+
 	public override string ToString()
 	{
 		return c_ih.c_4ac5b0d3(value);

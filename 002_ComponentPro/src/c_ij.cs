@@ -80,7 +80,7 @@ internal class c_ij
 
 	public c_iq get_ResourcesManager()
 	{
-		return reader.get_ResourceManager();
+		return reader.ResourceManager;
 	}
 
 	public c_ij(c_ip reader, ComponentPro.Drawing.Rect rect)
@@ -363,13 +363,13 @@ internal class c_ij
 	public void c_ee2564c1(c_qu value)
 	{
 		get_GraphicsState().set_StrokeColorSpace(value);
-		get_GraphicsState().set_StrokeBrush(value.get_DefaultBrush());
+		get_GraphicsState().set_StrokeBrush(value.DefaultBrush);
 	}
 
 	public void c_c7510396(c_qu value)
 	{
 		get_GraphicsState().set_ColorSpace(value);
-		get_GraphicsState().set_Brush(value.get_DefaultBrush());
+		get_GraphicsState().set_Brush(value.DefaultBrush);
 	}
 
 	public void c_7b439fc1(c_ff value)
@@ -421,7 +421,7 @@ internal class c_ij
 	public c_xb c_3d0fba43(c_ym image)
 	{
 		c_xb imageSource = new c_xb();
-		imageSource.set_ImageSourceKey(reader.get_ResourceManager().c_239ee924(image));
+		imageSource.set_ImageSourceKey(reader.ResourceManager.c_239ee924(image));
 		imageSource.set_TransformMatrix(get_GraphicsState().get_Ctm());
 		if (image.get_ImageMask().get_Value())
 		{
@@ -434,7 +434,7 @@ internal class c_ij
 	public c_xb c_779ddcee(c_kq inlineImage)
 	{
 		c_xb imageSource = new c_xb();
-		imageSource.set_ImageSourceKey(reader.get_ResourceManager().c_71e1d2d8(inlineImage));
+		imageSource.set_ImageSourceKey(reader.ResourceManager.c_71e1d2d8(inlineImage));
 		imageSource.set_TransformMatrix(get_GraphicsState().get_Ctm());
 		return imageSource;
 	}
@@ -547,7 +547,7 @@ internal class c_ij
 			throw new System.InvalidOperationException("Already in text mode.");
 		}
 		get_TextState().set_IsInTextMode(true);
-		c_b identity = c_b.get_Identity();
+		c_b identity = c_b.Identity;
 		get_TextState().set_TextLineMatrix(identity);
 		get_TextState().set_TextMatrix(identity);
 	}
@@ -586,7 +586,7 @@ internal class c_ij
 		{
 			// String entries show glyphs. Any other entry is read as a number and shifts the text
 			// matrix.
-			c_ih o = value.get_Item(i) as c_ih;
+			c_ih o = value[i] as c_ih;
 			if (o != null)
 			{
 				textRun.get_Glyphs().c_a21b74b3(font.c_534957a3(this, o));
@@ -605,10 +605,9 @@ internal class c_ij
 	/// </summary>
 	public c_b c_edecc83f(bool rise)
 	{
-		c_b translateMatrix = default(c_b);
-		translateMatrix.set_M11(get_TextState().get_FontSize() * (get_TextState().get_HorizontalScaling() / 100.0));
-		translateMatrix.set_M22((rise ? get_TextState().get_FontSize() : (0.0 - get_TextState().get_FontSize())));
-		translateMatrix.set_OffsetY((rise ? get_TextState().get_Rise() : (get_TextState().get_FontSize() + get_TextState().get_Rise())));
+		c_b translateMatrix = new c_b(get_TextState().get_FontSize() * (get_TextState().get_HorizontalScaling() / 100.0), 0, 0,
+			(rise ? get_TextState().get_FontSize() : (0.0 - get_TextState().get_FontSize())), 0,
+			(rise ? get_TextState().get_Rise() : (get_TextState().get_FontSize() + get_TextState().get_Rise())));
 		return translateMatrix * get_TextState().get_TextMatrix() * get_GraphicsState().get_Ctm();
 	}
 

@@ -34,13 +34,13 @@ internal class c_ip
 	{
 		get
 		{
-			if (this.crossReferenceStream != null && this.crossReferenceStream.Root != null)
+			if (this.crossReferenceStream != null && this.crossReferenceStream.get_Root() != null)
 			{
-				return this.crossReferenceStream.Root;
+				return this.crossReferenceStream.get_Root();
 			}
 			if (this.trailer != null)
 			{
-				return this.trailer.Root;
+				return this.trailer.get_Root();
 			}
 			return null;
 		}
@@ -91,17 +91,17 @@ internal class c_ip
 		this.documentId = null;
 		if (this.crossReferenceStream != null)
 		{
-			this.encrypt = this.crossReferenceStream.Encrypt;
-			this.documentId = this.crossReferenceStream.ID;
+			this.encrypt = this.crossReferenceStream.get_Encrypt();
+			this.documentId = this.crossReferenceStream.get_ID();
 		}
 		if (this.trailer != null)
 		{
-			this.encrypt = (this.encrypt ?? this.trailer.Encrypt);
-			this.documentId = (this.documentId ?? this.trailer.ID);
+			this.encrypt = (this.encrypt ?? this.trailer.get_Encrypt());
+			this.documentId = (this.documentId ?? this.trailer.get_ID());
 		}
 		if (this.encrypt != null)
 		{
-			if (this.encrypt.Algorithm.Value > 2.0)
+			if (this.encrypt.get_Algorithm().get_Value() > 2.0)
 			{
 				throw new NotSupportedException("Encryption method is not supported.");
 			}
@@ -130,7 +130,7 @@ internal class c_ip
 	{
 		if (this.Encrypt != null)
 		{
-			return this.Encrypt.c_19d0fbca(owner.ObjectNumber, owner.GenerationNumber, input);
+			return this.Encrypt.c_19d0fbca(owner.get_ObjectNumber(), owner.get_GenerationNumber(), input);
 		}
 		return input;
 	}
@@ -139,7 +139,7 @@ internal class c_ip
 	{
 		if (this.Encrypt != null)
 		{
-			return this.Encrypt.c_bde1ce30(owner.ObjectNumber, owner.GenerationNumber, input);
+			return this.Encrypt.c_bde1ce30(owner.get_ObjectNumber(), owner.get_GenerationNumber(), input);
 		}
 		return input;
 	}
@@ -147,8 +147,8 @@ internal class c_ip
 	public byte[] c_580935f7(c_hz reference)
 	{
 		c_sj entry = this.LoadObject(reference, true);
-		c_ic streamObject = (c_ic)entry.Value;
-		return streamObject.Data;
+		c_ic streamObject = (c_ic)entry.get_Value();
+		return streamObject.get_Data();
 	}
 
 	public byte[] c_ca8e5717(c_hz reference)
@@ -181,7 +181,7 @@ internal class c_ip
 		if (!this.objectCache.TryGetValue(reference, out entry))
 		{
 			entry = this.LoadObject(reference, flag);
-			c_ic streamObject = entry.Value as c_ic;
+			c_ic streamObject = entry.get_Value() as c_ic;
 			if (streamObject == null)
 			{
 				this.objectCache[reference] = entry;
@@ -192,23 +192,23 @@ internal class c_ip
 
 	public void c_82f183b<T>(T target) where T : c_fa
 	{
-		if (target.IsLoaded || target.Reference == null)
+		if (target.get_IsLoaded() || target.get_Reference() == null)
 		{
 			return;
 		}
-		c_sj entry = this.c_d5123d2b(target.Reference);
+		c_sj entry = this.c_d5123d2b(target.get_Reference());
 		target.c_19c1ef09(entry);
 	}
 
 	public T c_9e18b7cb<T>(c_hz reference) where T : class
 	{
 		c_sj entry = this.c_d5123d2b(reference);
-		return entry.Value as T;
+		return entry.get_Value() as T;
 	}
 
 	public IList<c_wo> c_22b503b3()
 	{
-		this.CollectPages(this.DocumentCatalog.Pages.Reference);
+		this.CollectPages(this.DocumentCatalog.Pages.get_Reference());
 		return this.pages;
 	}
 
@@ -243,13 +243,13 @@ internal class c_ip
 		{
 			return;
 		}
-		string value = type.Value;
+		string value = type.get_Value();
 		if (value == "Pages")
 		{
 			c_rt node = new c_rt(this);
 			node.c_19c1ef09(entry);
-			node.Parent = parent;
-			foreach (c_hz child in node.Children)
+			node.set_Parent(parent);
+			foreach (c_hz child in node.get_Children())
 			{
 				this.CollectPages(child, node, visited);
 			}

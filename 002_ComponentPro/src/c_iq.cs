@@ -57,13 +57,13 @@ internal class c_iq
 
 	public c_gx c_239ee924(c_ym resource)
 	{
-		c_hz reference = resource.Reference;
+		c_hz reference = resource.get_Reference();
 		c_gx result;
 		if (!this.keysByReference.TryGetValue(reference, out result))
 		{
 			result = new c_gx
 			{
-				Id = reference.ObjectNumber,
+				Id = reference.get_ObjectNumber(),
 				Type = c_kv.a
 			};
 			this.pendingResources[result] = resource;
@@ -80,9 +80,9 @@ internal class c_iq
 		{
 			return result;
 		}
-		byte[] bytes = this.document.c_580935f7(content.Reference);
-		c_sh resources = (content.Resources == null) ? defaultResources : content.Resources;
-		c_in contentParser = new c_in(this.document, bytes, content.Clip, resources);
+		byte[] bytes = this.document.c_580935f7(content.get_Reference());
+		c_sh resources = (content.get_Resources() == null) ? defaultResources : content.get_Resources();
+		c_in contentParser = new c_in(this.document, bytes, content.get_Clip(), resources);
 		result = contentParser.c_7670712d();
 		this.contentCache[content] = result;
 		return result;
@@ -95,7 +95,7 @@ internal class c_iq
 		{
 			throw new NotSupportedException();
 		}
-		byte[] array = this.document.c_ca8e5717(resource.Reference);
+		byte[] array = this.document.c_ca8e5717(resource.get_Reference());
 		if (array != null)
 		{
 			return resource.c_57270df7(array);
@@ -110,7 +110,7 @@ internal class c_iq
 		{
 			throw new NotSupportedException();
 		}
-		byte[] array = this.document.c_ca8e5717(resource.Reference);
+		byte[] array = this.document.c_ca8e5717(resource.get_Reference());
 		if (array != null)
 		{
 			return resource.c_cdfdf162(array, context);

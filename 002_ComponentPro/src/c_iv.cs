@@ -14,11 +14,11 @@ internal static partial class c_iv {
     ///   The unicode char.
     /// </returns>
     public static char c_69ae23d3(c_if b) {
-        if (b == null || b.Value == null) {
+        if (b == null || b.get_Value() == null) {
             return '\0';
         }
 
-        return c_69ae23d3(b.Value);
+        return c_69ae23d3(b.get_Value());
     }
 
 	/// <summary>
@@ -29,7 +29,7 @@ internal static partial class c_iv {
     ///   <c>true</c> if the glyph name is known; otherwise, <c>false</c>.
     /// </returns>
     public static bool c_decc38bb(c_if b) {
-        return s_glyphNameMap.ContainsKey(b.Value);
+        return s_glyphNameMap.ContainsKey(b.get_Value());
     }
 
 	/// <summary>

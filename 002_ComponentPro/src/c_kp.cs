@@ -47,6 +47,16 @@ internal class c_kp : IComparable<c_kp>
 		return new c_kp(code.value + 1, code.bytes.Length);
 	}
 
+	public static bool operator <(c_kp left, c_kp right)
+	{
+		return left.CompareTo(right) < 0;
+	}
+
+	public static bool operator >(c_kp left, c_kp right)
+	{
+		return left.CompareTo(right) > 0;
+	}
+
 	public int CompareTo(c_kp other)
 	{
 		return other == null ? 1 : value != other.value ? value.CompareTo(other.value) : bytes.Length.CompareTo(other.bytes.Length);

@@ -10,8 +10,8 @@ internal class c_ro : c_fa
 	{
 		c_hh descriptor = new c_hh ();
 
-		descriptor.set_Name ("S");
-		descriptor.set_IsRequired (true);
+		descriptor.Name = "S";
+		descriptor.IsRequired = true;
 
 		type = this.c_3b47f1bf <c_if> (descriptor);
 	}

@@ -1,23 +1,17 @@
+/// <summary>
+/// The catalog's Names dictionary; Dests is the name tree of named destinations.
+/// </summary>
 internal class c_rr : c_fa
 {
 	private readonly c_he<c_rs> dests;
 
-	public c_rr (c_ip context) : base (context)
+	public c_rr(c_ip contentManager) : base(contentManager)
 	{
-		c_hh descriptor = new c_hh ();
-		descriptor.set_Name ("Dests");
-
-		// The Dests entry holds the root node of a name tree.
-		dests = this.c_289ccf4d <c_rs> (descriptor);
+		dests = this.c_289ccf4d<c_rs>(new c_hh("Dests"));
 	}
 
-	public c_rs get_Dests ()
+	public c_rs Dests
 	{
-		return dests.c_68a4ba03 ();
-	}
-
-	public void set_Dests (c_rs value)
-	{
-		dests.c_68a4bc57 (value);
+		get { return dests.c_68a4ba03(); }
 	}
 }

@@ -5,19 +5,19 @@ internal class c_rs : c_fa {
     public c_rs (c_ip context) : base (context) {
         c_hh kidsDescriptor = new c_hh ();
 
-        kidsDescriptor.set_Name ("Kids");
+        kidsDescriptor.Name = "Kids";
 
         child = this.c_289ccf4d<c_ia> (kidsDescriptor);
 
         c_hh namesDescriptor = new c_hh ();
 
-        namesDescriptor.set_Name ("Names");
+        namesDescriptor.Name = "Names";
 
         names = this.c_289ccf4d<c_ia> (namesDescriptor);
 
         c_hh limitsDescriptor = new c_hh ();
 
-        limitsDescriptor.set_Name ("Limits");
+        limitsDescriptor.Name = "Limits";
 
         limits = this.c_289ccf4d<c_ia> (limitsDescriptor);
     }

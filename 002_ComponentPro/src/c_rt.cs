@@ -6,48 +6,48 @@ internal class c_rt : c_fa {
     public c_rt (c_ip context) : base (context) {
         c_hh parentDescriptor = new c_hh ();
 
-        parentDescriptor.set_Name ("Parent");
-        parentDescriptor.set_IsRequired (true);
-        parentDescriptor.set_State (c_hi.b);
+        parentDescriptor.Name = "Parent";
+        parentDescriptor.IsRequired = true;
+        parentDescriptor.State = c_hi.b;
 
         parent = this.c_289ccf4d<c_rt> (parentDescriptor);
 
         c_hh kidsDescriptor = new c_hh ();
 
-        kidsDescriptor.set_Name ("Kids");
-        kidsDescriptor.set_IsRequired (true);
-        kidsDescriptor.set_State (c_hi.d);
+        kidsDescriptor.Name = "Kids";
+        kidsDescriptor.IsRequired = true;
+        kidsDescriptor.State = c_hi.d;
 
         kids = this.c_289ccf4d<c_ia> (kidsDescriptor);
 
         c_hh countDescriptor = new c_hh ();
 
-        countDescriptor.set_Name ("Count");
-        countDescriptor.set_IsRequired (true);
+        countDescriptor.Name = "Count";
+        countDescriptor.IsRequired = true;
 
         count = this.c_3b47f1bf<c_ie> (countDescriptor);
 
         c_hh resourcesDescriptor = new c_hh ();
 
-        resourcesDescriptor.set_Name ("Resources");
-        resourcesDescriptor.set_IsRequired (true);
+        resourcesDescriptor.Name = "Resources";
+        resourcesDescriptor.IsRequired = true;
         // Marked inheritable; get_Resources resolves a missing value from ancestors.
-        resourcesDescriptor.set_IsInheritable (true);
+        resourcesDescriptor.IsInheritable = true;
 
         resources = this.c_77d66aad <c_sh> (resourcesDescriptor, c_hk.get_PdfDictionaryToPdfObjectConverter ());
 
         c_hh mediaBoxDescriptor = new c_hh ();
 
-        mediaBoxDescriptor.set_Name ("MediaBox");
-        mediaBoxDescriptor.set_IsRequired (true);
-        mediaBoxDescriptor.set_IsInheritable (true);
+        mediaBoxDescriptor.Name = "MediaBox";
+        mediaBoxDescriptor.IsRequired = true;
+        mediaBoxDescriptor.IsInheritable = true;
 
         mediaBox = this.c_289ccf4d<c_ia> (mediaBoxDescriptor);
 
         c_hh cropBoxDescriptor = new c_hh ();
 
-        cropBoxDescriptor.set_Name ("CropBox");
-        cropBoxDescriptor.set_IsInheritable (true);
+        cropBoxDescriptor.Name = "CropBox";
+        cropBoxDescriptor.IsInheritable = true;
 
         cropBox = this.c_289ccf4d<c_ia> (cropBoxDescriptor);
     }

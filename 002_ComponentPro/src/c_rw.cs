@@ -6,8 +6,8 @@ internal class c_rw : c_fa
     public c_rw(c_ip manager) : base(manager)
     {
         c_hh rectProperty = new c_hh();
-        rectProperty.set_Name("Rect");
-        rectProperty.set_IsRequired(true);
+        rectProperty.Name = "Rect";
+        rectProperty.IsRequired = true;
         rect = this.c_289ccf4d<c_ia>(rectProperty);
     }
 

@@ -1,21 +1,5 @@
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using c_3;
-using c_b;
-using ComponentPro.Globalization;
-using ComponentPro.IO;
-using ComponentPro.IO.Decoders;
-using ComponentPro.Pdf;
-using ComponentPro.Pdf.Images.Decoders;
-using ComponentPro.Pdf.Info;
-using ComponentPro.Pdf.Tools;
-using ComponentPro.Pdf.Tools.Shading;
-using ComponentPro.Resources;
-using ComponentPro.Util.Drawing;
-using ComponentPro.Util.Logging;
-using ComponentPro.Util.Security;
-using c_6 = ComponentPro.Pdf.c_p;
-using Point=System.Drawing.Point;
 
 /// <summary>
 /// Each field binds one entry of a PDF graphics state parameter dictionary. The key strings must
@@ -31,7 +15,7 @@ internal class c_sb : c_fa
 		this.lineWidth = this.c_c97d065a<c_ig>(new c_hh
 		{
 			Name = "LW"
-		}, c_hk.PdfRealConverter);
+		}, c_hk.get_PdfRealConverter());
 		this.lineCap = this.c_3b47f1bf<c_ie>(new c_hh
 		{
 			Name = "LC"
@@ -43,7 +27,7 @@ internal class c_sb : c_fa
 		this.miterLimit = this.c_c97d065a<c_ig>(new c_hh
 		{
 			Name = "ML"
-		}, c_hk.PdfRealConverter);
+		}, c_hk.get_PdfRealConverter());
 		this.dashPattern = this.c_3b47f1bf<c_ia>(new c_hh
 		{
 			Name = "D"
@@ -75,11 +59,11 @@ internal class c_sb : c_fa
 		this.strokeAlpha = this.c_c97d065a<c_ig>(new c_hh
 		{
 			Name = "CA"
-		}, c_hk.PdfRealConverter);
+		}, c_hk.get_PdfRealConverter());
 		this.alpha = this.c_c97d065a<c_ig>(new c_hh
 		{
 			Name = "ca"
-		}, c_hk.PdfRealConverter);
+		}, c_hk.get_PdfRealConverter());
 		this.alphaSource = this.c_3b47f1bf<c_ib>(new c_hh
 		{
 			Name = "AIS"

@@ -1,17 +1,4 @@
 using System.Collections.Generic;
-using c_3;
-using c_9;
-using c_b;
-using ComponentPro.Globalization;
-using ComponentPro.IO;
-using ComponentPro.IO.Decoders;
-using ComponentPro.Pdf;
-using ComponentPro.Pdf.Tools;
-using ComponentPro.Pdf.Tools.Language;
-using ComponentPro.Properties;
-using ComponentPro.Resources;
-using ComponentPro.Util.Logging;
-using ComponentPro.Util.Security;
 
 internal class c_sd : c_fa, c_ht
 {
@@ -89,9 +76,9 @@ internal class c_sd : c_fa, c_ht
 	/// </summary>
 	public void c_19c1ef09(c_if name)
 	{
-		this.namedEncoding = c_iw.c_51c52d7f(name.Value);
+		this.namedEncoding = c_iw.c_51c52d7f(name.get_Value());
 		this.glyphNames = this.namedEncoding.c_727903b3();
-		base.IsLoaded = true;
+		set_IsLoaded(true);
 	}
 
 	/// <summary>
@@ -100,7 +87,7 @@ internal class c_sd : c_fa, c_ht
 	/// </summary>
 	public override void c_19c1ef09(c_sj source)
 	{
-		c_if name = source.Value as c_if;
+		c_if name = source.get_Value() as c_if;
 		if (name != null)
 		{
 			this.c_19c1ef09(name);
@@ -117,12 +104,12 @@ internal class c_sd : c_fa, c_ht
 		// A number sets the current code, and each name takes that code and then advances it. For
 		// example, [32 /space /exclam] maps 32 to space and 33 to exclam.
 		int code = 0;
-		for (int j = 0; j < this.Differences.Count; j++)
+		for (int j = 0; j < this.Differences.get_Count(); j++)
 		{
 			object item = this.Differences[j];
 			if (item is c_ie)
 			{
-				code = (byte)((c_ie)item).Value;
+				code = (byte)((c_ie)item).get_Value();
 			}
 			else if (item is c_if)
 			{
@@ -130,7 +117,7 @@ internal class c_sd : c_fa, c_ht
 				if (code < 256)
 				{
 					c_if glyphName = (c_if)item;
-					this.glyphNames[code] = glyphName.Value;
+					this.glyphNames[code] = glyphName.get_Value();
 				}
 				code++;
 			}
@@ -148,7 +135,7 @@ internal class c_sd : c_fa, c_ht
 		}
 		if (this.BaseEncoding != null)
 		{
-			this.glyphNames = c_iw.c_51c52d7f(this.BaseEncoding.Value).c_727903b3();
+			this.glyphNames = c_iw.c_51c52d7f(this.BaseEncoding.get_Value()).c_727903b3();
 		}
 		// StandardEncoding is used only when neither a base encoding nor an earlier named load
 		// supplied a table.

@@ -1,21 +1,4 @@
 using System.Collections.Generic;
-using System.Drawing;
-using System.Drawing.Drawing2D;
-using c_0;
-using c_7;
-using c_b;
-using c_c;
-using ComponentPro.Collections;
-using ComponentPro.Diagnostics;
-using ComponentPro.Kernel.Exceptions;
-using ComponentPro.Pdf;
-using ComponentPro.Pdf.Tools;
-using ComponentPro.Pdf.Tools.Language;
-using ComponentPro.Resources;
-using ComponentPro.Util.Drawing;
-using ComponentPro.Util.Logging;
-using ComponentPro.Util.Parsing;
-using Point=System.Drawing.Point;
 
 internal abstract class c_se : c_fa
 {
@@ -24,7 +7,7 @@ internal abstract class c_se : c_fa
 		this.toUnicode = this.c_c97d065a<c_vw>(new c_hh
 		{
 			Name = "ToUnicode"
-		}, c_hk.CMapStreamConverter);
+		}, c_hk.get_CMapStreamConverter());
 		// The outline cache is per font instance and keyed by character id.
 		this.outlineCache = new Dictionary<c_kp, c_o>();
 	}
@@ -46,7 +29,7 @@ internal abstract class c_se : c_fa
 	{
 		get
 		{
-			return base.ContentManager.FontsManager;
+			return base.get_ContentManager().FontsManager;
 		}
 	}
 
@@ -73,7 +56,7 @@ internal abstract class c_se : c_fa
 	{
 		c_se font;
 		c_if subtype = dictionary.c_d94be03d<c_if>("Subtype");
-		string value = subtype.Value;
+		string value = subtype.get_Value();
 		switch (value)
 		{
 			case Type0Name:
@@ -129,13 +112,13 @@ internal abstract class c_se : c_fa
 
 	protected virtual IEnumerable<c_tj> c_93ee4f91(c_ih text)
 	{
-		if (text == null || text.Value == null)
+		if (text == null || text.get_Value() == null)
 		{
 			yield break;
 		}
 		if (this.Mapping != null)
 		{
-			foreach (c_e<string, c_kp> entry in this.Mapping.c_8777654b(text.Value))
+			foreach (c_e<string, c_kp> entry in this.Mapping.c_8777654b(text.get_Value()))
 			{
 				yield return new c_tj
 				{
@@ -148,7 +131,7 @@ internal abstract class c_se : c_fa
 		{
 			// Without a mapping, each byte is its own character id. Its Unicode text is that byte
 			// as a char, so 0x41 becomes "A".
-			foreach (byte code in text.Value)
+			foreach (byte code in text.get_Value())
 			{
 				yield return new c_tj
 				{
@@ -179,30 +162,30 @@ internal abstract class c_se : c_fa
 
 	protected virtual void c_8e2a57a3(c_ij state, c_tj glyph)
 	{
-		glyph.FontId = base.Reference.ObjectNumber;
-		glyph.FontSize = state.TextState.FontSize;
-		glyph.CharSpacing = state.TextState.CharSpacing;
+		glyph.FontId = base.get_Reference().get_ObjectNumber();
+		glyph.FontSize = state.get_TextState().get_FontSize();
+		glyph.CharSpacing = state.get_TextState().get_CharSpacing();
 		bool isSpace = glyph.IsSpace;
 		if (isSpace)
 		{
-			glyph.WordSpacing = state.TextState.WordSpacing;
+			glyph.WordSpacing = state.get_TextState().get_WordSpacing();
 		}
 		else
 		{
 			glyph.WordSpacing = 0.0;
 		}
-		glyph.Rise = state.TextState.Rise;
-		glyph.Fill = state.GraphicsState.c_ca8b047e();
-		glyph.Stroke = state.GraphicsState.c_52f36a03();
-		glyph.HorizontalScaling = state.TextState.HorizontalScaling;
-		c_hs renderingMode = state.TextState.RenderingMode;
+		glyph.Rise = state.get_TextState().get_Rise();
+		glyph.Fill = state.get_GraphicsState().c_ca8b047e();
+		glyph.Stroke = state.get_GraphicsState().c_52f36a03();
+		glyph.HorizontalScaling = state.get_TextState().get_HorizontalScaling();
+		c_hs renderingMode = state.get_TextState().get_RenderingMode();
 		// Modes a, e, c and g fill, and modes c, g, b and f stroke. Modes c and g do both, and any
 		// other mode does neither.
 		bool isFilled = renderingMode == c_hs.a || renderingMode == c_hs.e || renderingMode == c_hs.c || renderingMode == c_hs.g;
 		glyph.IsFilled = isFilled;
 		bool isStroked = renderingMode == c_hs.c || renderingMode == c_hs.g || renderingMode == c_hs.b || renderingMode == c_hs.f;
 		glyph.IsStroked = isStroked;
-		glyph.StrokeThickness = state.GraphicsState.LineWidth;
+		glyph.StrokeThickness = state.get_GraphicsState().get_LineWidth();
 		// The flag is true only for c_wm, which the factory creates for Type3 fonts.
 		glyph.TransformMatrix = state.c_edecc83f(this is c_wm);
 		this.c_edf0f790(glyph);
@@ -218,7 +201,7 @@ internal abstract class c_se : c_fa
 	{
 		if (this.Mapping == null)
 		{
-			glyph.ToUnicode = ((char)glyph.CharId.IntValue).ToString();
+			glyph.ToUnicode = ((char)glyph.CharId.get_IntValue()).ToString();
 			return;
 		}
 		glyph.ToUnicode = this.Mapping.c_8777654b(glyph.CharId);

@@ -149,7 +149,7 @@ internal class c_st
 		return ReadObject(reader, manager, token);
 	}
 
-	private static object ReadObject(c_su reader, c_ip manager, c_ee token)
+	internal static object ReadObject(c_su reader, c_ip manager, c_ee token)
 	{
 		switch (token)
 		{

@@ -5,8 +5,8 @@ internal class c_vk : c_ro
 	public c_vk (c_ip context) : base (context)
 	{
 		c_hh descriptor = new c_hh ();
-		descriptor.set_Name ("D");
-		descriptor.set_IsRequired (true);
+		descriptor.Name = "D";
+		descriptor.IsRequired = true;
 
 		// The required D entry is read through the destination converter.
 		destination = this.c_c97d065a <c_sg> (descriptor, c_hk.get_DestinationConverter ());

@@ -4,8 +4,8 @@ internal class c_vu : c_ro
     public c_vu(c_ip manager) : base(manager)
     {
         c_hh uriProperty = new c_hh();
-        uriProperty.set_Name("URI");
-        uriProperty.set_IsRequired(true);
+        uriProperty.Name = "URI";
+        uriProperty.IsRequired = true;
         uri = this.c_3b47f1bf<c_ih>(uriProperty);
     }
 

@@ -6,10 +6,10 @@ internal class c_vv : c_rw
     public c_vv(c_ip manager) : base(manager)
     {
         c_hh actionProperty = new c_hh();
-        actionProperty.set_Name("A");
+        actionProperty.Name = "A";
         action = this.c_77d66aad<c_ro>(actionProperty, c_hk.get_ActionConverter());
         c_hh destinationProperty = new c_hh();
-        destinationProperty.set_Name("Dest");
+        destinationProperty.Name = "Dest";
         destination = this.c_77d66aad<c_sg>(destinationProperty, c_hk.get_DestinationConverter());
     }
 

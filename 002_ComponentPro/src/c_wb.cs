@@ -4,7 +4,7 @@ internal class c_wb : c_qu
     public c_wb(c_ip manager) : base(manager)
     {
         c_hh profileProperty = new c_hh();
-        profileProperty.set_Name("Profile");
+        profileProperty.Name = "Profile";
         profile = this.c_289ccf4d<c_wc>(profileProperty);
     }
 

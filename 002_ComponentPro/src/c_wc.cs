@@ -5,8 +5,8 @@ internal class c_wc : c_rq
     public c_wc(c_ip manager) : base(manager)
     {
         c_hh nProperty = new c_hh();
-        nProperty.set_Name("N");
-        nProperty.set_IsRequired(true);
+        nProperty.Name = "N";
+        nProperty.IsRequired = true;
         n = this.c_3b47f1bf<c_ie>(nProperty);
     }
 

@@ -18,25 +18,25 @@ internal class c_we : c_rq
             new System.Collections.Generic.Dictionary
                 <int, c_wn>();
         c_hh indexProperty = new c_hh();
-        indexProperty.set_Name("Index");
+        indexProperty.Name = "Index";
         index = this.c_289ccf4d<c_ia>(indexProperty);
         c_hh wProperty = new c_hh();
-        wProperty.set_Name("W");
+        wProperty.Name = "W";
         w = this.c_289ccf4d<c_ia>(wProperty);
         c_hh sizeProperty = new c_hh();
-        sizeProperty.set_Name("Size");
+        sizeProperty.Name = "Size";
         size = this.c_3b47f1bf<c_ie>(sizeProperty);
         c_hh prevProperty = new c_hh();
-        prevProperty.set_Name("Prev");
+        prevProperty.Name = "Prev";
         prev = this.c_3b47f1bf<c_ie>(prevProperty);
         c_hh rootProperty = new c_hh();
-        rootProperty.set_Name("Root");
+        rootProperty.Name = "Root";
         root = this.c_289ccf4d<c_rz>(rootProperty);
         c_hh idProperty = new c_hh();
-        idProperty.set_Name("ID");
+        idProperty.Name = "ID";
         id = this.c_289ccf4d<c_ia>(idProperty);
         c_hh encryptProperty = new c_hh();
-        encryptProperty.set_Name("Encrypt");
+        encryptProperty.Name = "Encrypt";
         encrypt = this.c_77d66aad<c_sa>(encryptProperty, c_hk.get_EncryptConverter());
     }
 

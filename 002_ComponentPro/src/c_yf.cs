@@ -14,11 +14,11 @@ internal class c_yf : c_vb
 
     protected override object c_ab7efa77(System.Type type, c_ip manager, c_if name)
     {
-        return manager.get_DocumentCatalog().c_68bac595(name);
+        return manager.DocumentCatalog.c_68bac595(name);
     }
 
     protected override object c_91ab9007(System.Type type, c_ip manager, c_ih text)
     {
-        return manager.get_DocumentCatalog().c_68bac595(text);
+        return manager.DocumentCatalog.c_68bac595(text);
     }
 }

@@ -1,10 +1,5 @@
 using ComponentPro.Documents.Annotations;
 using ComponentPro.Drawing;
-using ComponentPro.PdfReader.ContentModel;
-using ComponentPro.PdfReader.ContentModel.DocumentBuilders;
-using ComponentPro.PdfReader.ContentModel.DocumentBuilders.Annotations;
-using ComponentPro.PdfReader.Documents;
-using ComponentPro.PdfReader.Documents.Objects;
 
 namespace ComponentPro.Documents
 {
@@ -15,10 +10,10 @@ namespace ComponentPro.Documents
 	{
 		private readonly PdfViewDocument _document;
 		private int _pageNo;
-		private ContentBlockList _content;
-		private Annotations.AnnotationList _annotations;
+		private c_ks _content;
+		private c_kr _annotations;
 		private Rect _cropBox;
-		private TransformMatrix _transformMatrix;
+		private c_b _transformMatrix;
 		private Size _size;
 		private Rect _boundingRect;
 		/// <summary>
@@ -63,7 +58,7 @@ namespace ComponentPro.Documents
 		/// <summary>
 		/// Gets model objects on this page.
 		/// </summary>
-		internal ContentBlockList Content
+		internal c_ks Content
 		{
 			get { return _content; }
 			set { _content = value; }
@@ -71,7 +66,7 @@ namespace ComponentPro.Documents
 		/// <summary>
 		/// Gets collection of page's annotations.
 		/// </summary>
-		internal Annotations.AnnotationList Annotations
+		internal c_kr Annotations
 		{
 			get { return _annotations; }
 			set { _annotations = value; }
@@ -87,7 +82,7 @@ namespace ComponentPro.Documents
 		/// <summary>
 		/// Gets transform matrix applied to all elements of page.
 		/// </summary>
-		internal TransformMatrix TransformMatrix
+		internal c_b TransformMatrix
 		{
 			get { return _transformMatrix; }
 			set { _transformMatrix = value; }
@@ -111,12 +106,12 @@ namespace ComponentPro.Documents
 		/// <summary>
 		/// Applies transformation matrix.
 		/// </summary>
-		internal void ApplyTransformMatrix()
+		internal void c_2bb04278()
 		{
 			// A collection that has not been loaded yet is skipped.
 			if (Content != null)
 			{
-				foreach (ContentBlock contentBlock in Content)
+				foreach (c_ti contentBlock in Content)
 				{
 					contentBlock.ApplyTransformMatrix(TransformMatrix);
 				}
@@ -146,7 +141,7 @@ namespace ComponentPro.Documents
 					{
 						// LoadPage is expected to set Content; if Content stays null, the next
 						// call loads again.
-						_document.FormatProvider.LoadPage(this);
+						_document.FormatProvider.LoadContent(this);
 					}
 				}
 			}

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using ComponentPro.Drawing;
-using ComponentPro.IO;
 using System.Text;
 using System;
 

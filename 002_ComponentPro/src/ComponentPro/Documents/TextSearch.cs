@@ -32,7 +32,7 @@ namespace ComponentPro.Documents
         /// <param name="searchStrings">Array of strings to search.</param>
         /// <param name="options">Search options that affect search results.</param>
         /// <returns>Returns the result, a given SearchStringPosition</returns>
-        public SearchResult FindNextOccurrence(string[] searchStrings, TextSearchOptions options)
+        public SearchResult FindNext(string[] searchStrings, TextSearchOptions options)
         {
             ResetCurrentSearch(searchStrings, options, true);
             SearchResult occurence;
@@ -67,7 +67,7 @@ namespace ComponentPro.Documents
         /// <param name="searchStrings">Array of strings to search.</param>
         /// <param name="options">Search options that affect search results.</param>
         /// <returns>Returns the result, a given SearchStringPosition</returns>
-        public SearchResult FindPreviousOccurrence(string[] searchStrings, TextSearchOptions options)
+        public SearchResult FindPrevious(string[] searchStrings, TextSearchOptions options)
         {
             ResetCurrentSearch(searchStrings, options, false);
             SearchResult occurence;

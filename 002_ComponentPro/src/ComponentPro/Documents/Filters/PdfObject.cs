@@ -57,7 +57,7 @@ namespace ComponentPro.Documents.Filters
 
             c_qu colorSpace = get_Dictionary().c_d94be03d<c_qu>("ColorSpace", c_hk.get_ColorSpaceConverter());
 
-            return colorSpace.get_Type();
+            return colorSpace.Type;
         }
 
         #endregion

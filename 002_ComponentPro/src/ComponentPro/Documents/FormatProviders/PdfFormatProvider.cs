@@ -62,12 +62,12 @@ namespace ComponentPro.Documents.FormatProviders
         /// </summary>
         internal c_kq GetImageStream(c_xb sourceImage)
         {
-            if (sourceImage.StencilColor != null)
+            if (sourceImage.get_StencilColor() != null)
             {
-                return GetStencilImageStream(sourceImage.ImageSourceKey, sourceImage.StencilColor.Value);
+                return GetStencilImageStream(sourceImage.get_ImageSourceKey(), sourceImage.get_StencilColor().Value);
             }
 
-            return GetImageStream(sourceImage.ImageSourceKey);
+            return GetImageStream(sourceImage.get_ImageSourceKey());
         }
 
         internal PdfViewPage GetViewPage(c_wo pdfPage)
@@ -82,13 +82,13 @@ namespace ComponentPro.Documents.FormatProviders
 
             var pdfPage = GetPdfPage(viewPage);
             var form = new c_wz();
-            form.Clip = c_en.c_6e1768f9(viewPage.CropBox);
-            form.Content = GetContent(pdfPage);
+            form.set_Clip(c_en.c_6e1768f9(viewPage.CropBox));
+            form.set_Content(GetContent(pdfPage));
 
             c_b transformMatrix = c_b.Identity;
             var crop = viewPage.CropBox;
             transformMatrix.c_20a02c5e(-crop.X, -viewPage.CropBox.Y);
-            form.TransformMatrix = transformMatrix;
+            form.set_TransformMatrix(transformMatrix);
 
             viewPage.Content = new c_ks();
             viewPage.Content.c_feeb8e1d(form);
@@ -122,10 +122,10 @@ namespace ComponentPro.Documents.FormatProviders
 
             if (page.Annots != null)
             {
-                var count = page.Annots.Count;
+                var count = page.Annots.get_Count();
                 for (var j = 0; j < count; j++)
                 {
-                    var annotation = page.Annots.c_d94be03d<c_rw>(j, c_hk.AnnotConverter);
+                    var annotation = page.Annots.c_d94be03d<c_rw>(j, c_hk.get_AnnotConverter());
                     if (annotation == null)
                         continue;
 
@@ -149,7 +149,7 @@ namespace ComponentPro.Documents.FormatProviders
             c_ks contentElements = new c_ks();
             if (pdfPage.Contents == null)
                 return contentElements;
-            c_in d = new c_in(contentManager, pdfPage.Contents.Data, pdfPage.Clip, pdfPage.Resources);
+            c_in d = new c_in(contentManager, pdfPage.Contents.get_Data(), pdfPage.Clip, pdfPage.Resources);
 
             foreach (c_ti item in d.c_7670712d())
             {
@@ -185,7 +185,7 @@ namespace ComponentPro.Documents.FormatProviders
                     pdfPageArray[pageNo - 1] = pdfPage;
                     viewPageArray[pageNo - 1] = viewPage;
                     this.viewPagesByPdfPage[pdfPage] = viewPage;
-                    if (settings.ReadingMode == ReadingMode.All)
+                    if (settings.ReadingMode == ReadingMode.AllAtOnce)
                         LoadContent(viewPage);
                 }
             }

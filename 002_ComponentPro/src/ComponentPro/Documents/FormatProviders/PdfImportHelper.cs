@@ -5,7 +5,6 @@ using ComponentPro.Documents.Annotations;
 using ComponentPro.Documents.FormatProviders;
 using ComponentPro.Drawing;
 using ComponentPro.Documents.Navigation;
-using ComponentPro.Documents.Objects;
 
 namespace ComponentPro.Documents.FormatProviders
 {
@@ -34,7 +33,7 @@ namespace ComponentPro.Documents.FormatProviders
 
             if (text != null)
             {
-                foreach (var item in text.Glyphs)
+                foreach (var item in text.get_Glyphs())
                 {
                     FlipGlyph(item);
                 }
@@ -49,7 +48,7 @@ namespace ComponentPro.Documents.FormatProviders
             var viewPage = new PdfViewPage(document);
 
             viewPage.CropBox = pdfPage.CropBox.c_6a8144d3();
-            var rotage = (pdfPage.Rotate == null) ? 0 : pdfPage.Rotate.Value % 360;
+            var rotage = (pdfPage.Rotate == null) ? 0 : pdfPage.Rotate.get_Value() % 360;
             SetPageBounds(viewPage, viewPage.CropBox.Width, viewPage.CropBox.Height, rotage);
             return viewPage;
         }
@@ -66,7 +65,7 @@ namespace ComponentPro.Documents.FormatProviders
             }
 
             if (result != null)
-                result.Rect = pdfAnnotation.Rect.c_6a8144d3();
+                result.Rect = pdfAnnotation.get_Rect().c_6a8144d3();
 
             return result;
         }
@@ -78,9 +77,9 @@ namespace ComponentPro.Documents.FormatProviders
         /// </summary>
         private static void FlipImage(c_xb image)
         {
-            var originalMatrix = image.TransformMatrix;
+            var originalMatrix = image.get_TransformMatrix();
             originalMatrix.c_2d7cad2d(1, -1, 0, 1);
-            image.TransformMatrix = originalMatrix;
+            image.set_TransformMatrix(originalMatrix);
         }
 
         /// <summary>
@@ -88,7 +87,7 @@ namespace ComponentPro.Documents.FormatProviders
         /// </summary>
         private static void FlipForm(c_wz form)
         {
-            foreach (var item in form.Content)
+            foreach (var item in form.get_Content())
             {
                 FlipElement(item);
             }
@@ -160,7 +159,7 @@ namespace ComponentPro.Documents.FormatProviders
             var uriAction = new UriAction();
             try
             {
-                uriAction.Uri = new Uri(pdfAction.Uri.ToString(), UriKind.RelativeOrAbsolute);
+                uriAction.Uri = new Uri(pdfAction.get_Uri().ToString(), UriKind.RelativeOrAbsolute);
             }
             catch { }
             return uriAction;
@@ -169,7 +168,7 @@ namespace ComponentPro.Documents.FormatProviders
         private static GoToAction CreateGoToAction(c_vk pdfAction, PdfFormatProvider provider)
         {
             var goToAction = new GoToAction();
-            goToAction.Destination = CreateDestination(pdfAction.Destination, provider);
+            goToAction.Destination = CreateDestination(pdfAction.get_Destination(), provider);
             return goToAction;
         }
 
@@ -205,13 +204,13 @@ namespace ComponentPro.Documents.FormatProviders
         private static Link CreateLink(c_vv pdfLink, PdfFormatProvider provider)
         {
             var link = new Link();
-            if (pdfLink.Action != null)
+            if (pdfLink.get_Action() != null)
             {
-                link.Action = CreateAction(pdfLink.Action, provider);
+                link.Action = CreateAction(pdfLink.get_Action(), provider);
             }
-            else if (pdfLink.Destination != null)
+            else if (pdfLink.get_Destination() != null)
             {
-                link.Destination = CreateDestination(pdfLink.Destination, provider);
+                link.Destination = CreateDestination(pdfLink.get_Destination(), provider);
             }
             return link;
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using ComponentPro.Imaging;
 
 namespace ComponentPro.Documents.Filters.Predictor
 {
