@@ -69,7 +69,7 @@ internal struct c_b
 	/// <summary>Appends a scale about the point (centerX, centerY).</summary>
 	public void c_2d7cad2d(double scaleX, double scaleY, double centerX, double centerY)
 	{
-		this = this * new c_b(scaleX, 0, 0, scaleY, centerX - scaleX * centerX, centerY - scaleY * centerY);
+		this = new c_b(scaleX, 0, 0, scaleY, centerX, centerY) * this;
 	}
 
 	/// <summary>Appends a rotation by the angle in degrees about the point (centerX, centerY).</summary>

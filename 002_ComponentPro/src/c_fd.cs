@@ -25,7 +25,8 @@ internal class c_fd
 			for (int code = 0; code < 256; code++)
 			{
 				string name = encoding != null ? encoding.c_ad5a03b3((byte)code) : c_iw.StandardEncoding.c_727903b3()[code];
-				char c = name == null ? '\0' : c_iv.c_69ae23d3(name);
+				// names neither in the glyph list nor of the uniXXXX / uXXXX forms have no text
+				char c = name == null || !(c_iv.c_decc38bb(name) || name.StartsWith("u")) ? '\0' : c_iv.c_69ae23d3(name);
 				if (c != '\0')
 				{
 					fallback.c_c0e66d54(new c_kp((byte)code), c.ToString());
