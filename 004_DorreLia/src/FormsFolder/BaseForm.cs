@@ -55,6 +55,7 @@ namespace DorreLia.FormsFolder
                 Close();
                 return;
             }
+            GlobalApplicationSettings.IsExamRecovery = StartUpProcess.recoveryExamsAvailable;
             ShowWelcome();
         }
 
