@@ -7,8 +7,8 @@ namespace DorreLia.Utilities
 {
     /// <summary>
     /// Reads and writes registry values. With encrypted set, values are stored encrypted with the
-    /// exam id as pass phrase. A missing value reads as "ERROR", one that does not decrypt as
-    /// "UNABLE TO DECRYPT".
+    /// exam id as pass phrase. A missing value reads as "ERROR" (logged when recordMissing is
+    /// set), one that does not decrypt as "UNABLE TO DECRYPT".
     /// </summary>
     public class WindowsRegistry
     {
@@ -26,7 +26,7 @@ namespace DorreLia.Utilities
 
         public string ReadRegistry(RegistryKey hive, string subKey, string name, bool encrypted)
         {
-            return ReadRegistry(hive, subKey, name, encrypted, true);
+            return ReadRegistry(hive, subKey, name, encrypted, false);
         }
 
         public string ReadRegistry(RegistryKey hive, string subKey, string name, bool encrypted, bool recordMissing)

@@ -21,6 +21,8 @@ namespace DorreLia.Tests.Program
             var recovery = new Recovery();
             var offered = recovery.getListOfRecoverExams().Select(e => e.GetEBBExamID).ToList();
 
+            Registry.CurrentUser.DeleteSubKeyTree(@"Software\VeltaDor Data\Exams\" + open.GetEBBExamID);
+            Registry.CurrentUser.DeleteSubKeyTree(@"Software\VeltaDor Data\Exams\" + unreadable.GetEBBExamID);
             Assert.True(recovery.isExamsToRecover);
             Assert.Contains(open.GetEBBExamID, offered);
             Assert.DoesNotContain(unreadable.GetEBBExamID, offered);
