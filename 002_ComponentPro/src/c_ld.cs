@@ -88,9 +88,22 @@ internal class c_ld
 			{
 				foreach (c_tj glyph in run.get_Glyphs())
 				{
-					if (!string.IsNullOrEmpty(glyph.ToUnicode))
+					if (string.IsNullOrEmpty(glyph.ToUnicode))
 					{
-						glyphs.Add(glyph);
+						continue;
+					}
+					// a ligature ("fi") gives one character per letter, each a part of its box
+					int count = glyph.ToUnicode.Length;
+					for (int i = 0; i < count; i++)
+					{
+						c_tj part = count == 1 ? glyph : glyph.c_d24ac227();
+						if (count > 1)
+						{
+							Rect box = glyph.BoundingRect;
+							part.ToUnicode = glyph.ToUnicode[i].ToString();
+							part.BoundingRect = new Rect(box.X + box.Width * i / count, box.Y, box.Width / count, box.Height);
+						}
+						glyphs.Add(part);
 					}
 				}
 			}

@@ -30,6 +30,8 @@ internal class c_rx : c_fa
         if (stream.get_Data() != null)
         {
             data.AddRange((System.Collections.Generic.IEnumerable<byte>) stream.get_Data());
+            // parts of a content array are read as one stream, a line break between them
+            data.Add((byte)'\n');
         }
 
         set_IsLoaded(true);

@@ -60,7 +60,7 @@ internal abstract class c_su : c_ck
 	{
 		get
 		{
-			return this.aom >= this.aon;
+			return this.aom - (long)this.bufferedCount >= this.aon;
 		}
 	}
 
@@ -232,11 +232,8 @@ internal abstract class c_su : c_ck
 
 	protected void c_c7097385()
 	{
-		if (!this.EndOfFile)
-		{
-			this.c_a4c3c241();
-			this.c_a4c3c241();
-			this.bufferedCount = 2;
-		}
+		this.bufferedCount = 2;
+		this.c_a4c3c241();
+		this.c_a4c3c241();
 	}
 }

@@ -23,7 +23,7 @@ internal class c_wn : c_rq
 		int count;
 		stream.get_Dictionary().c_1f5be4ff("N", out count);
 		stream.get_Dictionary().c_1f5be4ff("First", out first);
-		c_wr reader = new c_wr(data);
+		c_wt reader = new c_wt(new System.IO.MemoryStream(data));
 		for (int i = 0; i < count; i++)
 		{
 			int number, offset;
@@ -42,7 +42,7 @@ internal class c_wn : c_rq
 		{
 			return null;
 		}
-		c_wr reader = new c_wr(data);
+		c_wt reader = new c_wt(new System.IO.MemoryStream(data));
 		reader.c_8ae6c17e(first + header[(int)index].Value, System.IO.SeekOrigin.Begin);
 		c_sj entry = new c_sj();
 		entry.set_ObjectNumber(header[(int)index].Key);
