@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using ComponentPro.Drawing;
+using ComponentPro.PdfInspector;
 
 /// <summary>
 /// A path geometry: its figures, fill rule and the matrix its points are given through.
@@ -26,7 +27,7 @@ internal class c_en
 	{
 		foreach (c_em figure in figures)
 		{
-			if (figure.get_Segments().Count > 0)
+			if (figure.Segments.Count > 0)
 			{
 				return false;
 			}
@@ -39,15 +40,15 @@ internal class c_en
 	{
 		c_en geometry = new c_en();
 		c_em figure = new c_em();
-		figure.set_StartPoint(new Point(rect.Left, rect.Top));
+		figure.StartPoint = new Point(rect.Left, rect.Top);
 		foreach (Point p in new Point[] { new Point(rect.Right, rect.Top), new Point(rect.Right, rect.Bottom), new Point(rect.Left, rect.Bottom) })
 		{
 			c_qo line = new c_qo();
 			line.set_Point(p);
-			figure.get_Segments().Add(line);
+			figure.Segments.Add(line);
 		}
-		figure.set_IsClosed(true);
-		figure.set_IsFilled(true);
+		figure.IsClosed = true;
+		figure.IsFilled = true;
 		geometry.figures.Add(figure);
 		return geometry;
 	}
@@ -59,7 +60,7 @@ internal class c_en
 		copy.transformMatrix = transformMatrix;
 		foreach (c_em figure in figures)
 		{
-			copy.figures.Add(figure.c_d24ac227());
+			copy.figures.Add(figure.Clone());
 		}
 		return copy;
 	}
@@ -70,10 +71,10 @@ internal class c_en
 		double minX = double.MaxValue, minY = double.MaxValue, maxX = double.MinValue, maxY = double.MinValue;
 		foreach (c_em figure in figures)
 		{
-			List<Point> points = new List<Point> { figure.get_StartPoint() };
-			foreach (c_ek segment in figure.get_Segments())
+			List<Point> points = new List<Point> { figure.StartPoint };
+			foreach (c_ek segment in figure.Segments)
 			{
-				points.AddRange(segment.c_5c1a9f0e());
+				points.AddRange(Points(segment));
 			}
 			foreach (Point p in points)
 			{
@@ -85,5 +86,26 @@ internal class c_en
 			}
 		}
 		return minX > maxX ? Rect.Empty : new Rect(minX, minY, maxX - minX, maxY - minY);
+	}
+
+	/// <summary>The points that define a segment (a curve by its control points).</summary>
+	private static IEnumerable<Point> Points(c_ek segment)
+	{
+		if (segment is c_qo)
+		{
+			return new[] { ((c_qo)segment).get_Point() };
+		}
+		if (segment is c_qn)
+		{
+			c_qn curve = (c_qn)segment;
+			return new[] { curve.Point1, curve.Point2, curve.Point3 };
+		}
+		if (segment is _VTPathLineSegment)
+		{
+			_VTPathLineSegment line = (_VTPathLineSegment)segment;
+			return new[] { line.Point1, line.Point2 };
+		}
+		_VTPathMoveSegment move = segment as _VTPathMoveSegment;
+		return move == null ? new Point[0] : new[] { move.Point };
 	}
 }

@@ -181,13 +181,13 @@ internal class c_ij
 	{
 		// A figure with no segments is dropped, so repeated moves don't leave empty figures in the
 		// geometry.
-		if (get_CurrentPathFigure() != null && get_CurrentPathFigure().get_Segments().Count == 0)
+		if (get_CurrentPathFigure() != null && get_CurrentPathFigure().Segments.Count == 0)
 		{
 			get_CurrentPathGeometry().get_Figures().Remove(get_CurrentPathFigure());
 		}
 		set_CurrentPathFigure(new c_em());
 		set_CurrentPoint(new ComponentPro.Drawing.Point(x, y));
-		get_CurrentPathFigure().set_StartPoint(get_CurrentPoint());
+		get_CurrentPathFigure().StartPoint = get_CurrentPoint();
 		get_CurrentPathGeometry().get_Figures().Add(get_CurrentPathFigure());
 	}
 
@@ -198,7 +198,7 @@ internal class c_ij
 	public void c_60684e62(double x, double y)
 	{
 		set_CurrentPoint(new ComponentPro.Drawing.Point(x, y));
-		System.Collections.Generic.List<c_ek> segs = get_CurrentPathFigure().get_Segments();
+		System.Collections.Generic.List<c_ek> segs = get_CurrentPathFigure().Segments;
 		c_qo lineSegment = new c_qo();
 		lineSegment.set_Point(get_CurrentPoint());
 		segs.Add(lineSegment);
@@ -207,11 +207,11 @@ internal class c_ij
 	public void c_2e03cfd3(double x1, double y1, double x2, double y2, double x3, double y3)
 	{
 		c_qn cubicBezierSegment = new c_qn();
-		cubicBezierSegment.set_Point1(new ComponentPro.Drawing.Point(x1, y1));
-		cubicBezierSegment.set_Point2(new ComponentPro.Drawing.Point(x2, y2));
-		cubicBezierSegment.set_Point3(new ComponentPro.Drawing.Point(x3, y3));
-		get_CurrentPathFigure().get_Segments().Add(cubicBezierSegment);
-		set_CurrentPoint(cubicBezierSegment.get_Point3());
+		cubicBezierSegment.Point1 = new ComponentPro.Drawing.Point(x1, y1);
+		cubicBezierSegment.Point2 = new ComponentPro.Drawing.Point(x2, y2);
+		cubicBezierSegment.Point3 = new ComponentPro.Drawing.Point(x3, y3);
+		get_CurrentPathFigure().Segments.Add(cubicBezierSegment);
+		set_CurrentPoint(cubicBezierSegment.Point3);
 	}
 
 	/// <summary>
@@ -220,11 +220,11 @@ internal class c_ij
 	public void c_857bbbff(double x2, double y2, double x3, double y3)
 	{
 		c_qn ys = new c_qn();
-		ys.set_Point1(get_CurrentPoint());
-		ys.set_Point2(new ComponentPro.Drawing.Point(x2, y2));
-		ys.set_Point3(new ComponentPro.Drawing.Point(x3, y3));
-		get_CurrentPathFigure().get_Segments().Add(ys);
-		set_CurrentPoint(ys.get_Point3());
+		ys.Point1 = get_CurrentPoint();
+		ys.Point2 = new ComponentPro.Drawing.Point(x2, y2);
+		ys.Point3 = new ComponentPro.Drawing.Point(x3, y3);
+		get_CurrentPathFigure().Segments.Add(ys);
+		set_CurrentPoint(ys.Point3);
 	}
 
 	/// <summary>
@@ -233,11 +233,11 @@ internal class c_ij
 	public void c_857bbcbd(double x1, double y1, double x3, double y3)
 	{
 		c_qn v = new c_qn();
-		v.set_Point1(new ComponentPro.Drawing.Point(x1, y1));
-		v.set_Point2(new ComponentPro.Drawing.Point(x3, y3));
-		v.set_Point3(new ComponentPro.Drawing.Point(x3, y3));
-		get_CurrentPathFigure().get_Segments().Add(v);
-		set_CurrentPoint(v.get_Point3());
+		v.Point1 = new ComponentPro.Drawing.Point(x1, y1);
+		v.Point2 = new ComponentPro.Drawing.Point(x3, y3);
+		v.Point3 = new ComponentPro.Drawing.Point(x3, y3);
+		get_CurrentPathFigure().Segments.Add(v);
+		set_CurrentPoint(v.Point3);
 	}
 
 	public void c_cfa1c227()
@@ -246,7 +246,7 @@ internal class c_ij
 		{
 			return;
 		}
-		get_CurrentPathFigure().set_IsClosed(true);
+		get_CurrentPathFigure().IsClosed = true;
 	}
 
 	/// <summary>
@@ -624,8 +624,8 @@ internal class c_ij
 	{
 		foreach (c_em figure in geometry.get_Figures())
 		{
-			figure.set_IsClosed(true);
-			figure.set_IsFilled(true);
+			figure.IsClosed = true;
+			figure.IsFilled = true;
 		}
 		geometry.set_FillRule(value);
 	}

@@ -1,9 +1,10 @@
 using ComponentPro.Drawing;
+using ComponentPro.PdfInspector;
 
 /// <summary>
-/// A straight line to Point.
+/// A straight line from the end of the previous segment to Point.
 /// </summary>
-internal class c_qo : c_ek
+internal class c_qo : _VTPathSegment
 {
 	private Point point;
 
@@ -17,15 +18,15 @@ internal class c_qo : c_ek
 		point = value;
 	}
 
-	public override c_ek c_d24ac227()
+	public override _VTPathSegment Clone()
 	{
 		c_qo copy = new c_qo();
 		copy.point = point;
 		return copy;
 	}
 
-	public override Point[] c_5c1a9f0e()
+	public override void Transform(_VTransform trans)
 	{
-		return new Point[] { point };
+		point = trans.TransformPoint(point);
 	}
 }
