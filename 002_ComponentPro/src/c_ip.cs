@@ -192,7 +192,7 @@ internal class c_ip
 
 	public void c_82f183b<T>(T target) where T : c_fa
 	{
-		if (target.get_IsLoaded() || target.get_Reference() == null)
+		if (target == null || target.get_IsLoaded() || target.get_Reference() == null)
 		{
 			return;
 		}
@@ -208,7 +208,10 @@ internal class c_ip
 
 	public IList<c_wo> c_22b503b3()
 	{
-		this.CollectPages(this.DocumentCatalog.Pages.get_Reference());
+		if (this.pages.Count == 0)
+		{
+			this.CollectPages(this.DocumentCatalog.Pages.get_Reference());
+		}
 		return this.pages;
 	}
 

@@ -80,8 +80,8 @@ internal class c_rs : c_fa {
         c_ih least = get_Limits ().c_d94be03d <c_ih> (0);
         c_ih upper = get_Limits ().c_d94be03d <c_ih> (1);
 
-        // Both ends are inclusive, and the comparison uses culture-sensitive string.CompareTo.
-        return ((name.CompareTo (least.ToString ()) >= 0) && !(name.CompareTo (upper.ToString ()) > 0));
+        // Both ends are inclusive; keys are ordered by their bytes, so the comparison is ordinal.
+        return ((string.CompareOrdinal (name, least.ToString ()) >= 0) && !(string.CompareOrdinal (name, upper.ToString ()) > 0));
     }
 
     /// <summary>
