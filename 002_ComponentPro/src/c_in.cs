@@ -125,7 +125,7 @@ internal class c_in
 					Add(state, state.c_fdc89723(resources, xObject));
 				}
 				break;
-			case "BI": SkipInlineImage(reader); break;
+			case "BI": Add(state, InlineImage(state, reader)); break;
 		}
 	}
 
@@ -172,27 +172,69 @@ internal class c_in
 		return c_qu.c_69b345b1(contentManager, name);
 	}
 
-	/// <summary>Inline image data (BI ... ID data EI) is passed over.</summary>
-	private static void SkipInlineImage(c_ws reader)
+	/// <summary>
+	/// An inline image (BI keys ID data EI): its abbreviated keys and filter names are written out
+	/// in full, a colour space named in the resources is looked up, and its data (up to the EI
+	/// that stands between white-space) is decoded like an image XObject's.
+	/// </summary>
+	private c_ti InlineImage(c_ij state, c_ws reader)
 	{
-		while (reader.c_cc99fcb5() != c_ee.m)
+		c_id dictionary = new c_id(contentManager);
+		while (true)
 		{
-			if (reader.TokenType == c_ee.a && reader.Result == "ID")
+			c_ee token = reader.c_cc99fcb5();
+			if (token == c_ee.m || (token == c_ee.a || token == c_ee.g) && reader.Result == "ID")
 			{
 				break;
 			}
-		}
-		byte previous = 32;
-		while (!reader.EndOfFile)
-		{
-			byte current = reader.c_19bbef13();
-			if (current == (byte)'E' && reader.c_8ae6c181(0) == (byte)'I' && c_dv.c_686d04(previous) == false)
+			if (token != c_ee.d)
 			{
-				reader.c_19bbef13();
-				return;
+				continue;
 			}
-			previous = current;
+			string key = c_gs.c_93e31eb0(reader.Result);
+			object value = c_st.ReadObject(reader, contentManager);
+			c_if name = value as c_if;
+			if (name != null && key == "Filter")
+			{
+				value = new c_if(contentManager, c_gs.c_93e31eb0(name.get_Value()));
+			}
+			c_ia names = value as c_ia;
+			if (names != null && key == "Filter")
+			{
+				c_ia expanded = new c_ia(contentManager);
+				foreach (object item in names)
+				{
+					expanded.Add(item is c_if ? new c_if(contentManager, c_gs.c_93e31eb0(((c_if)item).get_Value())) : item);
+				}
+				value = expanded;
+			}
+			if (name != null && key == "ColorSpace" && !c_qu.c_7f72f394(name.get_Value()) && resources != null && resources.get_ColorSpace() != null)
+			{
+				value = resources.get_ColorSpace().get_Item(name.get_Value());
+			}
+			dictionary.set_Item(key, value);
 		}
+		int start = (int)reader.Position + 1;
+		int end = start;
+		while (end + 1 < data.Length && !(data[end] == (byte)'E' && data[end + 1] == (byte)'I' && IsSpace(data[end - 1]) && (end + 2 >= data.Length || IsSpace(data[end + 2]))))
+		{
+			end++;
+		}
+		byte[] raw = new byte[System.Math.Max(0, end - 1 - start)];
+		System.Array.Copy(data, start, raw, 0, raw.Length);
+		reader.c_8ae6c17e(System.Math.Min(end + 2, data.Length), System.IO.SeekOrigin.Begin);
+		c_ic stream = new c_ic(contentManager, dictionary, raw);
+		c_ym image = new c_ym(contentManager);
+		image.c_19c1ef09(stream);
+		c_kq pixels = image.get_ImageMask().get_Value()
+			? image.c_cdfdf162(stream.get_Data(), ((c_qz)state.get_GraphicsState().c_ca8b047e()).get_Color())
+			: image.c_57270df7(stream.get_Data());
+		return state.c_779ddcee(pixels);
+	}
+
+	private static bool IsSpace(byte b)
+	{
+		return b == 32 || b == 10 || b == 13 || b == 9 || b == 12 || b == 0;
 	}
 
 	private static string Name(List<object> o, int index)
