@@ -231,6 +231,11 @@ internal class c_st
 	{
 		long value;
 		long.TryParse(text, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out value);
+		// a 32-bit flag word written unsigned (/P 4294963392) keeps its bits
+		if (value > int.MaxValue && value <= uint.MaxValue)
+		{
+			return unchecked((int)(uint)value);
+		}
 		return (int)Math.Max(int.MinValue, Math.Min(int.MaxValue, value));
 	}
 

@@ -141,6 +141,16 @@ namespace DorreLia.Tests.Pdf
         }
 
         [Fact]
+        public void Owner_password_protected_file_is_decrypted_with_the_empty_user_password()
+        {
+            // RC4 128-bit (R 3), owner password only, /P written as an unsigned 32-bit number
+            PdfViewDocument document = Import("protected.pdf");
+
+            SearchResult found = document.TextSearch.FindNext(new[] { "photosynthesis" }, TextSearchOptions.Default);
+            Assert.Equal("photosynthesis", found.Result);
+        }
+
+        [Fact]
         public async System.Threading.Tasks.Task Damaged_file_throws_instead_of_hanging()
         {
             string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "pdf", "standard-fonts.pdf");
