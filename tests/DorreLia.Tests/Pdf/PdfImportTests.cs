@@ -141,6 +141,25 @@ namespace DorreLia.Tests.Pdf
         }
 
         [Fact]
+        public void Caret_moves_by_words_and_lines_and_the_selection_gives_the_text_between()
+        {
+            PdfViewDocument document = Import("standard-fonts.pdf");
+            TextPosition caret = document.CaretPosition;
+
+            caret.MoveToNextWord();            // "Question"
+            TextPosition start = new TextPosition(caret);
+            caret.MoveToNextWord();            // "One"
+            caret.MoveLineDown();              // to the second line, below "One"
+            Assert.Equal(1, caret.PageNo);
+            Assert.True(caret.Location.Y > start.Location.Y);
+
+            document.Selection.SetSelection(start, caret);
+            string selected = document.Selection.GetSelectedText();
+            Assert.StartsWith("Question One" + Environment.NewLine + "Explain ph", selected);
+            Assert.True(document.Selection.ContainsOffset(start));
+        }
+
+        [Fact]
         public void Owner_password_protected_file_is_decrypted_with_the_empty_user_password()
         {
             // RC4 128-bit (R 3), owner password only, /P written as an unsigned 32-bit number

@@ -17,6 +17,13 @@ namespace ComponentPro.Documents
 
 		private TextSearch textSearch;
 
+		private TextPosition caretPosition;
+
+		private TextSelection selection;
+
+		/// <summary>Raised when an annotation of a page is clicked.</summary>
+		public event System.EventHandler<Annotations.AnnotationEventArgs> AnnotationClicked;
+
 		internal PdfViewDocument(PdfFormatProvider formatProvider)
 		{
 			this.formatProvider = formatProvider;
@@ -43,6 +50,41 @@ namespace ComponentPro.Documents
 					textDocument = new ContentCollection(this);
 				}
 				return textDocument;
+			}
+		}
+
+		/// <summary>Where the caret stands in the text.</summary>
+		public TextPosition CaretPosition
+		{
+			get
+			{
+				if (caretPosition == null)
+				{
+					caretPosition = new TextPosition(TextDocument);
+				}
+				return caretPosition;
+			}
+		}
+
+		/// <summary>The selected text.</summary>
+		internal TextSelection Selection
+		{
+			get
+			{
+				if (selection == null)
+				{
+					selection = new TextSelection(TextDocument);
+				}
+				return selection;
+			}
+		}
+
+		/// <summary>A page reports a click on one of its annotations: AnnotationClicked is raised.</summary>
+		internal void OnAnnotationMouseLeftButtonUp(object sender, Annotations.AnnotationEventArgs e)
+		{
+			if (AnnotationClicked != null)
+			{
+				AnnotationClicked(sender, e);
 			}
 		}
 
