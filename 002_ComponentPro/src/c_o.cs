@@ -1,13 +1,22 @@
 /// <summary>
-/// The outline of a glyph: its figures in glyph space (one unit is the font size).
+/// The outline of a glyph: its figures in the glyph's box (c_tj: across from its origin, down
+/// from the top of the em), Size units to the em.
 /// </summary>
 internal class c_o
 {
 	private readonly c_en geometry;
 
-	public c_o(c_en geometry)
+	private readonly double size;
+
+	public c_o(c_en geometry, double size)
 	{
 		this.geometry = geometry;
+		this.size = size;
+	}
+
+	public double Size
+	{
+		get { return size; }
 	}
 
 	public c_en Geometry

@@ -151,7 +151,7 @@ internal class CompositeGlyph : Glyph {
     private System.Collections.Generic.List<OutlinePoint[]> contours;
     private static OutlinePoint TransformPoint(TransformMatrix matrix, OutlinePoint point) {
         OutlinePoint result = new OutlinePoint(point.Flags);
-        result.Point = matrix.Transform(point.Point);
+        result.Point = matrix.c_65aaba64(point.Point);
         return result;
     }
     public CompositeGlyph(FontSource fontSource, ushort glyphIndex) : base(fontSource, glyphIndex) {
