@@ -29,9 +29,26 @@ internal class c_wl : c_se
 		}
 	}
 
+	/// <summary>The descendant CIDFont's program.</summary>
 	protected override c_k FontSource
 	{
-		get { return null; }
+		get { return DescendantFont == null ? null : DescendantFont.FontSource; }
+	}
+
+	/// <summary>The codes (CIDs under Identity-H) with the glyph ids the descendant font gives them.</summary>
+	protected override System.Collections.Generic.IEnumerable<c_tj> c_93ee4f91(c_ih text)
+	{
+		System.Collections.Generic.List<c_tj> glyphs = new System.Collections.Generic.List<c_tj>(base.c_93ee4f91(text));
+		c_rp font = DescendantFont;
+		if (font != null)
+		{
+			System.Collections.Generic.IList<c_tj> mapped = font.c_93ee4f91(glyphs.ConvertAll(g => g.CharId));
+			for (int i = 0; i < glyphs.Count && i < mapped.Count; i++)
+			{
+				glyphs[i].GlyphId = mapped[i].GlyphId;
+			}
+		}
+		return glyphs;
 	}
 
 	public override double c_79b6f4ce(c_tj glyph)
