@@ -1,6 +1,6 @@
 /// <summary>
-/// The outline of a glyph: its figures in the glyph's box (c_tj: across from its origin, down
-/// from the top of the em), Size units to the em.
+/// The outline of a glyph: its figures from the glyph's origin on the baseline, y down, Size
+/// units to the em.
 /// </summary>
 internal class c_o
 {

@@ -103,13 +103,14 @@ namespace DorreLia.Tests.Pdf
             Assert.Equal(20 * 96.0 / 72.0, glyphs[0].BoundingRect.Height, 1);
             // the second line lies below the first
             Assert.True(glyphs.Last().BoundingRect.Y > glyphs[0].BoundingRect.Bottom);
-            // the outline of "B" comes from the embedded program: within its box, a stem from the baseline up
+            // the outline of "B" comes from the embedded program: from its origin, standing on the baseline
             c_o outline = glyphs[0].Outlines;
             Assert.NotNull(outline);
             var bounds = outline.Geometry.c_6a8144d3(c_b.Identity);
             Assert.InRange(bounds.Left / outline.Size, 0.0, 0.2);
             Assert.InRange(bounds.Right / outline.Size, 0.5, glyphs[0].Width);
-            Assert.Equal(1.0, bounds.Bottom / outline.Size, 2);
+            Assert.Equal(0.0, bounds.Bottom / outline.Size, 2);
+            Assert.InRange(bounds.Top / outline.Size, -0.8, -0.6);
         }
 
         [Fact]

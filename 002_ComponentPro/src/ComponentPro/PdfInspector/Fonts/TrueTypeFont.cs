@@ -323,8 +323,8 @@ namespace ComponentPro.PdfInspector
 		}
 
 		/// <summary>
-		/// The outline of the glyph (GlyphId): size units per em, y down from the top of the em
-		/// (the glyph box of c_tj), filled by the non-zero rule.
+		/// The outline of the glyph (GlyphId): size units per em, from the glyph's origin on the
+		/// baseline with y down, filled by the non-zero rule.
 		/// </summary>
 		public override void c_edf0f790(c_tj glyph, double size)
 		{
@@ -337,7 +337,7 @@ namespace ComponentPro.PdfInspector
 			c_en geometry = new c_en();
 			foreach (OutlinePoint[] contour in shape.Contours)
 			{
-				c_em figure = Figure(contour, p => new Point(p.X * scale, size - p.Y * scale));
+				c_em figure = Figure(contour, p => new Point(p.X * scale, -p.Y * scale));
 				if (figure != null)
 				{
 					geometry.get_Figures().Add(figure);
