@@ -66,7 +66,16 @@ internal struct c_b
 		return this;
 	}
 
-	/// <summary>Appends a scale about the point (centerX, centerY).</summary>
+	/// <summary>Appends a scale about the point (centerX, centerY): applied after this matrix.</summary>
+	public void c_eea0436a(double scaleX, double scaleY, double centerX, double centerY)
+	{
+		this = this * new c_b(scaleX, 0, 0, scaleY, centerX - scaleX * centerX, centerY - scaleY * centerY);
+	}
+
+	/// <summary>
+	/// Prepends a scale and an offset: applied before this matrix (the page's y flip, an image's
+	/// flip of its unit square).
+	/// </summary>
 	public void c_2d7cad2d(double scaleX, double scaleY, double centerX, double centerY)
 	{
 		this = new c_b(scaleX, 0, 0, scaleY, centerX, centerY) * this;

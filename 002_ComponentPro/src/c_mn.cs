@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using ComponentPro.PdfInspector.LegacyProtectedStreamManager;
 
 internal class c_mn : c_bs
 {

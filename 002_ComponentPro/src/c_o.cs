@@ -23,4 +23,18 @@ internal class c_o
 	{
 		get { return geometry; }
 	}
+
+	public c_o c_d24ac227()
+	{
+		return new c_o(geometry.c_d24ac227(), size);
+	}
+
+	/// <summary>Transforms the outline's points by the matrix, in place.</summary>
+	public void c_65aaba64(c_b matrix)
+	{
+		foreach (c_em figure in geometry.get_Figures())
+		{
+			figure.Transform(new ComponentPro.PdfInspector._VTransform(matrix));
+		}
+	}
 }

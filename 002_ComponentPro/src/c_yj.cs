@@ -45,8 +45,9 @@ internal class c_yj : c_se
 	}
 
 	/// <summary>
-	/// For a standard font that is not embedded, the metrics of the installed metric-compatible
-	/// font; otherwise none (widths come from Widths).
+	/// An embedded CFF program (FontFile3 /Type1C) read by the CFF code; for a standard font that
+	/// is not embedded, the metrics of the installed metric-compatible font; otherwise none
+	/// (widths come from Widths).
 	/// </summary>
 	protected override c_k FontSource
 	{
@@ -56,7 +57,13 @@ internal class c_yj : c_se
 			{
 				fontSourceRead = true;
 				bool embedded = FontDescriptor != null && (FontDescriptor.c_5af5f161("FontFile") || FontDescriptor.c_5af5f161("FontFile2") || FontDescriptor.c_5af5f161("FontFile3"));
-				if (!embedded && BaseFont != null)
+				c_ic program = FontDescriptor == null ? null : FontDescriptor.c_d94be03d<c_ic>("FontFile3");
+				c_if subtype = program == null ? null : program.get_Dictionary().c_d94be03d<c_if>("Subtype");
+				if (subtype != null && subtype.get_Value() == "Type1C" && program.get_Data() != null)
+				{
+					fontSource = new c_br(program.get_Data()).FontSource;
+				}
+				else if (!embedded && BaseFont != null)
 				{
 					string[] names = new string[256];
 					for (int code = 0; code < 256; code++)
@@ -67,6 +74,25 @@ internal class c_yj : c_se
 				}
 			}
 			return fontSource;
+		}
+	}
+
+	/// <summary>
+	/// With a CFF program, each code's glyph is found by its glyph name: the PDF's Encoding, else
+	/// the program's own encoding, then the program's charset.
+	/// </summary>
+	protected override System.Collections.Generic.IEnumerable<c_tj> c_93ee4f91(c_ih text)
+	{
+		c_mk cff = FontSource as c_mk;
+		foreach (c_tj glyph in base.c_93ee4f91(text))
+		{
+			if (cff != null)
+			{
+				byte code = (byte)glyph.CharId.get_IntValue();
+				string name = Encoding != null ? Encoding.c_ad5a03b3(code) : cff.c_84809a9b(code);
+				glyph.GlyphId = cff.c_2d2c5b31(name);
+			}
+			yield return glyph;
 		}
 	}
 

@@ -114,6 +114,26 @@ namespace DorreLia.Tests.Pdf
         }
 
         [Fact]
+        public void Embedded_CFF_glyphs_are_drawn_by_their_charstrings()
+        {
+            // NotoMono embedded by Ghostscript as a Type1C (CFF) subset
+            PdfViewDocument document = Import("cff.pdf");
+            PdfViewPage page = document.Pages[0];
+            page.LoadContent();
+
+            List<c_tj> glyphs = Glyphs(page.Content);
+            Assert.Equal("Biology essay answerMitochondria produce energy.", string.Concat(glyphs.Select(g => g.ToUnicode)));
+            // "B": inside its 0.6 em advance, from the baseline up; "g" goes below the baseline
+            var b = glyphs[0].Outlines.Geometry.c_6a8144d3(c_b.Identity);
+            Assert.InRange(b.Left, 0, b.Right);
+            Assert.InRange(b.Right / glyphs[0].Outlines.Size, 0.3, 0.6);
+            Assert.Equal(0.0, b.Bottom, 1);
+            Assert.True(b.Top < -40);
+            var g = glyphs[5].Outlines.Geometry.c_6a8144d3(c_b.Identity);
+            Assert.True(g.Bottom > 10);
+        }
+
+        [Fact]
         public void Jpeg_image_is_placed_and_decoded()
         {
             PdfViewDocument document = Import("image.pdf");

@@ -1,4 +1,5 @@
 using System;
+using ComponentPro.PdfInspector.LegacyProtectedStreamManager;
 
 namespace PdfInspector__7_2_40_234.Cff
 {
@@ -45,7 +46,7 @@ namespace PdfInspector__7_2_40_234.Cff
 
         static CffFontDict()
         {
-            byte[] fontMatrixBytes = CffBytes.Create(new byte[2]
+            byte[] fontMatrixBytes = c_cl.c_48382e99(new byte[2]
             {
                 (byte) 12,
                 (byte) 7
@@ -62,12 +63,12 @@ namespace PdfInspector__7_2_40_234.Cff
             FontMatrixOperator = new CffOperator(fontMatrixBytes, (object) new CffArray(fontMatrixDefault));
             FamilyNameOperator = new CffOperator((byte) 3);
             WeightOperator = new CffOperator((byte) 4);
-            ItalicAngleOperator = new CffOperator(CffBytes.Create(new byte[2]
+            ItalicAngleOperator = new CffOperator(c_cl.c_48382e99(new byte[2]
             {
                 (byte) 12,
                 (byte) 2
             }), (object) 0);
-            CharstringTypeOperator = new CffOperator(CffBytes.Create(new byte[2]
+            CharstringTypeOperator = new CffOperator(c_cl.c_48382e99(new byte[2]
             {
                 (byte) 12,
                 (byte) 6
@@ -78,17 +79,17 @@ namespace PdfInspector__7_2_40_234.Cff
             PrivateOperator = new CffOperator((byte) 18);
             DefaultWidthXOperator = new CffOperator((byte) 20, (object) 0);
             NominalWidthXOperator = new CffOperator((byte) 21, (object) 0);
-            ROSOperator = new CffOperator(CffBytes.Create(new byte[2]
+            ROSOperator = new CffOperator(c_cl.c_48382e99(new byte[2]
             {
                 (byte) 12,
                 (byte) 30
             }));
-            FDArrayOperator = new CffOperator(CffBytes.Create(new byte[2]
+            FDArrayOperator = new CffOperator(c_cl.c_48382e99(new byte[2]
             {
                 (byte) 12,
                 (byte) 36
             }));
-            FDSelectOperator = new CffOperator(CffBytes.Create(new byte[2]
+            FDSelectOperator = new CffOperator(c_cl.c_48382e99(new byte[2]
             {
                 (byte) 12,
                 (byte) 37
@@ -105,7 +106,7 @@ namespace PdfInspector__7_2_40_234.Cff
             {
                 if (!this.charstringType.HasValue)
                 {
-                    this.charstringType = new System.Nullable<int>(this.GetInt(CharstringTypeOperator));
+                    this.charstringType = new System.Nullable<int>(this.c_f9dcbef7(CharstringTypeOperator));
                 }
                 return this.charstringType.Value;
             }
@@ -153,7 +154,7 @@ namespace PdfInspector__7_2_40_234.Cff
             {
                 if (this.familyName == null)
                 {
-                    this.familyName = this.File.GetString((ushort) this.GetInt(FamilyNameOperator));
+                    this.familyName = this.File.c_faf71511((ushort) this.c_f9dcbef7(FamilyNameOperator));
                 }
                 return this.familyName;
             }
@@ -165,7 +166,7 @@ namespace PdfInspector__7_2_40_234.Cff
             {
                 if (!this.fontMatrix.HasValue)
                 {
-                    this.fontMatrix = new System.Nullable<CffMatrix>(this.GetArray(FontMatrixOperator).ToMatrix());
+                    this.fontMatrix = new System.Nullable<CffMatrix>(this.c_1fa2d60c(FontMatrixOperator).ToMatrix());
                 }
                 return this.fontMatrix.Value;
             }
@@ -189,7 +190,7 @@ namespace PdfInspector__7_2_40_234.Cff
             {
                 if (!this.defaultWidthX.HasValue)
                 {
-                    this.defaultWidthX = new System.Nullable<int>(this.GetInt(DefaultWidthXOperator));
+                    this.defaultWidthX = new System.Nullable<int>(this.c_f9dcbef7(DefaultWidthXOperator));
                 }
                 return this.defaultWidthX.Value;
             }
@@ -201,7 +202,7 @@ namespace PdfInspector__7_2_40_234.Cff
             {
                 if (!this.nominalWidthX.HasValue)
                 {
-                    this.nominalWidthX = new System.Nullable<int>(this.GetInt(NominalWidthXOperator));
+                    this.nominalWidthX = new System.Nullable<int>(this.c_f9dcbef7(NominalWidthXOperator));
                 }
                 return this.nominalWidthX.Value;
             }
@@ -241,60 +242,55 @@ namespace PdfInspector__7_2_40_234.Cff
 
         public ushort GetGlyphId(ushort sid)
         {
-            return this.GetGlyphId(this.File.GetString(sid));
+            return this.GetGlyphId(this.File.c_faf71511(sid));
         }
 
         internal string GetGlyphName(ushort code)
         {
-            return this.Encoding.GetGlyphName(this.File, code);
+            return this.Encoding.c_84809a9b(this.File, code);
         }
 
         public ushort GetAdvanceWidth(ushort glyphId)
         {
-            return (ushort) this.CharString.GetAdvanceWidth(glyphId, this.DefaultWidthX, this.NominalWidthX);
-        }
-
-        public void Render(RenderTarget target, double size)
-        {
-            this.CharString.Render(target, size);
+            return (ushort) this.CharString.c_a1173785(glyphId, this.DefaultWidthX, this.NominalWidthX);
         }
 
         private void ReadEncoding()
         {
-            int offset = this.GetInt(EncodingOperator);
+            int offset = this.c_f9dcbef7(EncodingOperator);
             if (PredefinedEncodings.IsPredefined(offset))
             {
                 this.encoding = PredefinedEncodings.Get(offset);
                 return;
             }
             CustomEncoding customEncoding = new CustomEncoding(this.File, this.Charset, offset);
-            this.File.ReadTable(customEncoding);
+            this.File.c_73bacc7f(customEncoding);
             this.encoding = customEncoding;
         }
 
         private void ReadPrivate()
         {
-            CffOperands operands = this.GetOperands(PrivateOperator);
+            CffOperands operands = this.c_8859747f(PrivateOperator);
             this.privateDict = new CffPrivateDict(this, operands.NextInt(), operands.NextInt());
-            this.File.ReadTable(this.privateDict);
+            this.File.c_73bacc7f(this.privateDict);
         }
 
         private void ReadCharset()
         {
-            int offset = this.GetInt(CharsetOperator);
-            if (PredefinedCharsets.IsPredefined(offset))
+            int offset = this.c_f9dcbef7(CharsetOperator);
+            if (CffPredefinedCharsets.IsPredefined(offset))
             {
-                this.charset = new CffCharset(this.File, PredefinedCharsets.Get(offset));
+                this.charset = new CffCharset(this.File, CffPredefinedCharsets.GetCharset(offset));
                 return;
             }
             this.charset = new CffCharset(this.File, (long) offset, (int) this.CharString.Count);
-            this.File.ReadTable(this.charset);
+            this.File.c_73bacc7f(this.charset);
         }
 
         private void ReadCharStrings()
         {
-            this.charStrings = new CffCharStringsIndex(this, this.GetInt(CharStringsOperator));
-            this.File.ReadTable(this.charStrings);
+            this.charStrings = new CffCharStringsIndex(this, this.c_f9dcbef7(CharStringsOperator));
+            this.File.c_73bacc7f(this.charStrings);
         }
     }
 }

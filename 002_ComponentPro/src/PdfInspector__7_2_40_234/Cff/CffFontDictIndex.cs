@@ -20,12 +20,12 @@ namespace PdfInspector__7_2_40_234.Cff
 
         private CffFontDict ReadFontDict(CffReader reader, uint offset, int length)
         {
-            reader.SavePosition();
+            reader.c_ca2c603();
             long position = this.DataOffset + offset;
-            reader.Seek(position, SeekOrigin.Begin);
+            reader.c_8ae6c17e(position, SeekOrigin.Begin);
             CffFontDict fontDict = new CffFontDict(this.File, position, length);
-            fontDict.Read(reader);
-            reader.RestorePosition();
+            fontDict.c_19bbef13(reader);
+            reader.c_56f4e565();
             return fontDict;
         }
 
@@ -33,14 +33,14 @@ namespace PdfInspector__7_2_40_234.Cff
         {
             if (this.fontDicts[index] == null)
             {
-                this.fontDicts[index] = this.ReadFontDict(this.Reader, this.Offsets[index], this.GetItemLength(index));
+                this.fontDicts[index] = this.ReadFontDict(this.Reader, this.Offsets[index], this.c_efd02bd5(index));
             }
             return this.fontDicts[index];
         }
 
-        public override void Read(CffReader reader)
+        public override void c_19bbef13(CffReader reader)
         {
-            base.Read(reader);
+            base.c_19bbef13(reader);
             if (this.Count == 0)
             {
                 return;

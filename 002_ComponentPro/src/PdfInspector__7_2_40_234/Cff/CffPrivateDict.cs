@@ -23,8 +23,8 @@ namespace PdfInspector__7_2_40_234.Cff
             {
                 if (this.subrs == null)
                 {
-                    this.subrs = new CffSubrsIndex(this.File, this.fontDict.CharstringType, this.Offset + this.GetInt(SubrsOperator));
-                    this.File.ReadTable(this.subrs);
+                    this.subrs = new CffSubrsIndex(this.File, this.fontDict.CharstringType, this.Offset + this.c_f9dcbef7(SubrsOperator));
+                    this.File.c_73bacc7f(this.subrs);
                 }
                 return this.subrs;
             }

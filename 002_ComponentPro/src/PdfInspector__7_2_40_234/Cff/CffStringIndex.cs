@@ -25,11 +25,11 @@ namespace PdfInspector__7_2_40_234.Cff
 
         private string ReadString(CffReader reader, uint offset, int length)
         {
-            reader.SavePosition();
+            reader.c_ca2c603();
             long position = this.DataOffset + offset;
-            reader.Seek(position, SeekOrigin.Begin);
-            string s = reader.ReadString(length);
-            reader.RestorePosition();
+            reader.c_8ae6c17e(position, SeekOrigin.Begin);
+            string s = reader.c_faf71511(length);
+            reader.c_56f4e565();
             return s;
         }
 
@@ -37,14 +37,14 @@ namespace PdfInspector__7_2_40_234.Cff
         {
             if (this.strings[index] == null)
             {
-                this.strings[index] = this.ReadString(this.Reader, this.Offsets[index], this.GetItemLength(index));
+                this.strings[index] = this.ReadString(this.Reader, this.Offsets[index], this.c_efd02bd5(index));
             }
             return this.strings[index];
         }
 
-        public override void Read(CffReader reader)
+        public override void c_19bbef13(CffReader reader)
         {
-            base.Read(reader);
+            base.c_19bbef13(reader);
             if (this.Count == 0)
             {
                 return;

@@ -23,12 +23,12 @@ namespace PdfInspector__7_2_40_234.Cff
 
         private byte[] ReadSubr(CffReader reader, uint offset, int length)
         {
-            reader.SavePosition();
+            reader.c_ca2c603();
             long position = this.DataOffset + offset;
-            reader.Seek(position, SeekOrigin.Begin);
+            reader.c_8ae6c17e(position, SeekOrigin.Begin);
             byte[] data = new byte[length];
-            reader.Read(data, length);
-            reader.RestorePosition();
+            reader.c_19bbef13(data, length);
+            reader.c_56f4e565();
             return data;
         }
 
@@ -36,14 +36,14 @@ namespace PdfInspector__7_2_40_234.Cff
         {
             if (this.subrs[index] == null)
             {
-                this.subrs[index] = this.ReadSubr(this.Reader, this.Offsets[index], this.GetItemLength(index));
+                this.subrs[index] = this.ReadSubr(this.Reader, this.Offsets[index], this.c_efd02bd5(index));
             }
             return this.subrs[index];
         }
 
-        public override void Read(CffReader reader)
+        public override void c_19bbef13(CffReader reader)
         {
-            base.Read(reader);
+            base.c_19bbef13(reader);
             if (this.Count == 0)
             {
                 return;

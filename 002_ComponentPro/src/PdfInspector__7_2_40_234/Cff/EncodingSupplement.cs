@@ -4,8 +4,8 @@ namespace PdfInspector__7_2_40_234.Cff
     {
         public void Read(CffReader reader)
         {
-            reader.ReadByte();
-            reader.ReadUInt16();
+            reader.c_f95a1373();
+            reader.c_f984136a();
         }
     }
 }

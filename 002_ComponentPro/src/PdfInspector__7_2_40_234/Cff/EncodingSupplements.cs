@@ -4,9 +4,9 @@ namespace PdfInspector__7_2_40_234.Cff
     {
         private EncodingSupplement[] supplements;
 
-        public void Read(CffReader reader)
+        public void c_19bbef13(CffReader reader)
         {
-            byte count = reader.ReadByte();
+            byte count = reader.c_f95a1373();
             this.supplements = new EncodingSupplement[(int) count];
             for (int i = 0; i < count; i++)
             {

@@ -1,0 +1,23 @@
+// The CFF reader names the parts of a CFF font by these names; they are the classes of the
+// library's CFF code (PdfInspector__7_2_40_234.Cff), and that code names the reader's classes
+// (CffFile c_br, CffIndex c_mm, CffReader c_mj, CffDict c_mn, CffCharset c_ml, ...).
+global using c_un = PdfInspector__7_2_40_234.Cff.CffFontDict;
+global using c_uo = PdfInspector__7_2_40_234.Cff.CffFontDictIndex;
+global using c_ul = PdfInspector__7_2_40_234.Cff.CffStringIndex;
+global using c_um = PdfInspector__7_2_40_234.Cff.CffSubrsIndex;
+global using c_bv = PdfInspector__7_2_40_234.Cff.EncodingSupplements;
+global using c_bx = PdfInspector__7_2_40_234.Cff.CffOperator;
+global using c_pe = PdfInspector__7_2_40_234.Cff.CffArray;
+global using c_n = c_tj;
+global using c_eq = c_hb;
+global using CffFile = c_br;
+global using CffIndex = c_mm;
+global using CffReader = c_mj;
+global using CffDict = c_mn;
+global using CffCharset = c_ml;
+global using CffEncoding = c_bt;
+global using CustomEncoding = c_mo;
+global using CffCharStringsIndex = c_ui;
+global using CffGlyph = c_cc;
+global using CffOperands = c_dy;
+global using CffMatrix = c_b;
