@@ -100,25 +100,25 @@ internal class c_mn : c_bs
         while (!parser.EndOfFile)
         {
             byte next;
-            next = parser.c_8ae6c181(0);
+            next = parser.PeekByte(0);
             if (IsOperator(next))
             {
                 c_bx op;
                 if (IsEscape(next))
                 {
-                    byte[] bytes = new byte[] { parser.c_19bbef13(), parser.c_19bbef13() };
+                    byte[] bytes = new byte[] { parser.ReadByte(), parser.ReadByte() };
                     op = new c_bx(c_cl.c_48382e99(bytes));
                 }
                 else
                 {
-                    op = new c_bx(parser.c_19bbef13());
+                    op = new c_bx(parser.ReadByte());
                 }
                 this.Data[op] = operands;
                 operands = new c_dy();
             }
             else
             {
-                operands.c_f48c32fe(parser.c_1b54e59a());
+                operands.c_f48c32fe(parser.ParseOperand());
             }
         }
     }

@@ -49,7 +49,7 @@ internal class c_ui : c_mm
         byte[] buffer = new byte[length];
         reader.c_19bbef13(buffer, buffer.Length);
         c_ca interpreter = new c_ca(this.topDict);
-        interpreter.c_5730f05e(buffer);
+        interpreter.Execute(buffer);
         reader.c_56f4e565();
         c_o outlines = interpreter.GlyphOutlines;
         int? width = interpreter.Width;

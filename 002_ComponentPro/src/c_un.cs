@@ -1,6 +1,8 @@
 // The CFF reader names the parts of a CFF font by these names; they are the classes of the
-// library's CFF code (PdfInspector__7_2_40_234.Cff), and that code names the reader's classes
-// (CffFile c_br, CffIndex c_mm, CffReader c_mj, CffDict c_mn, CffCharset c_ml, ...).
+// library's CFF code (PdfInspector__7_2_40_234.Cff) and of its charstring code
+// (ComponentPro.PdfInspector.Private.PostScript: parser, byte encodings, glyph, context), and
+// that code names the reader's classes (CffFile c_br, CffIndex c_mm, CffReader c_mj, CffDict
+// c_mn, CffCharset c_ml, ...).
 global using c_un = PdfInspector__7_2_40_234.Cff.CffFontDict;
 global using c_uo = PdfInspector__7_2_40_234.Cff.CffFontDictIndex;
 global using c_ul = PdfInspector__7_2_40_234.Cff.CffStringIndex;
@@ -9,6 +11,11 @@ global using c_bv = PdfInspector__7_2_40_234.Cff.EncodingSupplements;
 global using c_bx = PdfInspector__7_2_40_234.Cff.CffOperator;
 global using c_pe = PdfInspector__7_2_40_234.Cff.CffArray;
 global using c_n = c_tj;
+global using c_nv = ComponentPro.PdfInspector.Private.PostScript.T1CParser;
+global using c_cd = ComponentPro.PdfInspector.Private.PostScript.T1COperator;
+global using c_cc = ComponentPro.PdfInspector.Private.PostScript.T1Glyph;
+global using c_ca = ComponentPro.PdfInspector.Private.PostScript.T1CharStringContext;
+global using T1Outlines = c_o;
 global using c_eq = c_hb;
 global using CffFile = c_br;
 global using CffIndex = c_mm;
@@ -18,6 +25,6 @@ global using CffCharset = c_ml;
 global using CffEncoding = c_bt;
 global using CustomEncoding = c_mo;
 global using CffCharStringsIndex = c_ui;
-global using CffGlyph = c_cc;
+global using CffGlyph = ComponentPro.PdfInspector.Private.PostScript.T1Glyph;
 global using CffOperands = c_dy;
 global using CffMatrix = c_b;

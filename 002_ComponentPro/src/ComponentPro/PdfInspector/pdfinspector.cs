@@ -188,9 +188,9 @@ internal class CompositeGlyph : Glyph {
             GlyphComponent component = null;
             do {
                 component = new GlyphComponent();
-                component.Read(reader);
+                component.c_19bbef13(reader);
                 AddComponent(component);
-            } while (component.HasFlag(5));
+            } while (component.c_4fb4f9d(5));
         } finally {
             if (added) {
                 glyphsInProgress.Remove(glyphIndex);
@@ -227,19 +227,19 @@ internal class LocaTable : FontTable {
 internal class SimpleGlyph : Glyph {
     private System.Collections.Generic.List<OutlinePoint[]> contours;
     private static bool IsXShort(byte[] flags, int index) {
-        return BitHelper.IsBitSet(flags[index], 1);
+        return c_hb.c_134fbefe(flags[index], 1);
     }
     private static bool IsYShort(byte[] flags, int index) {
-        return BitHelper.IsBitSet(flags[index], 2);
+        return c_hb.c_134fbefe(flags[index], 2);
     }
     private static bool IsRepeat(byte[] flags, int index) {
-        return BitHelper.IsBitSet(flags[index], 3);
+        return c_hb.c_134fbefe(flags[index], 3);
     }
     private static bool IsXSameOrPositive(byte[] flags, int index) {
-        return BitHelper.IsBitSet(flags[index], 4);
+        return c_hb.c_134fbefe(flags[index], 4);
     }
     private static bool IsYSameOrPositive(byte[] flags, int index) {
-        return BitHelper.IsBitSet(flags[index], 5);
+        return c_hb.c_134fbefe(flags[index], 5);
     }
     public SimpleGlyph(FontSource fontSource, ushort glyphIndex) : base(fontSource, glyphIndex) {
     }
@@ -390,7 +390,7 @@ internal abstract class KerningSubtable : FontObject {
         }
     }
     private bool IsBitSet(byte bit) {
-        return BitHelper.IsBitSet(Coverage, bit);
+        return c_hb.c_134fbefe(Coverage, bit);
     }
     internal override void Save(FontWriter writer) {
         writer.WriteUInt16(Coverage);

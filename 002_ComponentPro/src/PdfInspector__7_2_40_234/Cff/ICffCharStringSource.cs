@@ -1,15 +1,13 @@
 namespace PdfInspector__7_2_40_234.Cff
 {
 	/// <summary>
-	/// What a charstring calls on while it runs: the local and global subroutines, and the glyph
-	/// of a standard code for an accented character (endchar with four operands).
+	/// A CFF font as the charstring context sees it: besides its glyphs by name, the local and
+	/// global subroutines its charstrings call.
 	/// </summary>
-	internal interface ICffCharStringSource
+	internal interface ICffCharStringSource : ComponentPro.PdfInspector.Private.PostScript.IT1Font
 	{
 		byte[] GetLocalSubr(int index);
 
 		byte[] GetGlobalSubr(int index);
-
-		ushort GetGlyphId(ushort sid);
 	}
 }

@@ -86,15 +86,4 @@ namespace ComponentPro.PdfInspector
 			return new string(new[] { (char)(tag >> 24), (char)((tag >> 16) & 0xFF), (char)((tag >> 8) & 0xFF), (char)(tag & 0xFF) });
 		}
 	}
-
-	/// <summary>
-	/// Tests of single bits of flag words; bit 0 is the lowest.
-	/// </summary>
-	internal static class BitHelper
-	{
-		public static bool IsBitSet(int value, byte bit)
-		{
-			return (value & (1 << bit)) != 0;
-		}
-	}
 }

@@ -68,6 +68,27 @@ namespace ComponentPro.PdfInspector
 			return ((uint)ReadUInt16() << 16) | ReadUInt16();
 		}
 
+		public ushort c_3d465abd()
+		{
+			return ReadUInt16();
+		}
+
+		public short c_d07fce10()
+		{
+			return ReadInt16();
+		}
+
+		public sbyte c_a7c6a539()
+		{
+			return (sbyte)ReadByte();
+		}
+
+		/// <summary>A 2.14 fixed-point number (composite glyph scales).</summary>
+		public float c_1275ca56()
+		{
+			return ReadInt16() / 16384f;
+		}
+
 		/// <summary>A 16.16 fixed-point number.</summary>
 		public double ReadFixed()
 		{

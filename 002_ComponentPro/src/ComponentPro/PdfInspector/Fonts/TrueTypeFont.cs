@@ -1,4 +1,8 @@
 global using TransformMatrix = c_b;
+// The TrueType reader of the obfuscated font code (c_lh) and its composite-glyph part (c_cp) are
+// the font code's FontReader and GlyphComponent.
+global using c_lh = ComponentPro.PdfInspector.FontReader;
+global using GlyphComponent = ComponentPro.PdfInspector.LegacyProtectedStreamManager.c_cp;
 
 using System.Collections.Generic;
 using ComponentPro.Drawing;

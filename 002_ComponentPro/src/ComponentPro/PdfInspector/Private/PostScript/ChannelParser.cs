@@ -109,7 +109,8 @@ namespace ComponentPro.PdfInspector.Private.PostScript
             byte byte3 = parser.ReadByte();
             int val1 = ((int)byte0 << 8) | byte1;
             int val2 = ((int)byte2 << 8) | byte3;
-            return val1 / val2;
+            // a 16.16 fixed number: the operands are integers, so its integer part
+            return (int)(short)val1;
         }
     }
 
@@ -470,10 +471,10 @@ namespace ComponentPro.PdfInspector.Private.PostScript
         public void LoadOutlines(Glyph glyph, double size)
         {
             T1Glyph data = GetGlyph(glyph.Name);
-            T1Outlines outlines = data.Oultlines.Clone();
-            Matrix matrix = this.FontMatrix.ToMatrix();
-            matrix.Scale(size, -size, 0d, 0d);
-            outlines.Transform(matrix);
+            T1Outlines outlines = data.Oultlines.c_d24ac227();
+            c_b matrix = this.FontMatrix.ToMatrix();
+            matrix.c_eea0436a(size, -size, 0d, 0d);
+            outlines.c_65aaba64(matrix);
             glyph.Outlines = outlines;
         }
 
