@@ -3,9 +3,10 @@ using System.Globalization;
 using System.IO;
 
 /// <summary>
-/// The metrics of one of the 14 standard fonts a PDF may name without embedding it, read from
-/// the AFM file of the metric-compatible URW font installed with Ghostscript (Debian package
-/// fonts-urw-base35). Widths are looked up by the glyph name the font's encoding gives a code.
+/// One of the 14 standard fonts a PDF may name without embedding it, from the metric-compatible
+/// URW font installed with Ghostscript (Debian package fonts-urw-base35): widths from its AFM
+/// file, looked up by the glyph name the font's encoding gives a code, and outlines from its
+/// Type 1 program (the .t1 file) read by the Type 1 code.
 /// </summary>
 internal class StandardFontMetrics : c_k
 {
@@ -27,14 +28,38 @@ internal class StandardFontMetrics : c_k
 
 	private static readonly Dictionary<string, Dictionary<string, double>> cache = new Dictionary<string, Dictionary<string, double>>();
 
+	private static readonly Dictionary<string, ComponentPro.PdfInspector.LegacyProtectedStreamManager.c_oj> programs = new Dictionary<string, ComponentPro.PdfInspector.LegacyProtectedStreamManager.c_oj>();
+
 	private readonly Dictionary<string, double> widths;
 
 	private readonly string[] glyphNames;
 
-	private StandardFontMetrics(Dictionary<string, double> widths, string[] glyphNames)
+	private readonly string file;
+
+	private StandardFontMetrics(Dictionary<string, double> widths, string[] glyphNames, string file)
 	{
 		this.widths = widths;
 		this.glyphNames = glyphNames;
+		this.file = file;
+	}
+
+	/// <summary>The font's Type 1 program; null when it is not installed.</summary>
+	public ComponentPro.PdfInspector.LegacyProtectedStreamManager.c_oj Program
+	{
+		get
+		{
+			lock (programs)
+			{
+				ComponentPro.PdfInspector.LegacyProtectedStreamManager.c_oj program;
+				if (!programs.TryGetValue(file, out program))
+				{
+					string path = Path.Combine(AfmFolder, file + ".t1");
+					program = File.Exists(path) ? new ComponentPro.PdfInspector.LegacyProtectedStreamManager.c_oj(File.ReadAllBytes(path)) : null;
+					programs[file] = program;
+				}
+				return program;
+			}
+		}
 	}
 
 	/// <summary>The metrics of a standard font name (a subset prefix is ignored); null when it is not one, or its AFM is not installed.</summary>
@@ -60,7 +85,7 @@ internal class StandardFontMetrics : c_k
 				cache[file] = widths;
 			}
 		}
-		return widths == null ? null : new StandardFontMetrics(widths, glyphNames);
+		return widths == null ? null : new StandardFontMetrics(widths, glyphNames, file);
 	}
 
 	public override void c_a1173785(c_tj glyph)
@@ -71,9 +96,14 @@ internal class StandardFontMetrics : c_k
 		glyph.AdvancedWidth = name != null && widths.TryGetValue(name, out width) ? width / 1000.0 : 0;
 	}
 
+	/// <summary>The outline from the Type 1 program, for a glyph known by a name the program has.</summary>
 	public override void c_edf0f790(c_tj glyph, double size)
 	{
-		// AFM files hold metrics only; the outlines stay unset.
+		ComponentPro.PdfInspector.Private.Glyph named = glyph as ComponentPro.PdfInspector.Private.Glyph;
+		if (named != null && Program != null && named.Name != null && Program.Font.CharStrings.ContainsKey(named.Name))
+		{
+			Program.c_edf0f790(glyph, size);
+		}
 	}
 
 	/// <summary>Reads the "C code ; WX width ; N name ; ..." lines of an AFM file.</summary>

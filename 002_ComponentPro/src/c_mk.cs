@@ -34,6 +34,5 @@ internal class c_mk : c_k
 	public override void c_edf0f790(c_tj glyph, double size)
 	{
 		topDict.CharString.c_edf0f790(glyph, size);
-		glyph.Outlines = new c_o(glyph.Outlines.Geometry, size);
 	}
 }

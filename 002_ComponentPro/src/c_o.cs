@@ -6,7 +6,7 @@ internal class c_o
 {
 	private readonly c_en geometry;
 
-	private readonly double size;
+	private double size;
 
 	public c_o(c_en geometry, double size)
 	{
@@ -29,9 +29,10 @@ internal class c_o
 		return new c_o(geometry.c_d24ac227(), size);
 	}
 
-	/// <summary>Transforms the outline's points by the matrix, in place.</summary>
+	/// <summary>Transforms the outline's points by the matrix, in place (Size scales with it).</summary>
 	public void c_65aaba64(c_b matrix)
 	{
+		size *= System.Math.Abs(matrix.M11);
 		foreach (c_em figure in geometry.get_Figures())
 		{
 			figure.Transform(new ComponentPro.PdfInspector._VTransform(matrix));

@@ -81,6 +81,10 @@ namespace DorreLia.Tests.Pdf
             Assert.Equal(0.667 * 24 * 96.0 / 72.0, e.BoundingRect.Width, 1);
             // the next glyph starts where "E" ends
             Assert.Equal(e.BoundingRect.Right, glyphs[1].BoundingRect.X, 3);
+            // its outline comes from the installed metric-compatible Type 1 program
+            var outline = e.Outlines.Geometry.c_6a8144d3(c_b.Identity);
+            Assert.Equal(0.0, outline.Bottom, 0);
+            Assert.InRange(outline.Right / e.Outlines.Size, 0.5, 0.667);
 
             // the line under the heading and the filled rectangle are paths
             List<c_xc> paths = Elements<c_xc>(page.Content);

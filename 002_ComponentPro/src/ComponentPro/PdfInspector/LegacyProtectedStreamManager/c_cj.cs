@@ -55,9 +55,9 @@ namespace ComponentPro.PdfInspector.LegacyProtectedStreamManager
         {
             // The first two values are read and discarded so that the next-header offset is read
             // from its position.
-            dataStream.c_19bbef13();
-            dataStream.c_19bbef13();
-            NextHeaderOffset = dataStream.c_e935a7f8();
+            dataStream.ReadByte();
+            dataStream.ReadByte();
+            NextHeaderOffset = dataStream.ReadUInt32();
         }
 
         /// <summary>

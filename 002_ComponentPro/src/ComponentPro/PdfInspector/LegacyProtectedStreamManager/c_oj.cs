@@ -55,7 +55,7 @@ namespace ComponentPro.PdfInspector.LegacyProtectedStreamManager
 
         public string c_84809a9b(ushort gid)
         {
-            return Font.c_84809a9b(gid);
+            return Font.GetGlyphName(gid);
         }
 
         /// <summary>
@@ -83,12 +83,12 @@ namespace ComponentPro.PdfInspector.LegacyProtectedStreamManager
         public override void c_a1173785(c_n graphicsState)
         {
             // The glyph width is divided by 1000, so a width of 500 becomes 0.5.
-            graphicsState.AdvancedWidth = Font.c_a1173785(graphicsState) / 1000d;
+            graphicsState.AdvancedWidth = Font.GetAdvancedWidth((ComponentPro.PdfInspector.Private.Glyph)graphicsState) * Font.FontMatrix.ToMatrix().M11;
         }
 
         public override void c_edf0f790(c_n graphicsState, double scale)
         {
-            Font.c_edf0f790(graphicsState, scale);
+            Font.LoadOutlines((ComponentPro.PdfInspector.Private.Glyph)graphicsState, scale);
         }
     }
 }

@@ -13,7 +13,7 @@ namespace ComponentPro.PdfInspector.LegacyProtectedStreamManager
             if (c_dv.c_491ce3b5(buffer[0]))
             {
                 var s = new c_ci();
-                return s.c_580935f7(buffer);
+                return s.DecryptEmbeddedHexa(buffer);
             }
 
             return buffer;

@@ -476,7 +476,7 @@ namespace ComponentPro.PdfInspector.Private.PostScript
             {
                 m_Position = offset;
                 CipherSegment segment = new CipherSegment(offset, 6);
-                segment.Parse(this);
+                segment.c_19bbef13(this);
                 m_Segments[i] = segment;
                 offset += segment.HeaderLength + segment.NextHeaderOffset;
             }
@@ -525,7 +525,7 @@ namespace ComponentPro.PdfInspector.Private.PostScript
         {
             foreach (CipherSegment segment in this.m_Segments)
             {
-                if (segment.IsCipherByte(pos))
+                if (segment.c_33ecf96a(pos))
                     return true;
             }
             return false;

@@ -166,7 +166,7 @@ namespace ComponentPro.PdfInspector.Private.PostScript
 			flexPoints = null;
 			Run(charString);
 			CloseFigure();
-			glyphOutlines = new c_o(geometry, 0);
+			glyphOutlines = new c_o(geometry, UnitsPerEm());
 			geometry = null;
 			if (nested)
 			{
@@ -429,6 +429,15 @@ namespace ComponentPro.PdfInspector.Private.PostScript
 			c_o outline = part.Oultlines.c_d24ac227();
 			outline.c_65aaba64(new c_b(1, 0, 0, 1, dx, dy));
 			geometry.get_Figures().AddRange(outline.Geometry.get_Figures());
+		}
+
+		/// <summary>Font units to the em, from the font's matrix (1000 without one).</summary>
+		private double UnitsPerEm()
+		{
+			CffFontDict cff = font as CffFontDict;
+			T1PostScriptFont type1 = font as T1PostScriptFont;
+			double scale = cff != null ? cff.FontMatrix.M11 : type1 != null && type1.FontMatrix != null ? type1.FontMatrix.ToMatrix().M11 : 0.001;
+			return scale == 0 ? 1000 : 1 / System.Math.Abs(scale);
 		}
 
 		private c_em Figure()

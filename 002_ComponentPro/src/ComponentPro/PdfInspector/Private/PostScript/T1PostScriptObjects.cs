@@ -263,35 +263,4 @@ namespace ComponentPro.PdfInspector.Private.PostScript
 			return b >= begin && b <= end;
 		}
 	}
-
-	/// <summary>
-	/// A segment header of a PFB font file (0x80, the segment type, a 4-byte little-endian
-	/// length), which the cipher drops from the font data.
-	/// </summary>
-	internal class CipherSegment
-	{
-		private readonly long offset;
-
-		public CipherSegment(long offset, int headerLength)
-		{
-			this.offset = offset;
-			HeaderLength = headerLength;
-		}
-
-		public int HeaderLength { get; private set; }
-
-		public long NextHeaderOffset { get; private set; }
-
-		public void Parse(T1CCipher cipher)
-		{
-			cipher.ReadByte();
-			cipher.ReadByte();
-			NextHeaderOffset = cipher.ReadUInt32();
-		}
-
-		public bool IsCipherByte(long position)
-		{
-			return position >= offset && position < offset + HeaderLength;
-		}
-	}
 }
