@@ -57,6 +57,28 @@ internal static class c_hb
 		return false;
 	}
 
+	/// <summary>The eight bits of a byte, lowest first.</summary>
+	public static byte[] c_e816a341(byte value)
+	{
+		byte[] bits = new byte[8];
+		for (int i = 0; i < 8; i++)
+		{
+			bits[i] = (byte)((value >> i) & 1);
+		}
+		return bits;
+	}
+
+	/// <summary>The number count bits from start make, the first the lowest.</summary>
+	public static byte c_d4138e96(byte[] bits, int start, int count)
+	{
+		int value = 0;
+		for (int i = 0; i < count; i++)
+		{
+			value |= bits[start + i] << i;
+		}
+		return (byte)value;
+	}
+
 	/// <summary>
 	/// bit is 0-based here, unlike c_a7e71a80: bit 0 tests the lowest bit.
 	/// </summary>

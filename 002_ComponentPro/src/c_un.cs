@@ -11,11 +11,20 @@ global using c_bv = PdfInspector__7_2_40_234.Cff.EncodingSupplements;
 global using c_bx = PdfInspector__7_2_40_234.Cff.CffOperator;
 global using c_pe = PdfInspector__7_2_40_234.Cff.CffArray;
 global using c_n = c_tj;
+// Converters of c_hk that stand in the build under their descriptive names. The pattern and
+// shading converters (ArrayOrMapParsingConverter, ArrayOrMapObjectConverter) need the pattern and
+// shading classes, which are not in the build: until then those values convert by the default.
+global using c_vc = BytesToTextConverter;
+global using c_xt = MapOrBytesObjectConverter;
+global using c_xs = DefaultObjectConverter;
+global using c_xu = DefaultObjectConverter;
+global using c_xw = DefaultObjectConverter;
 global using c_nv = ComponentPro.PdfInspector.Private.PostScript.T1CParser;
 global using c_cd = ComponentPro.PdfInspector.Private.PostScript.T1COperator;
 global using c_cc = ComponentPro.PdfInspector.Private.PostScript.T1Glyph;
 global using c_ca = ComponentPro.PdfInspector.Private.PostScript.T1CharStringContext;
 global using T1Outlines = c_o;
+global using T1CDataBits = Nibble;
 global using c_oh = ComponentPro.PdfInspector.Private.PostScript.T1PostScriptFont;
 global using c_ci = ComponentPro.PdfInspector.Private.PostScript.T1CCipher;
 global using CipherSegment = ComponentPro.PdfInspector.LegacyProtectedStreamManager.c_cj;

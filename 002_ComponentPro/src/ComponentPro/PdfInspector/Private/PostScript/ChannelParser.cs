@@ -169,7 +169,7 @@ namespace ComponentPro.PdfInspector.Private.PostScript
             do
             {
                 byte bits = parser.ReadByte();
-                T1CDataBits[] bitsArray = T1CDataBits.FromByte(bits);
+                T1CDataBits[] bitsArray = T1CDataBits.SplitByte(bits);
                 foreach (T1CDataBits b in bitsArray)
                 {
                     if (b == s_EonDataBits)

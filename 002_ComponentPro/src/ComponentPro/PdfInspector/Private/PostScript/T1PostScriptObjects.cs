@@ -204,47 +204,6 @@ namespace ComponentPro.PdfInspector.Private.PostScript
 		public static readonly string[] StandardEncoding = T1StandardEncodingExtensions.StandardEncoding;
 	}
 
-	/// <summary>A four-bit value of a packed real number (0-9, point, E, E-, minus, end).</summary>
-	internal struct T1CDataBits : IEquatable<T1CDataBits>
-	{
-		private readonly int value;
-
-		public T1CDataBits(int value)
-		{
-			this.value = value;
-		}
-
-		public static T1CDataBits[] FromByte(byte b)
-		{
-			return new[] { new T1CDataBits(b >> 4), new T1CDataBits(b & 15) };
-		}
-
-		public bool Equals(T1CDataBits other)
-		{
-			return value == other.value;
-		}
-
-		public override bool Equals(object obj)
-		{
-			return obj is T1CDataBits && Equals((T1CDataBits)obj);
-		}
-
-		public override int GetHashCode()
-		{
-			return value;
-		}
-
-		public static bool operator ==(T1CDataBits left, T1CDataBits right)
-		{
-			return left.value == right.value;
-		}
-
-		public static bool operator !=(T1CDataBits left, T1CDataBits right)
-		{
-			return left.value != right.value;
-		}
-	}
-
 	/// <summary>The first bytes (begin to end) that start an operand of one encoding.</summary>
 	internal class T1CByteEncodingRange
 	{
