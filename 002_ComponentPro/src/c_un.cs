@@ -9,7 +9,8 @@ global using c_ul = PdfInspector__7_2_40_234.Cff.CffStringIndex;
 global using c_um = PdfInspector__7_2_40_234.Cff.CffSubrsIndex;
 global using c_bv = PdfInspector__7_2_40_234.Cff.EncodingSupplements;
 global using c_bx = PdfInspector__7_2_40_234.Cff.CffOperator;
-global using c_pe = PdfInspector__7_2_40_234.Cff.CffArray;
+global using c_pe = ComponentPro.PdfInspector.Private.PostScript.T1PostScriptArray;
+global using CffArray = ComponentPro.PdfInspector.Private.PostScript.T1PostScriptArray;
 global using c_n = c_tj;
 // Converters of c_hk that stand in the build under their descriptive names. The pattern and
 // shading converters (ArrayOrMapParsingConverter, ArrayOrMapObjectConverter) need the pattern and

@@ -109,9 +109,20 @@ namespace ComponentPro.PdfInspector.Private.PostScript
 		}
 	}
 
-	/// <summary>A PostScript array of a font program (FontMatrix, Encoding, Subrs).</summary>
+	/// <summary>
+	/// An array of a font program: a PostScript array (FontMatrix, Encoding, Subrs), or the
+	/// operands of a CFF DICT operator that takes an array (CffArray).
+	/// </summary>
 	internal class T1PostScriptArray : List<object>
 	{
+		public T1PostScriptArray()
+		{
+		}
+
+		public T1PostScriptArray(object[] values) : base(values)
+		{
+		}
+
 		public static T1PostScriptArray MatrixIdentity
 		{
 			get { return new T1PostScriptArray { 0.001, 0, 0, 0.001, 0, 0 }; }
