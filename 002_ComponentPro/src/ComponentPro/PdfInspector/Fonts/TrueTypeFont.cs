@@ -1,6 +1,7 @@
 global using TransformMatrix = c_b;
-// The TrueType reader of the obfuscated font code (c_lh) and its composite-glyph part (c_cp) are
-// the font code's FontReader and GlyphComponent.
+// The font source (c_li), the TrueType reader (c_lh) and the composite-glyph part (c_cp) of the
+// obfuscated font code are the font code's FontSource, FontReader and GlyphComponent.
+global using c_li = ComponentPro.PdfInspector.FontSource;
 global using c_lh = ComponentPro.PdfInspector.FontReader;
 global using GlyphComponent = ComponentPro.PdfInspector.LegacyProtectedStreamManager.c_cp;
 
