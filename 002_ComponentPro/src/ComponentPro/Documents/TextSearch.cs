@@ -100,7 +100,7 @@ namespace ComponentPro.Documents
         /// <param name="searchStrings">Array of strings to search.</param>
         /// <param name="options">Search options that affect search results.</param>
         /// <returns>Array of positions of all the search string occurences.</returns>
-        public IList<SearchResult> FindAll(string[] searchStrings, TextSearchOptions options)
+        public IList<SearchResult> FindText(string[] searchStrings, TextSearchOptions options)
         {
             // Both paths return results page by page; within a page the order is by pattern index.
             if (options.UseRegularExpression)
