@@ -60,7 +60,7 @@ namespace DorreLia.Tests.Program
         }
 
         [Fact]
-        public void ApiModeStoresTheExamListAndTheExamFileEncrypted()
+        public void ApiModeRefusesAWrongPasswordAndStoresTheExamListAndTheExamFileEncrypted()
         {
             using (var server = new SchoolServer())
             {
@@ -80,6 +80,10 @@ namespace DorreLia.Tests.Program
                 using (var form = new OpenedBaseForm())
                 {
                     form.ShowDownloadExams();
+                    GetExams(form, "stud", "wrong");
+                    Assert.False(form.DownloadExams.exited);
+                    Assert.Equal("No new exams available or incorrect username/password", ProgramHarness.Field<Label>(form.DownloadExams, "noExamsLabel").Text);
+
                     GetExams(form, "stud", "pw");
                     Assert.True(form.DownloadExams.exited);
 
