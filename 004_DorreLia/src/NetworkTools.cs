@@ -218,8 +218,7 @@ namespace DorreLia
 
                     int newRND = rnd.Next(100000, 99999999);
 
-                    // This assumes the URL has no query string yet. Any existing one gets a second
-                    // "?" appended.
+                    // It joins an existing query string with "&".
                     HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(url + (url.Contains("?") ? "&" : "?") + "r=" + newRND.ToString());
 
                     if ((!string.IsNullOrEmpty(username)) && (!string.IsNullOrEmpty(password)))
