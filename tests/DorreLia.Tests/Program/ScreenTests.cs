@@ -6,7 +6,6 @@ using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -107,14 +106,20 @@ namespace DorreLia.Tests.Program
 
                     ProgramHarness.Field<TextBox>(input, "txtAnonymousNumber").Text = "A123";
                     int messages = dialogs.Messages.Count;
-                    var start = Record.Exception(() => ProgramHarness.Click(input, "btnStartExam_Click"));
+                    ProgramHarness.Click(input, "btnStartExam_Click");
 
-                    // The server let the exam start and the answers' details were written; the
-                    // computer's details come from WMI next, which Mono does not implement.
+                    // The server let the exam start; the answers' details, the computer's details
+                    // and the exam folder are written, and the screen hands on.
                     Assert.Equal(new[] { "You have selected 2 question(s) is this correct?" }, dialogs.Messages.Skip(messages));
+                    Assert.True(input.exited);
                     Assert.Equal(42, SessionSettings.ExamSettings.ExamId);
-                    Assert.IsType<NotImplementedException>(((TargetInvocationException)start).InnerException);
-                    Assert.Equal("A123", new WindowsRegistry(input.pExamInformation.GetEBBExamID).ReadRegistry(Registry.CurrentUser, @"Software\VeltaDor Data\Exams\" + input.pExamInformation.GetEBBExamID, "StudentID", true));
+                    Assert.True(Guid.TryParse(SessionSettings.ExamSettings.GUID, out _));
+                    Assert.NotNull(SessionSettings.ExamSettings.Computer);
+                    Assert.Equal(Environment.OSVersion.VersionString, SessionSettings.ExamSettings.ComputerOS);
+                    Assert.NotNull(SessionSettings.ExamSettings.IPAddress);
+                    string examId = input.pExamInformation.GetEBBExamID;
+                    Assert.True(System.IO.Directory.Exists(System.IO.Path.Combine(Folders.EBBApplication, "Exams", examId)));
+                    Assert.Equal("A123", new WindowsRegistry(examId).ReadRegistry(Registry.CurrentUser, @"Software\VeltaDor Data\Exams\" + examId, "StudentID", true));
                 }
             }
         }
