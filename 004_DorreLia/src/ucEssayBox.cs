@@ -530,15 +530,15 @@ namespace DorreLia
             switch (pLocation)
             {
                 case 1:
-                    modification.ModifyType = (int)ModificationTypes.LeftCheck;
+                    modification.ModifyType = (int)GlobalApplicationSettings.ModifyTypes.LeftAlign;
                     RTB.SelectionAlignment = HorizontalAlignment.Left;
                     break;
                 case 2:
-                    modification.ModifyType = (int)ModificationTypes.CenterCheck;
+                    modification.ModifyType = (int)GlobalApplicationSettings.ModifyTypes.CenterAlign;
                     RTB.SelectionAlignment = HorizontalAlignment.Center;
                     break;
                 case 3:
-                    modification.ModifyType = (int)ModificationTypes.RightCheck;
+                    modification.ModifyType = (int)GlobalApplicationSettings.ModifyTypes.RightAlign;
                     RTB.SelectionAlignment = HorizontalAlignment.Right;
                     break;
             }
@@ -692,12 +692,12 @@ namespace DorreLia
                     if (e.KeyCode == Keys.Back)
                     {
                         StartOrStop = -1;
-                        modification.ModifyType = (int)ModificationTypes.BackSpace;
+                        modification.ModifyType = (int)GlobalApplicationSettings.ModifyTypes.BackSpace;
                     }
                     else
                     {
                         StartOrStop = 1;
-                        modification.ModifyType = (int)ModificationTypes.Delete;
+                        modification.ModifyType = (int)GlobalApplicationSettings.ModifyTypes.DeleteText;
                     }
                     modification.lStart = RTB.SelectionStart;
                     // Backspace at the very start of the text or Delete at the very end, with
@@ -740,7 +740,7 @@ namespace DorreLia
                             modification.lStart = RTB.SelectionStart;
                             modification.sAddText = Clipboard.GetText();
                             modification.sDelText = RTB.SelectedText;
-                            modification.ModifyType = (int)ModificationTypes.Paste;
+                            modification.ModifyType = (int)GlobalApplicationSettings.ModifyTypes.PasteText;
                             pUndoRedo.Undo = modification;
                             pLog.LogChange(modification);
                             // The paste is done here with clipboard text only, because shortcuts
@@ -754,7 +754,7 @@ namespace DorreLia
                         case Keys.X:
                             modification.lStart = RTB.SelectionStart;
                             modification.sDelText = RTB.SelectedText;
-                            modification.ModifyType = (int)ModificationTypes.Cut;
+                            modification.ModifyType = (int)GlobalApplicationSettings.ModifyTypes.CutText;
                             pUndoRedo.Undo = modification;
                             pLog.LogChange(modification);
                             break;
@@ -948,7 +948,7 @@ namespace DorreLia
                     RTB.SelectedText = undoObject.sAddText;
                 }
                 RTB.Focus();
-                undoObject.ModifyType = (int)ModificationTypes.Redo;
+                undoObject.ModifyType = (int)GlobalApplicationSettings.ModifyTypes.Redo;
                 pLog.LogChange(undoObject);
             }//end if-else
         }//end function
@@ -970,7 +970,7 @@ namespace DorreLia
                 undoObject = pUndoRedo.Undo;
                 // A single-character backspace was recorded at the caret position before the
                 // character was deleted, so the restore point is one character to the left.
-                if (undoObject.ModifyType == (int)ModificationTypes.BackSpace && undoObject.sDelText.Length < 2)
+                if (undoObject.ModifyType == (int)GlobalApplicationSettings.ModifyTypes.BackSpace && undoObject.sDelText.Length < 2)
                 {
                     RTB.SelectionStart = undoObject.lStart - 1;
                 }//end if
@@ -1028,7 +1028,7 @@ namespace DorreLia
                     }
                 }
 
-                modification.ModifyType = (int)ModificationTypes.Undo;
+                modification.ModifyType = (int)GlobalApplicationSettings.ModifyTypes.Undo;
                 pLog.LogChange(modification);
             }//end if-else
         }//end function
@@ -1135,7 +1135,7 @@ namespace DorreLia
                 mManagePageBreaks.ManagePageBreaks(GetCurrentLine() - 1, GetTotalLineCount(), true);
                 if (numberOfManualPageBreaks > 0) numberOfManualPageBreaks--;
             }
-            modification.ModifyType = (int)ModificationTypes.Delete;
+            modification.ModifyType = (int)GlobalApplicationSettings.ModifyTypes.DeleteText;
             // A copy leaves the text in place and records nothing.
             if (!isCopy)
             {
