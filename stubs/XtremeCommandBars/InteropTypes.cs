@@ -3,7 +3,7 @@
 // members return or take, and its missing enums. Declarations only; no COM object exists here.
 namespace XtremeCommandBars
 {
-    public interface CommandBarPopup : CommandBarControl { }
+    public interface CommandBarPopup { }
     public interface RibbonTab : IRibbonTab { }
     public interface RibbonGroup : IRibbonGroup { }
     public interface StatusBarPane { }
