@@ -1,4 +1,4 @@
-internal abstract class Filling {
+internal abstract class Filling : c_ff {
 
     private byte alphaConstant;
     public byte AlphaConstant {

@@ -6,6 +6,9 @@ using System.Collections.Generic;
 /// </summary>
 internal abstract class c_gw : c_ti
 {
+	/// <summary>Which kind of element this is, as the viewer's renderer tells them apart.</summary>
+	public abstract LayoutElementType Type { get; }
+
 	public virtual bool get_HasChildren()
 	{
 		return false;
@@ -15,4 +18,14 @@ internal abstract class c_gw : c_ti
 	{
 		yield break;
 	}
+}
+
+/// <summary>The kinds of content element: groups (which also carry clipping paths), paths, images, text runs.</summary>
+internal enum LayoutElementType
+{
+	Canvas,
+	Path,
+	Image,
+	ClipPath,
+	Text
 }

@@ -6,6 +6,11 @@ using ComponentPro.Drawing;
 /// </summary>
 internal class c_wz : c_gw
 {
+	public override LayoutElementType Type
+	{
+		get { return LayoutElementType.Canvas; }
+	}
+
 	private c_en clip;
 
 	private c_ks content = new c_ks();

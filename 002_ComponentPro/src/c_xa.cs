@@ -5,6 +5,11 @@ using System.Collections.Generic;
 /// </summary>
 internal class c_xa : c_gw
 {
+	public override LayoutElementType Type
+	{
+		get { return LayoutElementType.Text; }
+	}
+
 	private readonly List<c_tj> glyphs = new List<c_tj>();
 
 	public List<c_tj> get_Glyphs()

@@ -4,6 +4,11 @@
 /// </summary>
 internal class c_xb : c_gw
 {
+	public override LayoutElementType Type
+	{
+		get { return LayoutElementType.Image; }
+	}
+
 	private c_gx imageSourceKey;
 
 	private c_cx? stencilColor;

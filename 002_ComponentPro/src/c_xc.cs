@@ -7,6 +7,11 @@ using System.Drawing.Drawing2D;
 /// </summary>
 internal class c_xc : c_gw
 {
+	public override LayoutElementType Type
+	{
+		get { return LayoutElementType.Path; }
+	}
+
 	private c_en data;
 
 	private c_ff fill, stroke;

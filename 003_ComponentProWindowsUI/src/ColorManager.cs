@@ -24,7 +24,7 @@ namespace ComponentPro.Windows.UI
 
         public static Brush GetBrush(SolidColorStyle id)
         {
-            Color64 col = id.Color;
+            Color64 col = id.get_Color();
             return new SolidBrush(System.Drawing.Color.FromArgb(col.A, col.R, col.G, col.B));
         }
 

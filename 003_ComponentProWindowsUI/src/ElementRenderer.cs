@@ -65,27 +65,27 @@ namespace ComponentPro.Windows.UI
         /// </summary>
         private void RenderCanvas(PdfCanvas canvas, System.Drawing.Graphics dc)
         {
-            TransformationStack.Concat(canvas.TransformMatrix);
+            TransformationStack.Concat(canvas.get_TransformMatrix());
 
             // The clip is saved so it can be restored after the children. Intersect narrows it
             // cumulatively through nested canvases.
             System.Drawing.Region clip = dc.Clip;
 
-            if (canvas.Clip != null)
+            if (canvas.get_Clip() != null)
             {
                 // The clip geometry is placed by its own matrix composed with the accumulated
                 // transform.
-                Matrix3x2 m = canvas.Clip.TransformMatrix * TransformationStack.CurrentTransform;
-                dc.SetClip(ElementsRenderer.GetPath(canvas.Clip, m), CombineMode.Intersect);
+                Matrix3x2 m = canvas.get_Clip().get_TransformMatrix() * TransformationStack.CurrentTransform;
+                dc.SetClip(ElementsRenderer.GetPath(canvas.get_Clip(), m), CombineMode.Intersect);
             }
 
-            foreach (LayoutElement child in canvas.Children)
+            foreach (LayoutElement child in canvas.get_Children())
             {
                 Render(child, dc);
             }
 
             // Restored only in the case where SetClip changed it.
-            if (canvas.Clip != null)
+            if (canvas.get_Clip() != null)
             {
                 dc.Clip = clip;
             }
@@ -97,7 +97,7 @@ namespace ComponentPro.Windows.UI
 
         private void RenderPath(PdfPath path, System.Drawing.Graphics dc)
         {
-            TransformationStack.Concat(path.TransformMatrix);
+            TransformationStack.Concat(path.get_TransformMatrix());
 
             // The GDI+ Transform getter returns a copy, so the saved matrix stays intact and is
             // put back after drawing.
@@ -112,14 +112,14 @@ namespace ComponentPro.Windows.UI
 
             // The stroke is drawn before the fill, so the fill covers the inner half of the
             // centered stroke.
-            if (path.Stroke != null)
+            if (path.get_Stroke() != null)
             {
-                RenderPath(grp, colorManger.GetBrush(path.Stroke, context), PenAlignment.Center, (float)path.StrokeThickness, dc);
+                RenderPath(grp, colorManger.GetBrush(path.get_Stroke(), context), PenAlignment.Center, (float)path.get_StrokeThickness(), dc);
             }
 
-            if (path.Fill != null)
+            if (path.get_Fill() != null)
             {
-                RenderFill(colorManger.GetBrush(path.Fill, context), grp, dc);
+                RenderFill(colorManger.GetBrush(path.get_Fill(), context), grp, dc);
             }
 
             TransformationStack.Pop();
@@ -129,7 +129,7 @@ namespace ComponentPro.Windows.UI
 
         private void RenderClip(PdfClipPath clip, System.Drawing.Graphics dc)
         {
-            foreach (LayoutElement child in clip.Children)
+            foreach (LayoutElement child in clip.get_Children())
             {
                 Render(child, dc);
             }
@@ -144,13 +144,13 @@ namespace ComponentPro.Windows.UI
         {
             // Unresolved or pixel-less images return before any transform is pushed, which keeps
             // the stack balanced.
-            ImageStructure imageStructure = viewer.Document.FormatProvider.ImageResolver(image);
+            ImageStructure imageStructure = viewer.Document.FormatProvider.GetImageStream(image);
             if ((imageStructure == null) || (imageStructure.Pixels == null))
                 return;
             System.Drawing.Bitmap bmp = ElementsRenderer.CreateBitmap(imageStructure);
             Matrix oldTransform = dc.Transform;
 
-            TransformationStack.Concat(image.TransformMatrix);
+            TransformationStack.Concat(image.get_TransformMatrix());
             Matrix newTransform = oldTransform.Clone();
             newTransform.Multiply(ElementsRenderer.GetMatrix(TransformationStack.CurrentTransform));
             dc.Transform = newTransform;

@@ -3,9 +3,7 @@ namespace ComponentPro.Windows.UI
 {
 	using System.Drawing;
 	using System.Windows.Forms;
-	using ComponentPro.Diagnostics;
 	using ComponentPro.Windows;
-	using ComponentPro.PdfViewer;
 	using Point = ComponentPro.Drawing.Point;
 
 	/// <summary>

@@ -12,6 +12,7 @@ using ComponentPro.Documents.Annotations;
 using ComponentPro.Drawing;
 using ComponentPro.Windows;
 using ComponentPro.Windows.Paint;
+using Point = System.Drawing.Point;
 
 namespace ComponentPro.Windows.UI
 {
@@ -91,7 +92,7 @@ namespace ComponentPro.Windows.UI
 			Attach(page, null);
 			
 			// Thumbnail pages drop the margin that normal pages use.
-			if (owner != null && owner.preview)
+			if (owner != null && owner.isThumbnail)
 				this.Margin = new Padding(0);
 		}
 		#endregion
@@ -184,7 +185,7 @@ namespace ComponentPro.Windows.UI
                 object state = graphics.SaveState();
                 graphics.ScaleTransform(new SizeF(pdfViewerElement.ScaleFactor, pdfViewerElement.ScaleFactor));
                 // Thumbnails are shifted by the padding so the page lands inside its frame.
-                if (this.pdfViewerElement.preview)
+                if (this.pdfViewerElement.isThumbnail)
                 {
                     graphics.TranslateTransform(PdfViewerSettings.ThumbnailListPagePadding.Left, PdfViewerSettings.ThumbnailListPagePadding.Top);
                 }
@@ -206,7 +207,7 @@ namespace ComponentPro.Windows.UI
     					using (Graphics g = Graphics.FromImage(pageImage))
     					{
     						g.ScaleTransform(pdfViewerElement.ScaleFactor, pdfViewerElement.ScaleFactor);
-    						if (this.pdfViewerElement.preview)
+    						if (this.pdfViewerElement.isThumbnail)
         					{
     	    					graphics.TranslateTransform(PdfViewerSettings.ThumbnailListPagePadding.Left, PdfViewerSettings.ThumbnailListPagePadding.Top);
         					}
@@ -214,7 +215,7 @@ namespace ComponentPro.Windows.UI
     					}
     					// Stored in the owner's cache so a later Synchronize for the same page can
     					// reuse it.
-    					this.pdfViewerElement.Cache(page, pageImage);
+    					this.pdfViewerElement.SetPageImage(page, pageImage);
 				    }
 				    else
 				    {
@@ -231,7 +232,7 @@ namespace ComponentPro.Windows.UI
 				{
 					// In preview, the bitmap is offset by the padding so it sits inside the
 					// thumbnail frame.
-					if (this.pdfViewerElement.preview)
+					if (this.pdfViewerElement.isThumbnail)
 					{
 						graphics.DrawBitmap(pageImage, PdfViewerSettings.ThumbnailListPagePadding.Left, PdfViewerSettings.ThumbnailListPagePadding.Top);
 					}
@@ -248,7 +249,7 @@ namespace ComponentPro.Windows.UI
 			DrawAnnotation(graphics, this.annotation);
 			
 			// draw page number and page padding if preview is set to true
-			if (this.pdfViewerElement.preview)
+			if (this.pdfViewerElement.isThumbnail)
 			{
 			    DrawPageNumber(graphics);
 			}
@@ -351,7 +352,7 @@ namespace ComponentPro.Windows.UI
             // In preview, a 612 × 792 page at ScaleFactor 0.2 becomes 122 × 158 after truncation.
             // The width then gains the horizontal padding; the height gains Top + 2 × Bottom
             // padding plus the number's height.
-            if (this.pdfViewerElement.preview)
+            if (this.pdfViewerElement.isThumbnail)
 			{
 			    Font font = Control.DefaultFont;
 			    Primitives.TextParams textParams = CreateTextParams();
@@ -456,7 +457,7 @@ namespace ComponentPro.Windows.UI
 			// On a cache miss, the render worker is replaced. The old one loses its handlers, so a
 			// render started for an earlier page cannot deliver its result here, and the next
 			// paint starts a fresh render.
-			pageImage = this.pdfViewerElement.VerifyCache(page);
+			pageImage = this.pdfViewerElement.GetPageImage(page);
 			if (pageImage == null)
 			{
 				this.renderPageWorker.DoWork -= new DoWorkEventHandler(OnRenderPage);
@@ -479,7 +480,7 @@ namespace ComponentPro.Windows.UI
 		{
 			(sender as BackgroundWorker).DoWork -= new DoWorkEventHandler(OnParseFileForOcr);
 			PdfViewPage ownerPage = e.Argument as PdfViewPage;
-			ownerPage.ParsePageForOcr();
+			ownerPage.LoadAnnotations();
 		}
 		
 		private void OnRenderPage(object sender, DoWorkEventArgs e)
@@ -502,7 +503,7 @@ namespace ComponentPro.Windows.UI
 		{
 			PdfViewPage ownerPage = e.Argument as PdfViewPage;
 			if (ownerPage != null)
-				ownerPage.ReadContent();
+				ownerPage.LoadContent();
 		}
 		
 		private void OnParseFileForOcrCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -520,7 +521,7 @@ namespace ComponentPro.Windows.UI
 			}
 			this.pageImage = e.Result as Bitmap;
 			// The result is cached under whichever page is bound at completion time.
-			this.pdfViewerElement.Cache(page, this.pageImage);
+			this.pdfViewerElement.SetPageImage(page, this.pageImage);
 			this.Invalidate();
 		}
 		
@@ -642,7 +643,7 @@ namespace ComponentPro.Windows.UI
         	}
         	
         	this.caretHelper.Show();
-        	this.caretHelper.SetPosition(position);
+        	this.caretHelper.UpdatePosition(position);
             this.Invalidate();
 		}
 		

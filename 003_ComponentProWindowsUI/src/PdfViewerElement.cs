@@ -5,8 +5,6 @@ using System.Drawing;
 using System.IO;
 using ComponentPro.Windows;
 using ComponentPro.Windows.Platform;
-using ComponentPro.Windows.Theme;
-using ComponentPro.Windows.UI.Theme;
 using ComponentPro.Documents;
 using ComponentPro.Documents.Annotations;
 using ComponentPro.Documents.Collections;
@@ -1376,8 +1374,8 @@ namespace ComponentPro.Windows.UI
 			if (dest == null || dest.Page == null || this.Document != dest.Page.Document)
 				return;
 			double vOffset = GetPageVerticalOffset(dest.Page);
-			double hOffset = dest.GetLocationX();
-			double vDest = dest.GetLocationY();
+			double hOffset = dest.GetLeft();
+			double vDest = dest.GetTop();
 			// Only positive coordinates are scaled. Zero or negative values are passed through
 			// unchanged, and ScrollTo clamps negative results to 0.
 			if (hOffset > 0)
@@ -1438,7 +1436,7 @@ namespace ComponentPro.Windows.UI
 			// been loaded yet.
 			PdfViewPage viewPage = this.document.Pages[page - 1];
 			if (viewPage.Content == null)
-				viewPage.ParsePageData();
+				viewPage.LoadContent();
 
 			var margins = document.DefaultPageSettings.Margins;
 
@@ -1473,7 +1471,7 @@ namespace ComponentPro.Windows.UI
 			var state = g.Save();
 			g.TranslateTransform(drawingBounds.X, drawingBounds.Y);
 			g.ScaleTransform((float)scale, (float)scale);
-            printHelper.DrawComponent(viewPage.Content, g, viewPage.TransformMatrix);
+            printHelper.RenderPageObjects(viewPage.Content, g, viewPage.TransformMatrix);
 			g.Restore(state);
 
 			// Returns true while more pages follow. With 3 pages, printing page 3 returns false.

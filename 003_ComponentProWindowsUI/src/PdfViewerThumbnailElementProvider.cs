@@ -1,7 +1,6 @@
 namespace ComponentPro.Windows.UI
 {
     using System.Drawing;
-    using ComponentPro.Diagnostics;
     using ComponentPro.Documents;
 
     /// <summary>
@@ -37,7 +36,7 @@ namespace ComponentPro.Windows.UI
             // In list mode, each page adds horizontal padding, top padding, twice the bottom
             // padding and 14 px. A 200 by 300 page at scale 0.5 with padding 5 on every side gives
             // 110 by 150 + 5 + 10 + 14 = 179.
-            if (this.viewer.thumbnailListMode)
+            if (this.viewer.isThumbnail)
             {
                 return new SizeF((float)item.ActualWidth * this.viewer.ScaleFactor +
                         PdfViewerSettings.ThumbnailListPagePadding.Horizontal,

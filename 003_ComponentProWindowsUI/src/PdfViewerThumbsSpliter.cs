@@ -169,7 +169,7 @@ namespace ComponentPro.Windows.UI
       private void OnPdfViewer_DocumentUnloaded(
           object sender, EventArgs e)
       {
-         thumbElement.pageCache.Clean();
+         thumbElement.ClearPageImages();
          thumbElement.Scroller.Traverser.Reset();
          thumbElement.Scroller.Scrollbar.Value = 0;
          thumbElement.Items = new List<PdfViewPage>();
@@ -178,7 +178,7 @@ namespace ComponentPro.Windows.UI
 
       protected virtual void OnDocumentLoadedCore()
       {
-         thumbElement.pageCache.Clean();
+         thumbElement.ClearPageImages();
          thumbElement.Scroller.Traverser.Reset();
          thumbElement.Scroller.Scrollbar.Value = 0;
          thumbElement.Items = new List<PdfViewPage>();
@@ -333,7 +333,7 @@ namespace ComponentPro.Windows.UI
       // Shows the thumbnail list content.
       public virtual void ExpandThumbnailList(bool restoreWidth)
       {
-         pnlThumb.Expand();
+         pnlThumb.ShowThumbnails();
          isThumbHidden = false;
          if (restoreWidth)
             thumbListWidth = beforeHiddenWidth;
@@ -348,7 +348,7 @@ namespace ComponentPro.Windows.UI
          // Collapsed still keeps 40 pixels so the header and splitter stay reachable; fully hiding
          // uses ThumbVisible.
          thumbListWidth = MinThumbnailWidth;
-         pnlThumb.Collapse();
+         pnlThumb.HideThumbnails();
          isThumbHidden = true;
          InvalidateMeasure(true);
       }
@@ -370,13 +370,13 @@ namespace ComponentPro.Windows.UI
                beforeHiddenWidth = thumbListWidth;
                // Width 0 plus a collapsed splitter gives the viewer the whole area.
                thumbListWidth = 0;
-               pnlThumb.Collapse();
+               pnlThumb.HideThumbnails();
                isThumbHidden = true;
                thumbSplitter.Visibility = ElementVisibility.Collapsed;
             }
             else
             {
-               pnlThumb.Expand();
+               pnlThumb.ShowThumbnails();
                isThumbHidden = false;
                thumbListWidth = beforeHiddenWidth;
                thumbSplitter.Visibility = ElementVisibility.Visible;
@@ -384,6 +384,16 @@ namespace ComponentPro.Windows.UI
             InvalidateMeasure(true);
             OnNotifyPropertyChanged("ThumbVisible");
          }
+      }
+
+      public void SetThumbVisible(bool visible)
+      {
+         ThumbVisible = visible;
+      }
+
+      public void UnsetThumbVisible()
+      {
+         ThumbVisible = false;
       }
 
       #endregion // Adjusting

@@ -4,7 +4,6 @@ namespace ComponentPro.Windows.UI
 {
 	using System;
 	using System.Windows.Forms;
-	using ComponentPro.Diagnostics;
 	using ComponentPro.Documents;
 	using ComponentPro.Windows;
 
@@ -356,7 +355,7 @@ namespace ComponentPro.Windows.UI
         {
             UnhookDocumentEvents(this.Document);
             base.OnPresenterSet(oldDocument);
-            resetCaretPosition = new TextPosition(oldDocument);
+            resetCaretPosition = new TextPosition(oldDocument.TextDocument);
             HookDocumentEvents(oldDocument);
         }
 

@@ -109,17 +109,17 @@ public ThumbnailListElement(PdfViewerElement list){this.thumbnailList = list;thi
   this.headerLabel.LabelBorder.BindProperty(ComponentPro.Windows.Primitives.BorderPrimitive.TopColorProperty,thumbnailList,LightVisualElement.BorderColorProperty,PropertyBindingOptions.TwoWay);}
 private void OnToggleButtonClick(object sender, EventArgs e)
 {
-  var owner=base.FindAncestor<c_q>();
+  var owner=base.FindAncestor<ViewerLayout>();
   // The pointer is still over the button after a click, so the hover image of the new state is set
   // here and not the plain one.
   if(owner.IsThumbHidden)
   {
-    owner.c_660aeb80(true);
+    owner.ExpandThumbnailList(true);
     this.toggleButton.Image = c_i.thumbs_btn_expanded_hover;
   }
   else
   {
-    owner.c_66801a78();
+    owner.CollapseThumbnailList();
     this.toggleButton.Image = c_i.thumbs_btn_collapsed_hover;
   }
 }
@@ -129,7 +129,7 @@ private void OnToggleButtonClick(object sender, EventArgs e)
 /// </summary>
 private void OnToggleButtonMouseEnter(object sender, EventArgs e)
 {
-  var owner = base.FindAncestor<c_q>();
+  var owner = base.FindAncestor<ViewerLayout>();
   if(owner.IsThumbHidden)
   {
     this.toggleButton.Image = c_i.thumbs_btn_collapsed_hover;
@@ -141,7 +141,7 @@ private void OnToggleButtonMouseEnter(object sender, EventArgs e)
 }
 private void OnToggleButtonMouseLeave(object sender, EventArgs e)
 {
-  var owner = base.FindAncestor<c_q>();
+  var owner = base.FindAncestor<ViewerLayout>();
   if(owner.IsThumbHidden)
   {
     this.toggleButton.Image = c_i.thumbs_btn_collapsed;
@@ -198,8 +198,6 @@ namespace ComponentPro.Windows.UI {   internal interface IPdfDocumentPresenter {
 namespace ComponentPro.Windows.UI {   public enum PdfDocumentViewerMode {    None = 0,    Pan = 1,    TextSelection = 2,   }
  }
 namespace ComponentPro.Windows.UI {   public delegate void PdfExceptionEventHandler(object sender, PdfExceptionEventArgs args);
- }
-namespace ComponentPro.Windows.UI {   public enum ReadingMode {    AllAtOnce = 0,    OnDemand = 1,   }
  }
 namespace ComponentPro.Windows.UI {   public delegate void PdfViewPageElementEventHandler(object sender, PdfViewPageElementEventArgs e);
  }

@@ -181,6 +181,26 @@ namespace ComponentPro.Documents
 			return false;
 		}
 
+		/// <summary>To the start of the word the position is in.</summary>
+		public void MoveToCurrentWordStart()
+		{
+			c_le word = textPage == null ? null : textPage.GetLetter(index);
+			if (word != null)
+			{
+				MoveTo(textPage, word.FirstIndex);
+			}
+		}
+
+		/// <summary>To the end of the word the position is in (before the space that follows it).</summary>
+		public void MoveToCurrentWordEnd()
+		{
+			c_le word = textPage == null ? null : textPage.GetLetter(index);
+			if (word != null)
+			{
+				MoveTo(textPage, word.FirstIndex + word.Length - (word.EndsWithSpace ? 1 : 0));
+			}
+		}
+
 		public bool MoveLineUp()
 		{
 			return MoveLine(-1);

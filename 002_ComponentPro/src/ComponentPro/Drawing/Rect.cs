@@ -69,6 +69,25 @@ namespace ComponentPro.Drawing
 			return other.Left <= Right && other.Right >= Left && other.Top <= Bottom && other.Bottom >= Top;
 		}
 
+		/// <summary>Scales position and size (the viewer's zoom).</summary>
+		public void Scale(double scaleX, double scaleY)
+		{
+			x *= scaleX;
+			y *= scaleY;
+			width *= scaleX;
+			height *= scaleY;
+		}
+
+		public static explicit operator System.Drawing.Rectangle(Rect rect)
+		{
+			return new System.Drawing.Rectangle((int)rect.x, (int)rect.y, (int)rect.width, (int)rect.height);
+		}
+
+		public static explicit operator System.Drawing.RectangleF(Rect rect)
+		{
+			return new System.Drawing.RectangleF((float)rect.x, (float)rect.y, (float)rect.width, (float)rect.height);
+		}
+
 		public void Union(Rect other)
 		{
 			double left = Math.Min(Left, other.Left);
