@@ -298,3 +298,44 @@ namespace ComponentPro.Windows
 		}
 	}
 }
+
+namespace ComponentPro.Windows
+{
+	/// <summary>
+	/// Holds a WinForms control in the element tree: the control is a child of the tree's
+	/// control, placed on the element's bounds.
+	/// </summary>
+	public class ProHostItem : ProElement
+	{
+		private readonly System.Windows.Forms.Control hostedControl;
+
+		public ProHostItem(System.Windows.Forms.Control hostedControl)
+		{
+			this.hostedControl = hostedControl;
+			StretchHorizontally = false;
+		}
+
+		public System.Windows.Forms.Control HostedControl
+		{
+			get { return hostedControl; }
+		}
+
+		protected override System.Drawing.SizeF MeasureOverride(System.Drawing.SizeF availableSize)
+		{
+			return new System.Drawing.SizeF(hostedControl.Width, hostedControl.PreferredSize.Height);
+		}
+
+		protected override System.Drawing.SizeF ArrangeOverride(System.Drawing.SizeF finalSize)
+		{
+			ElementTree tree = ElementTree;
+			if (tree != null)
+			{
+				if (hostedControl.Parent != tree.Control)
+					tree.Control.Controls.Add(hostedControl);
+				System.Drawing.Rectangle bounds = ControlBoundingRectangle;
+				hostedControl.SetBounds(bounds.X, bounds.Y + (bounds.Height - hostedControl.Height) / 2, bounds.Width, hostedControl.Height);
+			}
+			return finalSize;
+		}
+	}
+}

@@ -101,15 +101,16 @@ namespace ComponentPro.Windows.Paint
 				graphics.FillRectangle(brush, rectangle);
 		}
 
-		/// <summary>Vertical text is turned a quarter turn; flipped text half a turn more.</summary>
+		/// <summary>
+		/// The format places the text across the rectangle, the alignment down it; vertical text is
+		/// turned a quarter turn, flipped text half a turn more.
+		/// </summary>
 		public void DrawString(string text, RectangleF rectangle, Font font, Color color, ContentAlignment alignment, StringFormat format, Orientation orientation, bool flipText)
 		{
 			using (StringFormat f = (StringFormat)format.Clone())
 			using (Brush brush = new SolidBrush(color))
 			{
-				int column = (int)Math.Log((int)alignment, 2) % 4;
 				int row = (int)Math.Log((int)alignment, 2) / 4;
-				f.Alignment = column == 0 ? StringAlignment.Near : column == 1 ? StringAlignment.Center : StringAlignment.Far;
 				f.LineAlignment = row == 0 ? StringAlignment.Near : row == 1 ? StringAlignment.Center : StringAlignment.Far;
 				GraphicsState state = graphics.Save();
 				float angle = (orientation == Orientation.Vertical ? 90 : 0) + (flipText ? 180 : 0);
