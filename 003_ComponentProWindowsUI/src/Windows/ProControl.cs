@@ -36,6 +36,9 @@ namespace ComponentPro.Windows
 
 		internal ProElement CapturedElement { get; private set; }
 
+		/// <summary>Where the mouse was last seen over the control; null once it has left.</summary>
+		internal Point? MousePosition { get; set; }
+
 		/// <summary>The deepest visible element whose bounds hold the point (control coordinates).</summary>
 		public ProElement GetElementAtPoint(Point point)
 		{
@@ -277,6 +280,7 @@ namespace ComponentPro.Windows
 		{
 			if (CanFocus && !Focused)
 				Focus();
+			elementTree.MousePosition = e.Location;
 			elementTree.UpdateLayout();
 			ProElement target = elementTree.GetElementAtPoint(e.Location);
 			pressedElement = target;
@@ -291,6 +295,7 @@ namespace ComponentPro.Windows
 
 		protected override void OnMouseMove(MouseEventArgs e)
 		{
+			elementTree.MousePosition = e.Location;
 			UpdateMouseOver(elementTree.GetElementAtPoint(e.Location));
 			Dispatch(e.Location, element => element.CallMouseMove(e));
 			base.OnMouseMove(e);
@@ -318,6 +323,7 @@ namespace ComponentPro.Windows
 
 		protected override void OnMouseLeave(EventArgs e)
 		{
+			elementTree.MousePosition = null;
 			UpdateMouseOver(null);
 			base.OnMouseLeave(e);
 		}

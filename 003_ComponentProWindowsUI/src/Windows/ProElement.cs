@@ -457,8 +457,8 @@ namespace ComponentPro.Windows
 			get
 			{
 				ElementTree tree = ElementTree;
-				return tree != null && visibility == ElementVisibility.Visible
-					&& ControlBoundingRectangle.Contains(tree.Control.PointToClient(Control.MousePosition));
+				return tree != null && tree.MousePosition.HasValue && visibility == ElementVisibility.Visible
+					&& ControlBoundingRectangle.Contains(tree.MousePosition.Value);
 			}
 		}
 
