@@ -50,10 +50,28 @@ namespace DorreLia.Tests.Viewer
             }
         }
 
+        /// <summary>
+        /// Posts to the form's thread (the viewer's loading worker reports its end through the
+        /// context it starts under; Mono's WinForms context posts to the thread that first made one).
+        /// </summary>
+        private class FormContext : SynchronizationContext
+        {
+            private readonly Control control;
+
+            public FormContext(Control control)
+            {
+                this.control = control;
+            }
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                control.BeginInvoke(d, state);
+            }
+        }
+
         private static void WithViewer(Action<Form, TestViewer> test)
         {
             SynchronizationContext previous = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             try
             {
                 using (var form = new Form { Width = 900, Height = 700 })
@@ -64,6 +82,7 @@ namespace DorreLia.Tests.Viewer
                     navigator.AssociatedViewer = viewer;
                     form.Controls.Add(viewer);
                     form.Show();
+                    SynchronizationContext.SetSynchronizationContext(new FormContext(form));
                     test(form, viewer);
                 }
             }
