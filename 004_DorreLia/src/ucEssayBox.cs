@@ -316,8 +316,9 @@ namespace DorreLia
             if (indexStart < 0) return false;
             else
             {
-                // Find selects the match, so the current selection is exactly the hit.
-                HighlightTheWord(RTB.SelectionStart, RTB.SelectionLength);
+                // The hit starts where Find says and is as long as the word (Mono's Find does not
+                // select it, as Windows' does).
+                HighlightTheWord(indexStart, word.Length);
                 ScrollToCaret();
             }
             return true;
@@ -437,8 +438,8 @@ namespace DorreLia
             pUndoRedo.Undo = modification;
             pLog.LogChange(modification);
             // The marker is inserted as RTF so that it appears centered between blank lines in
-            // Courier New.
-            RTB.SelectedRtf = @"{\rtf1\ansi\deff0\nouicompat{\fonttbl{\f0\fnil\fcharset0 Courier New; } } \f0\fs20\lang9\line\par \qc " + 
+            // Courier New. (Mono's RTF reader needs the font table closed without spaces.)
+            RTB.SelectedRtf = @"{\rtf1\ansi\deff0\nouicompat{\fonttbl{\f0\fnil\fcharset0 Courier New;}} \f0\fs20\lang9\line\par \qc " + 
                 @"________<PAGE_BREAK>________ \par \par}";
             RTB.SelectionFont = new Font("Courier New", 10);
 

@@ -3758,10 +3758,10 @@ namespace DorreLia
         private void BatteryStatus()
         {
             String eventName = "Battery Status";
-            PowerStatus aPowerStatus = SystemInformation.PowerStatus;
 
             try
             {
+                PowerStatus aPowerStatus = SystemInformation.PowerStatus;
                 string pPower = "Not Charging";
 
                 if (aPowerStatus.PowerLineStatus == PowerLineStatus.Online)

@@ -45,7 +45,7 @@ namespace AxXtremeCommandBars
         public CommandBar Add(string Name, XTPBarPosition Position)
         {
             CommandBar bar = new CommandBar(Name);
-            bar.ItemClicked += Bar_ItemClicked;
+            bar.ItemAdded += Bar_ItemAdded;
             Controls.Add(bar);
             Controls.SetChildIndex(bar, 0);
             return bar;
@@ -75,10 +75,32 @@ namespace AxXtremeCommandBars
         {
         }
 
-        private void Bar_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
+        private void Bar_ItemAdded(object sender, ToolStripItemEventArgs e)
         {
-            if (e.ClickedItem is ToolStripButton && e.ClickedItem.Tag is CommandBarControl control)
-                Execute?.Invoke(this, new _DCommandBarsEvents_ExecuteEvent(control));
+            if (e.Item is ToolStripButton)
+                e.Item.Click += Button_Click;
+        }
+
+        private void Button_Click(object sender, EventArgs e)
+        {
+            if (((ToolStripItem)sender).Tag is CommandBarControl control && control.Enabled)
+                Raise(() => Execute?.Invoke(this, new _DCommandBarsEvents_ExecuteEvent(control)));
+        }
+
+        /// <summary>
+        /// Raises an event as the ActiveX control's COM event call does: an exception thrown by
+        /// the program's handler comes back to the control as a failed call, and the control goes
+        /// on.
+        /// </summary>
+        private static void Raise(Action raise)
+        {
+            try
+            {
+                raise();
+            }
+            catch (Exception)
+            {
+            }
         }
 
         private void UpdateTimer_Tick(object sender, EventArgs e)
@@ -86,7 +108,7 @@ namespace AxXtremeCommandBars
             foreach (CommandBar bar in Controls.OfType<CommandBar>())
             {
                 foreach (CommandBarControl control in bar.Items.Cast<ToolStripItem>().Select(item => item.Tag).OfType<CommandBarControl>())
-                    UpdateEvent?.Invoke(this, new _DCommandBarsEvents_UpdateEvent(control));
+                    Raise(() => UpdateEvent?.Invoke(this, new _DCommandBarsEvents_UpdateEvent(control)));
             }
         }
 
@@ -106,7 +128,7 @@ namespace AxXtremeCommandBars
                 return false;
             CommandBarControl control = Controls.OfType<CommandBar>().Select(bar => bar.FindControl(Type.Missing, id, Type.Missing, Type.Missing)).FirstOrDefault(found => found != null);
             if (control != null && control.Enabled)
-                Execute?.Invoke(this, new _DCommandBarsEvents_ExecuteEvent(control));
+                Raise(() => Execute?.Invoke(this, new _DCommandBarsEvents_ExecuteEvent(control)));
             return true;
         }
 

@@ -73,16 +73,17 @@ namespace AxXtremeDockingPane
         }
 
         /// <summary>
-        /// Selects the pane's tab, first raising AttachPaneEvent if the pane has not been attached.
-        /// A closed pane stays closed.
+        /// Selects the pane's tab and, if the pane has not been attached, raises AttachPaneEvent
+        /// while the tab is shown (the selection does so, or the call below when the tab was
+        /// already selected). A closed pane stays closed.
         /// </summary>
         public void ShowPane(int id)
         {
             Pane pane = FindPane(id);
             if (pane == null || pane.Closed)
                 return;
-            Attach(pane);
             Tabs.SelectedTab = pane.Page;
+            Attach(pane);
         }
 
         /// <summary>

@@ -20,6 +20,8 @@ namespace DorreLia.FormsFolder
         public ucDownloadExams DownloadExams;
         public ucSelectExamType SelectExamType;
         public ucUserInputExam UserInputExam;
+        public ucExam Exam;
+        private ExamInformation examInformation;
 
         public BaseForm()
         {
@@ -170,6 +172,37 @@ namespace DorreLia.FormsFolder
             ShowStep(UserInputExam);
             UserInputExam.StartControl();
             UserInputExam.ResizeControl();
+            UserInputExam.VisibleChanged += UserInputExamVisibleChanged;
+        }
+
+        private void UserInputExamVisibleChanged(object sender, EventArgs e)
+        {
+            if (!UserInputExam.Visible && UserInputExam.exited)
+                ShowExam(UserInputExam.pExamInformation);
+        }
+
+        /// <summary>
+        /// Opens the exam screen for the exam. When the student leaves it, a blocked exam's
+        /// lockdown is undone and the program closes.
+        /// </summary>
+        public void ShowExam(ExamInformation examInformation)
+        {
+            this.examInformation = examInformation;
+            Exam = new ucExam();
+            Exam.setExamInformation(examInformation);
+            Exam.SizeInitialized();
+            ShowStep(Exam);
+            Exam.LoadControl();
+            Exam.VisibleChanged += ExamVisibleChanged;
+        }
+
+        private void ExamVisibleChanged(object sender, EventArgs e)
+        {
+            if (Exam.Visible || !Exam.isExiting)
+                return;
+            if (examInformation.ExamType == 1)
+                new LockDown(Environment.OSVersion.Version.Major).UnlockComputer();
+            Close();
         }
     }
 }
