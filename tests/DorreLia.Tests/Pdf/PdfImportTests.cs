@@ -173,6 +173,19 @@ namespace DorreLia.Tests.Pdf
         }
 
         [Fact]
+        public void Search_finds_a_word_at_the_start_of_the_second_line_at_its_own_place()
+        {
+            PdfViewDocument document = Import("truetype.pdf");
+
+            SearchResult found = document.TextSearch.FindNext(new[] { "Mitochondria" }, TextSearchOptions.Default);
+            Assert.Equal("Mitochondria", found.Result);
+            // "Biology essay answer" (20 characters) and the line break before it
+            Assert.Equal(21, found.Range.StartPosition.Index);
+            c_tj m = Glyphs(document.Pages[0].Content)[20];
+            Assert.Equal(m.BoundingRect.X, found.Range.StartPosition.Location.X, 3);
+        }
+
+        [Fact]
         public void Caret_moves_by_words_and_lines_and_the_selection_gives_the_text_between()
         {
             PdfViewDocument document = Import("standard-fonts.pdf");

@@ -38,7 +38,7 @@ namespace ComponentPro.Documents
 			int spacesToIgnore = 0;
 			foreach (var line in textMiningPage.Lines)
 			{
-				if (spacesToIgnore + line.LastIndex + wordSeparator.Length >= index)
+				if (spacesToIgnore + line.LastIndex + wordSeparator.Length > index)
 				{
 					break;
 				}
