@@ -236,6 +236,8 @@ namespace DorreLia
                 // Take-home save numbering starts at 1 each time the control loads. A recovered
                 // take-home exam reads save count - 1, which is 0 here.
                 pExamInformation.TakeHomeSaveCount = 1;
+                // The time typing starts at zero; a recovered exam reads its stored time below.
+                pExamInformation.SetTakeHomeSettings();
             }
 
             // A recovered exam keeps its original start time; a new exam takes the current time.

@@ -2,7 +2,12 @@
 // its REST API in API mode), which cannot be had here. It answers from the files of a data folder
 // and from what each request carries, and stores what the program uploads.
 //
-//   mono SchoolServer.exe <port> <data-folder>      (listens on http://127.0.0.1:<port>/ only)
+//   mono SchoolServer.exe <port> <data-folder> [<https-port> <certificate.pfx>]
+//
+// It listens on http://127.0.0.1:<port>/ only and, given an HTTPS port and a certificate (with its
+// key, no password), also takes TLS connections on 127.0.0.1:<https-port> and serves them the same
+// way (the program sends URL-mode uploads over HTTPS). make-certificate.sh makes such a
+// certificate on this machine and tells Mono to trust it.
 //
 // Data folder (every file is optional; a missing one gives the route's refusal or an empty answer):
 //   users.txt          students, "username:password" a line ("#" starts a comment); "name:" needs no password
@@ -32,8 +37,13 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Security;
+using System.Net.Sockets;
+using System.Security.Authentication;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -47,17 +57,20 @@ namespace SchoolServer
 
         public static int Main(string[] args)
         {
-            int port;
-            if (args.Length != 2 || !int.TryParse(args[0], out port) || !Directory.Exists(args[1]))
+            int port, httpsPort = 0;
+            if ((args.Length != 2 && args.Length != 4) || !int.TryParse(args[0], out port) || !Directory.Exists(args[1])
+                || (args.Length == 4 && (!int.TryParse(args[2], out httpsPort) || !File.Exists(args[3]))))
             {
-                Console.Error.WriteLine("usage: mono SchoolServer.exe <port> <data-folder>");
+                Console.Error.WriteLine("usage: mono SchoolServer.exe <port> <data-folder> [<https-port> <certificate.pfx>]");
                 return 2;
             }
             data = Path.GetFullPath(args[1]);
             var listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
-            Console.WriteLine("SchoolServer listening on http://127.0.0.1:" + port + "/ serving " + data);
+            if (httpsPort != 0)
+                ServeHttps(httpsPort, new X509Certificate2(args[3], ""), port);
+            Console.WriteLine("SchoolServer listening on http://127.0.0.1:" + port + "/" + (httpsPort != 0 ? " and https://127.0.0.1:" + httpsPort + "/" : "") + " serving " + data);
             while (true)
             {
                 HttpListenerContext ctx = listener.GetContext();
@@ -85,6 +98,42 @@ namespace SchoolServer
                 }
                 catch (Exception ex) { Console.WriteLine("reply failed: " + ex.Message); }
             }
+        }
+
+        // HTTPS: each TLS connection is decrypted and passed on to the HTTP listener, and its
+        // answers go back encrypted.
+        static void ServeHttps(int httpsPort, X509Certificate2 certificate, int port)
+        {
+            var tls = new TcpListener(IPAddress.Loopback, httpsPort);
+            tls.Start();
+            new Thread(() =>
+            {
+                while (true)
+                {
+                    TcpClient client = tls.AcceptTcpClient();
+                    new Thread(() => Relay(client, certificate, port)) { IsBackground = true }.Start();
+                }
+            }) { IsBackground = true }.Start();
+        }
+
+        static void Relay(TcpClient client, X509Certificate2 certificate, int port)
+        {
+            try
+            {
+                using (client)
+                using (var secure = new SslStream(client.GetStream()))
+                using (var plain = new TcpClient("127.0.0.1", port))
+                {
+                    secure.AuthenticateAsServer(certificate, false, SslProtocols.Tls12, false);
+                    NetworkStream http = plain.GetStream();
+                    var answers = new Thread(() => { try { http.CopyTo(secure); } catch (IOException) { } });
+                    answers.Start();
+                    secure.CopyTo(http);
+                    plain.Client.Shutdown(SocketShutdown.Send);
+                    answers.Join();
+                }
+            }
+            catch (Exception ex) { Console.WriteLine("https connection failed: " + ex.Message); }
         }
 
         static int Handle(HttpListenerRequest req, HttpListenerResponse res, byte[] body, out string text, ref string type)

@@ -3,6 +3,7 @@ using DorreLia.Service;
 using DorreLia.Services;
 using DorreLia.UserControls;
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -58,7 +59,27 @@ namespace DorreLia.FormsFolder
                 return;
             }
             GlobalApplicationSettings.IsExamRecovery = StartUpProcess.recoveryExamsAvailable;
+            if (StartUpProcess.recoveryExamsAvailable && RecoverExam(StartUpProcess.examsToRecover))
+                return;
             ShowWelcome();
+        }
+
+        /// <summary>
+        /// Offers each unfinished exam that start-up found; the one the student takes reopens in
+        /// the exam screen with what was saved of it. False when the student takes none.
+        /// </summary>
+        public bool RecoverExam(List<ExamInformation> exams)
+        {
+            foreach (ExamInformation exam in exams)
+            {
+                if (MessageBox.Show("DorreLia found an unfinished exam: " + exam.CourseName + ". Do you want to recover it?", "DorreLia", MessageBoxButtons.YesNo) == DialogResult.Yes)
+                {
+                    exam.IsExamRecovery = true;
+                    ShowExam(exam);
+                    return true;
+                }
+            }
+            return false;
         }
 
         /// <summary>

@@ -32,7 +32,8 @@ namespace DorreLia.Utilities
         public string ReadRegistry(RegistryKey hive, string subKey, string name, bool encrypted, bool recordMissing)
         {
             object value = null;
-            using (RegistryKey key = hive.OpenSubKey(subKey))
+            // A leading separator ("\\Software\\...") names the same key.
+            using (RegistryKey key = hive.OpenSubKey(subKey.TrimStart('\\')))
             {
                 if (key != null)
                     value = key.GetValue(name);

@@ -30,6 +30,8 @@ namespace DorreLia.Tests.Program
             Folders.Documents = Path.Combine(folder, "Documents");
             foreach (string f in new[] { Folders.EBBApplicationSettings, Folders.EBBApplicationSettingsExams, Folders.Documents })
                 Directory.CreateDirectory(f);
+            Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(@"Software\VeltaDor Data\Exams", false);
+            typeof(GlobalApplicationSettings).TypeInitializer.Invoke(null, null);
             SessionSettings.AppSettings = new AppSettings { PCEBBVersion = "1.0.0.0" };
             SessionSettings.SchoolSettings = new SchoolSettings { PcMinVer = "1.0.0.0", AutoLoadCourseList = true, QuestionSection = "question", CourseNameLabel = "Course", StudentExamIDLabel = "Exam ID", ExamNameLabel = "Exam Name", ProfessorNameLabel = "Professor", StudentNameLabel = "Name", ExamIDMaxLength = 20 };
             SessionSettings.ExamSettings = new RemoteExam();
@@ -85,19 +87,31 @@ namespace DorreLia.Tests.Program
     {
         public readonly string DataFolder = Path.Combine(Path.GetTempPath(), "school-" + Guid.NewGuid().ToString("N"));
         public readonly string Url;
+        /// <summary>The HTTPS host and port with a trailing slash, as HTTPServer names it for uploads.</summary>
+        public readonly string HttpsHost;
         private readonly Process process;
+
+        /// <summary>The certificate that .ci/run makes and Mono trusts (make-certificate.sh).</summary>
+        public static readonly string Certificate = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "dorrelia-school", "school.pfx");
 
         public SchoolServer()
         {
             Directory.CreateDirectory(DataFolder);
+            int port = FreePort(), httpsPort = FreePort();
+            Url = "http://127.0.0.1:" + port;
+            HttpsHost = "127.0.0.1:" + httpsPort + "/";
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SchoolServer.exe");
+            process = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + port + " \"" + DataFolder + "\" " + httpsPort + " \"" + Certificate + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            process.StandardOutput.ReadLine();
+        }
+
+        private static int FreePort()
+        {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            Url = "http://127.0.0.1:" + port;
-            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SchoolServer.exe");
-            process = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + port + " \"" + DataFolder + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
-            process.StandardOutput.ReadLine();
+            return port;
         }
 
         public void Write(string path, string text)
