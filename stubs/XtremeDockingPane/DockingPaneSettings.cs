@@ -50,7 +50,10 @@ namespace XtremeDockingPane
             if (!File.Exists(Path))
                 return;
             int[] ids = (int[])Commands;
-            using (Bitmap strip = new Bitmap(Path))
+            // Read through a stream: the program names the file with Windows separators, which
+            // Mono maps for file streams (MONO_IOMAP) but not for GDI+'s own file loading.
+            using (Stream file = File.OpenRead(Path))
+            using (Bitmap strip = new Bitmap(file))
             {
                 int width = strip.Width / ids.Length;
                 for (int i = 0; i < ids.Length; i++)

@@ -21,9 +21,12 @@ namespace DorreLia.Tests.Program
             return new RemoteExam { ExamId = 42, UserId = 7, Title = "Torts Final", CourseName = "Torts", Professor = "Smith", ClassId = "LAW101", PassCode = "open sesame", EssayCount = essays, ExamTypeId = examTypeId, IsSpellCheck = true, AllowCopyPaste = true, ReleaseDate = DateTime.Now.AddDays(-1), DueDate = DateTime.Now.AddDays(1) };
         }
 
+        /// <summary>
+        /// The program folder gets the files that lie beside the exe (dictionaries, pane icons).
+        /// </summary>
         public static OpenedBaseForm StartExam(SchoolServer server, string folder, RemoteExam exam)
         {
-            foreach (string file in new[] { "en_US.aff", "en_US.dic", "Hunspellx86.dll" })
+            foreach (string file in new[] { "en_US.aff", "en_US.dic", "Hunspellx86.dll", "bitmap.bmp" })
                 File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file), Path.Combine(folder, file), true);
             SessionSettings.AppSettings.IsApi = true;
             SessionSettings.AppSettings.APIUrl = server.Url;
