@@ -310,7 +310,8 @@ namespace ComponentPro.Windows
 			{
 				pressed.IsMouseDown = false;
 				if (pressed.Enabled && pressed.HitTest(e.Location) && e.Button == MouseButtons.Left)
-					pressed.OnClick(EventArgs.Empty);
+					for (ProElement element = pressed; element != null; element = element.Parent)
+						element.OnClick(EventArgs.Empty);
 			}
 			base.OnMouseUp(e);
 		}

@@ -6,6 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 using ComponentPro.Documents;
 using ComponentPro.Licensing.PdfViewer;
+using ComponentPro.Windows;
 using ComponentPro.Windows.UI;
 using DorreLia.UserControls;
 using Xunit;
@@ -31,6 +32,18 @@ namespace DorreLia.Tests.Viewer
                 OnMouseMove(new MouseEventArgs(MouseButtons.Left, 0, from.X + 10, from.Y, 0));
                 OnMouseMove(new MouseEventArgs(MouseButtons.Left, 0, to.X, to.Y, 0));
                 OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, to.X, to.Y, 0));
+            }
+        }
+
+        private class TestNavigator : PdfViewerNavigator
+        {
+            /// <summary>Clicks the middle of the button with that text (over its text element), as the mouse does.</summary>
+            public void ClickButton(string text)
+            {
+                Rectangle button = OpenButton.Parent.Children.OfType<ProButtonElement>().Single(b => b.Text == text).ControlBoundingRectangle;
+                var e = new MouseEventArgs(MouseButtons.Left, 1, button.X + button.Width / 2, button.Y + button.Height / 2, 0);
+                OnMouseDown(e);
+                OnMouseUp(e);
             }
         }
 
@@ -77,7 +90,7 @@ namespace DorreLia.Tests.Viewer
                 using (var form = new Form { Width = 900, Height = 700 })
                 {
                     var viewer = new TestViewer { Dock = DockStyle.Fill, ViewerMode = PdfDocumentViewerMode.TextSelection, ThumbnailsVisible = true };
-                    var navigator = new PdfViewerNavigator { Dock = DockStyle.Top, Size = new Size(589, 34) };
+                    var navigator = new TestNavigator { Dock = DockStyle.Top, Size = new Size(589, 34) };
                     viewer.Controls.Add(navigator);
                     navigator.AssociatedViewer = viewer;
                     form.Controls.Add(viewer);
@@ -149,6 +162,9 @@ namespace DorreLia.Tests.Viewer
                     Assert.True(DarkPixels(shown, heading) > 500);
                     Assert.Equal(Color.White.ToArgb(), shown.GetPixel(heading.X + 400, heading.Y + 200).ToArgb());
                 }
+                // a mouse click on Next page goes to page 2
+                viewer.Controls.OfType<TestNavigator>().Single().ClickButton("Next page");
+                Assert.Equal(2, viewer.PdfViewerElement.CurrentPage.PageNo);
 
                 SearchResult found = viewer.PdfViewerElement.Find("photosynthesis");
                 viewer.Select(found);

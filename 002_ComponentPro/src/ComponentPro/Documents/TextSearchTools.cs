@@ -31,7 +31,7 @@ namespace ComponentPro.Documents
 
 		/// <summary>
 		/// The reverse mapping: index is a page-text offset, and lines are counted while their end,
-		/// shifted by the separators so far, lies before it.
+		/// shifted by the separators so far, lies at or before it.
 		/// </summary>
 		internal static int GetSpacesToIncrementIndex(int index, PdfTextPage textMiningPage, string wordSeparator)
 		{
