@@ -44,6 +44,8 @@ namespace DorreLia
                     {
                         //mark as initialized
                         logInitialized = true;
+                        // A log already written encrypted has no plain header, and is read through decryption.
+                        fileIsEncrypted = !File.ReadAllText(this.logFilePath).StartsWith("10,");
                         //don't flush the file
                         return;
                     }

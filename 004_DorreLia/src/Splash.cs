@@ -29,6 +29,7 @@ namespace DorreLia
                 Font = new Font(FontFamily.GenericSansSerif, 12f)
             });
             splashForm.Show();
+            Application.DoEvents();
             splashForm.Refresh();
         }
 
