@@ -411,13 +411,13 @@ namespace DorreLia
         /// </summary>
         private void writeRemoteConnections(bool disableRemoteConnections)
         {
-            int changeValue = 0;
-            int value2 = 1;
+            int changeValue = 1;
+            int value2 = 0;
 
             if (disableRemoteConnections)
             {
-                changeValue = 1;
-                value2 = 0;
+                changeValue = 0;
+                value2 = 1;
             }
 
             writeRegKeyForSetting(computerHive, @"SYSTEM\CurrentControlSet\Control\Terminal Server", @"AllowMultipleTSSessions", changeValue);

@@ -13,16 +13,12 @@ namespace DorreLia
         }
 
         /// <summary>
-        /// A new question always becomes the current one, and the one before it is remembered as
-        /// previous.
+        /// A new question only raises the count; selecting its tab then makes it the current one,
+        /// and the one left the previous.
         /// </summary>
         public void AddQuestion()
         {
             pNumberOfQuestions += 1;
-
-            pPreviousQuestion = pCurrentQuestion;
-
-            pCurrentQuestion = pNumberOfQuestions;
 
         }
 

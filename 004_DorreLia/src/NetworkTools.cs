@@ -523,12 +523,20 @@ namespace DorreLia
         {
             // This runs on a thread-pool thread after BeginGetResponse. AsyncState is the request
             // that UploadFilesToRemoteUrl passed in, and GetResponse on it returns the response
-            // that has already been started.
-            HttpWebRequest r = (HttpWebRequest)HTTPwebResponse.AsyncState;
-            System.Net.WebResponse webResponse = r.GetResponse();
-            System.IO.Stream s = webResponse.GetResponseStream();
-            System.IO.StreamReader sr = new System.IO.StreamReader(s);
-            string strResponse = sr.ReadToEnd();
+            // that has already been started. A refused backup counts as a failed one.
+            string strResponse = "";
+            try
+            {
+                HttpWebRequest r = (HttpWebRequest)HTTPwebResponse.AsyncState;
+                System.Net.WebResponse webResponse = r.GetResponse();
+                System.IO.Stream s = webResponse.GetResponseStream();
+                System.IO.StreamReader sr = new System.IO.StreamReader(s);
+                strResponse = sr.ReadToEnd();
+            }
+            catch (Exception ex)
+            {
+                ErrorLog.RecordError(CLASS_NAME, "Data Upload Completed", ex.Message, false);
+            }
 
             if (strResponse.IndexOf("SUCCESS", 0) > -1)
             {

@@ -722,9 +722,9 @@ namespace DorreLia
                         else
                         {
                             // With no selection, the one character that is about to be removed is
-                            // selected so it can be logged: -1 selects backwards for Backspace and
-                            // 1 selects forwards for Delete.
-                            RTB.Select(RTB.SelectionStart, StartOrStop);
+                            // selected so it can be logged: the one before the caret for Backspace
+                            // and the one after it for Delete.
+                            RTB.Select(StartOrStop == -1 ? RTB.SelectionStart - 1 : RTB.SelectionStart, 1);
                             modification.sDelText = RTB.SelectedText;
                         }
                     }//end if-else
@@ -949,8 +949,7 @@ namespace DorreLia
                     RTB.SelectedText = undoObject.sAddText;
                 }
                 RTB.Focus();
-                undoObject.ModifyType = (int)GlobalApplicationSettings.ModifyTypes.Redo;
-                pLog.LogChange(undoObject);
+                pLog.LogChange(new clsUndo { ModifyType = (int)GlobalApplicationSettings.ModifyTypes.Redo });
             }//end if-else
         }//end function
 

@@ -431,12 +431,12 @@ namespace DorreLia
         {
             AddEssayBox();
             int examAdd = 0;
-            // examAdd is 1 when ExamFile is null or has text, and 0 only for an empty or blank
-            // name. The index passed is the new question count minus examAdd.
-            if (pExamInformation.ExamFile == null || !String.IsNullOrEmpty(pExamInformation.ExamFile.Trim()))
+            // examAdd is 1 when there is no exam file tab (ExamFile null or empty), and 0 when
+            // InsertExamFile put one at index 0. The index passed is the new question count minus examAdd.
+            if (String.IsNullOrEmpty(pExamInformation.ExamFile))
                 examAdd = 1;
-            // Example: 3 essays without an exam file, and the new one makes 4 with examAdd 0, so
-            // index 4 is selected.
+            // Example: 3 essays without an exam file, and the new one makes 4 with examAdd 1, so
+            // index 3 is selected.
             SectionTabStrip.SelectTab((pExamInformation.NumberOfEssayQuestion - examAdd));
         }
 
@@ -2693,6 +2693,7 @@ namespace DorreLia
             btnCompleteExam.Visible = false;
             SectionTabStrip.Visible = false;
             resizeLabels();
+            btnExamReturn.Focus();
         }
 
         #region Compile & Completed Exam
@@ -3039,7 +3040,7 @@ namespace DorreLia
             //Add Description
             String FinalK_EssayMultiLogfileName = pExamInformation.StudentID + "--" + pExamInformation.CourseID + "--" + DateTime.Now.ToString("MMM-dd-HH-mm-ss") + "_MultiBackup" + ".enc";
             Encryption encrypt = new Encryption(SessionSettings.SchoolSettings.DecryptKey);
-            encrypt.EncryptTextToFile(FinalKeyLog, pFilesPaths.EBBAppPath + "Exams\\" + pExamInformation.GetEBBExamID + "\\" + FinalK_EssayMultiLogfileName);
+            encrypt.EncryptTextToFile(File.ReadAllText(FinalKeyLog), pFilesPaths.EBBAppPath + "Exams\\" + pExamInformation.GetEBBExamID + "\\" + FinalK_EssayMultiLogfileName);
             // The source file is deleted only after EncryptTextToFile returns, so a throw keeps
             // it.
             File.Delete(FinalKeyLog);
@@ -3050,7 +3051,7 @@ namespace DorreLia
             //Add Description
             String FinalK_EssayMultiLogfileName = pExamInformation.StudentID + "--" + pExamInformation.CourseID + "--" + DateTime.Now.ToString("MMM-dd-HH-mm-ss") + "_MultiBackupLOG" + ".enc";
             Encryption encrypt = new Encryption(SessionSettings.SchoolSettings.DecryptKey);
-            encrypt.EncryptTextToFile(FinalKeyLog, pFilesPaths.EBBAppPath + "Exams\\" + pExamInformation.GetEBBExamID + "\\" + FinalK_EssayMultiLogfileName);
+            encrypt.EncryptTextToFile(File.ReadAllText(FinalKeyLog), pFilesPaths.EBBAppPath + "Exams\\" + pExamInformation.GetEBBExamID + "\\" + FinalK_EssayMultiLogfileName);
             File.Delete(FinalKeyLog);
         }
 
@@ -3574,7 +3575,7 @@ namespace DorreLia
 
         private void loadTimeInExam(string examID)
         {
-            string loadTimeString = pRegistry.ReadRegistry(userHive, "\\Software\\Veltador Data\\Exams\\" + examID, "TAKETT", true);
+            string loadTimeString = new WindowsRegistry(examID).ReadRegistry(userHive, "\\Software\\Veltador Data\\Exams\\" + examID, "TAKETT", true);
             char[] delimiter = { ':' };
             // TAKETT is expected as three colon-separated integers, e.g. "1:20:05". Any other
             // shape, or the decrypt-failure marker, falls back to the default take-home settings.

@@ -59,8 +59,6 @@ namespace DorreLia.FormsFolder
                 return;
             }
             GlobalApplicationSettings.IsExamRecovery = StartUpProcess.recoveryExamsAvailable;
-            if (StartUpProcess.recoveryExamsAvailable && RecoverExam(StartUpProcess.examsToRecover))
-                return;
             ShowWelcome();
         }
 
@@ -75,6 +73,8 @@ namespace DorreLia.FormsFolder
                 if (MessageBox.Show("DorreLia found an unfinished exam: " + exam.CourseName + ". Do you want to recover it?", "DorreLia", MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {
                     exam.IsExamRecovery = true;
+                    SessionSettings.ExamSettings = new ExamSettingService(exam.GetEBBExamID).OpenSettingsFile();
+                    exam.ExamID = SessionSettings.ExamSettings.ExamId;
                     ShowExam(exam);
                     return true;
                 }
@@ -117,8 +117,8 @@ namespace DorreLia.FormsFolder
             Welcome = new ucWelcome();
             Welcome.ucEBBShutdownRequest = new Action<bool>(ShutdownRequest);
             ShowStep(Welcome);
-            Welcome.CorrectSizing();
             Welcome.StartControl();
+            Welcome.CorrectSizing();
             Welcome.VisibleChanged += WelcomeVisibleChanged;
         }
 
@@ -133,6 +133,8 @@ namespace DorreLia.FormsFolder
                 return;
             if (Welcome.GoToActivation)
                 Activate();
+            else if (StartUpProcess.recoveryExamsAvailable && RecoverExam(StartUpProcess.examsToRecover))
+                return;
             else if (SessionSettings.SchoolSettings.AutoLoadCourseList)
                 ShowDownloadExams();
             else
@@ -141,7 +143,8 @@ namespace DorreLia.FormsFolder
 
         /// <summary>
         /// Asks the activation server for the school code's settings; when it answers with an
-        /// activated copy they are saved, and the welcome screen opens again either way.
+        /// activated copy they are saved and the settings loaded as at start-up, and the welcome screen
+        /// opens again either way.
         /// </summary>
         public new void Activate()
         {
@@ -150,6 +153,7 @@ namespace DorreLia.FormsFolder
             {
                 new AppSettingsService().SaveApplicationSettingsFile(activated);
                 SessionSettings.AppSettings = activated;
+                LoadSettings();
             }
             else
                 MessageBox.Show("DorreLia could not be activated.", "DorreLia", MessageBoxButtons.OK);
@@ -204,7 +208,8 @@ namespace DorreLia.FormsFolder
 
         /// <summary>
         /// Opens the exam screen for the exam. When the student leaves it, a blocked exam's
-        /// lockdown is undone and the program closes.
+        /// lockdown is undone (by the student input screen's LockDown, which saved the settings
+        /// before locking; a recovered exam has none) and the program closes.
         /// </summary>
         public void ShowExam(ExamInformation examInformation)
         {
@@ -222,7 +227,7 @@ namespace DorreLia.FormsFolder
             if (Exam.Visible || !Exam.isExiting)
                 return;
             if (examInformation.ExamType == 1)
-                new LockDown(Environment.OSVersion.Version.Major).UnlockComputer();
+                (UserInputExam?.pLockDown ?? new LockDown(Environment.OSVersion.Version.Major)).UnlockComputer();
             Close();
         }
     }

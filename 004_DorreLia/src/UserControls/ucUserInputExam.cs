@@ -26,7 +26,7 @@ namespace DorreLia.UserControls
         string driveLetter = "";
         public ExamInformation pExamInformation;
         private FilesPaths pFilesPaths = new FilesPaths();
-        private LockDown pLockDown;
+        public LockDown pLockDown;
         private List<MultipleChoiceQuestion> multipleChoiceQuestions;
         /// <summary>
         /// checkPassword treats this literal as meaning no hash is set and falls back to the exam's

@@ -43,6 +43,22 @@ namespace DorreLia.Tests.Program
             return form;
         }
 
+        /// <summary>
+        /// The program's next start: start-up's checks, then the welcome screen, which the school's
+        /// settings given here (a term not yet over) let the student pass with Continue.
+        /// </summary>
+        public static OpenedBaseForm NextStart()
+        {
+            SessionSettings.SchoolSettings.ExpirationDate = DateTime.Now.AddDays(30);
+            GlobalApplicationSettings.InitializationSuccess = true;
+            var form = new OpenedBaseForm { StartUpProcess = new StartUp() };
+            form.StartUpProcess.StartEBB();
+            form.ShowWelcome();
+            ProgramHarness.Click(form.Welcome, "cmdOKButton_Click_1");
+            Pump(500);
+            return form;
+        }
+
         /// <summary>Runs the program's message loop (timers, painting, input) for a while.</summary>
         public static void Pump(int milliseconds)
         {

@@ -22,11 +22,18 @@ namespace DorreLia.Tests.Program
             {
                 string folder = ProgramHarness.NewProgramFolder();
                 SessionSettings.SchoolSettings.AddQuestion = true;
+                RemoteExam exam = ExamHarness.Exam(2, 2);
+                exam.ExamFile = "";
                 using (var dialogs = new Dialogs())
-                using (var form = ExamHarness.StartExam(server, folder, ExamHarness.Exam(2, 2)))
+                using (var form = ExamHarness.StartExam(server, folder, exam))
                 {
                     RichTextBox answer = ExamHarness.Answer(form, 0);
-                    ExamHarness.Keys(answer, "type \"Hello world\"");
+                    ExamHarness.Keys(answer, "type \"Hello worldd\"");
+                    ExamHarness.Keys(answer, "key BackSpace");
+                    Assert.Equal("Hello world", answer.Text);
+                    ExamHarness.Click(form, "Undo");
+                    Assert.Equal("Hello worldd", answer.Text);
+                    ExamHarness.Click(form, "Redo");
                     Assert.Equal("Hello world", answer.Text);
 
                     answer.Select(0, 5);
@@ -56,15 +63,29 @@ namespace DorreLia.Tests.Program
                     Assert.Equal(1.125f, answer.ZoomFactor);
 
                     // Leaving question 1 saves its answer and key log.
-                    ProgramHarness.Field<TabControl>(form.Exam, "SectionTabStrip").SelectedIndex = 1;
+                    var tabs = ProgramHarness.Field<TabControl>(form.Exam, "SectionTabStrip");
+                    tabs.SelectedIndex = 1;
                     ExamHarness.Pump(300);
                     string log = File.ReadAllText(Directory.GetFiles(Path.Combine(folder, "Exams"), "*--0-log.exm", SearchOption.AllDirectories).Single());
                     Assert.Contains("0,0,H,", log);
-                    Assert.Contains("0,6,w,", log);
+                    Assert.Contains("0,11,d,", log);
+                    Assert.Contains("20,12,,d", log);
+                    Assert.Contains("6,0,,", log);
 
+                    // Adding a question saves the one left, and the new one takes the typing and the toolbar.
+                    ExamHarness.Keys(ExamHarness.Answer(form, 1), "type \"Second\"");
                     ExamHarness.Click(form, "ADD QUESTION");
                     Assert.Equal(3, ExamHarness.EssayBoxes(form).Length);
-                    Assert.Equal(new[] { "Question 1", "Question 2", "Question 3" }, ProgramHarness.Field<TabControl>(form.Exam, "SectionTabStrip").TabPages.Cast<TabPage>().Select(t => t.Text));
+                    Assert.Equal(new[] { "Question 1", "Question 2", "Question 3" }, tabs.TabPages.Cast<TabPage>().Select(t => t.Text));
+                    Assert.Equal(2, tabs.SelectedIndex);
+                    Assert.Contains("0,0,S,", File.ReadAllText(Directory.GetFiles(Path.Combine(folder, "Exams"), "*--1-log.exm", SearchOption.AllDirectories).Single()));
+                    Assert.Single(Directory.GetFiles(Path.Combine(folder, "Exams"), "*--1-current.exm", SearchOption.AllDirectories));
+                    RichTextBox third = ExamHarness.Answer(form, 2);
+                    ExamHarness.Keys(third, "type \"Third\"");
+                    third.SelectAll();
+                    ExamHarness.Click(form, "Bold");
+                    Assert.Equal("Third", third.Text);
+                    Assert.True(third.SelectionFont.Bold);
                 }
             }
         }
@@ -105,10 +126,15 @@ namespace DorreLia.Tests.Program
                 using (var dialogs = new Dialogs())
                 using (var form = ExamHarness.StartExam(server, folder, ExamHarness.Exam(2, 1)))
                 {
+                    RichTextBox answer = ExamHarness.Answer(form, 0);
+                    ExamHarness.Keys(answer, "type \"Shown\"");
                     ExamHarness.Click(form, "HIDE");
                     Assert.False(ProgramHarness.Field<Panel>(form.Exam, "ExamFrame").Visible);
                     Assert.True(ProgramHarness.Field<Button>(form.Exam, "btnExamReturn").Visible);
                     Assert.False(ProgramHarness.Field<Button>(form.Exam, "btnCompleteExam").Visible);
+                    // Keys typed while the exam is hidden change no answer.
+                    ExamHarness.Keys(form, "type \"Hidden\"");
+                    Assert.Equal("Shown", answer.Text);
 
                     ProgramHarness.Click(form.Exam, "btnExamReturn_Click");
                     Assert.True(ProgramHarness.Field<Panel>(form.Exam, "ExamFrame").Visible);
@@ -185,16 +211,24 @@ namespace DorreLia.Tests.Program
             {
                 string folder = ProgramHarness.NewProgramFolder();
                 const string policies = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Policies\System";
+                const string touchPad = @"SOFTWARE\Microsoft\Windows\CurrentVersion\PrecisionTouchPad";
+                const string terminalServer = @"SYSTEM\CurrentControlSet\Control\Terminal Server";
+                Registry.CurrentUser.CreateSubKey(touchPad).SetValue("ThreeFingerSlideEnabled", 1, RegistryValueKind.DWord);
                 using (var dialogs = new Dialogs())
                 using (var form = ExamHarness.StartExam(server, folder, ExamHarness.Exam(1, 1)))
                 {
                     Assert.NotNull(form.Exam);
                     Assert.Equal(1, Registry.CurrentUser.OpenSubKey(policies).GetValue("DisableTaskMgr"));
+                    Assert.Equal(0, Registry.CurrentUser.OpenSubKey(touchPad).GetValue("ThreeFingerSlideEnabled"));
+                    Assert.Equal(1, Registry.LocalMachine.OpenSubKey(terminalServer).GetValue("fDenyTSConnections"));
+                    Assert.Equal(0, Registry.LocalMachine.OpenSubKey(terminalServer).GetValue("AllowMultipleTSSessions"));
 
                     ExamHarness.Click(form, "FINISH EXAM");
                     ProgramHarness.Click(form.Exam, "btnCompleteExam_Click");
                     ProgramHarness.Click(form.Exam, "btnShutDown_Click");
                     Assert.Equal(0, Registry.CurrentUser.OpenSubKey(policies).GetValue("DisableTaskMgr"));
+                    Assert.Equal(1, Registry.CurrentUser.OpenSubKey(touchPad).GetValue("ThreeFingerSlideEnabled"));
+                    Assert.Equal(0, Registry.LocalMachine.OpenSubKey(terminalServer).GetValue("fDenyTSConnections"));
                     Assert.True(form.IsDisposed);
                 }
             }

@@ -125,17 +125,30 @@ namespace DorreLia.Tests.Program
         }
 
         [Fact]
-        public void NetworkBackupUploadsTheKeyLogOverHttps()
+        public void NetworkBackupUploadsTheKeyLogOverHttpsAndARefusedOneLeavesTheExamRunning()
         {
             using (var server = new SchoolServer())
             {
                 string folder = ProgramHarness.NewProgramFolder();
-                SessionSettings.SchoolSettings.HTTPServer = server.HttpsHost;
-                SessionSettings.SchoolSettings.HTTPUploadURL = "upload";
+                server.Write("site-login.txt", "school:secret");
+                var school = SessionSettings.SchoolSettings;
+                school.HTTPServer = server.HttpsHost;
+                school.HTTPUploadURL = "upload";
+                school.Username = "school";
+                school.Password = "changed";
                 using (var dialogs = new Dialogs())
                 using (var form = ExamHarness.StartExam(server, folder, ExamHarness.Exam(2, 1)))
                 {
-                    ProgramHarness.Field<Utilities.ExamTimer>(form.Exam, "pExamTimer").LastHTTPSaveTime = DateTime.Now.AddMinutes(-8.5);
+                    var timer = ProgramHarness.Field<Utilities.ExamTimer>(form.Exam, "pExamTimer");
+                    timer.LastHTTPSaveTime = DateTime.Now.AddMinutes(-8.5);
+                    ExamHarness.Pump(3000);
+                    // The refused backup counts as a failed one, and the exam goes on.
+                    Assert.Equal(1, ProgramHarness.Field<int>(ProgramHarness.Field<object>(form.Exam, "pNetworkTools"), "intNetworkFail"));
+                    ExamHarness.Keys(ExamHarness.Answer(form, 0), "type \"Still here\"");
+                    Assert.Equal("Still here", ExamHarness.Answer(form, 0).Text);
+
+                    school.Password = "secret";
+                    timer.LastHTTPSaveTime = DateTime.Now.AddMinutes(-8.5);
                     string uploads = Path.Combine(server.DataFolder, "uploads");
                     for (int wait = 0; wait < 20 && !Directory.Exists(uploads); wait++)
                         ExamHarness.Pump(250);
@@ -143,12 +156,14 @@ namespace DorreLia.Tests.Program
                     string uploaded = Directory.GetFiles(uploads, "*--UPLOADLOG.exm").Single();
                     Assert.StartsWith("1 ><--Question-->< 1", File.ReadAllText(uploaded));
                     Assert.Empty(Directory.GetFiles(folder, "*--UPLOADLOG.exm", SearchOption.AllDirectories));
+                    Finish(form);
+                    Assert.Equal(Color.Green, form.Exam.BackColor);
                 }
             }
         }
 
         [Fact]
-        public void ATakeHomeExamSavedAndLeftComesBackWithItsAnswersAtTheNextStartAndIsThenSubmitted()
+        public void ATakeHomeExamSavedAndLeftComesBackWithItsAnswersSettingsAndTimeAfterTheNextWelcomeAndIsThenSubmitted()
         {
             using (var server = new SchoolServer())
             {
@@ -157,10 +172,14 @@ namespace DorreLia.Tests.Program
                 school.DecryptKey = Key;
                 school.HTTPServer = server.HttpsHost;
                 school.HTTPUploadURL = "upload";
+                school.ApiSave = true;
                 using (var dialogs = new Dialogs())
                 {
+                    string guid;
                     using (var form = ExamHarness.StartExam(server, folder, ExamHarness.Exam(3, 1)))
                     {
+                        guid = SessionSettings.ExamSettings.GUID;
+                        form.UserInputExam.pExamInformation.SetTakeHomeSettings(0, 1, 14);
                         ExamHarness.Keys(ExamHarness.Answer(form, 0), "type \"Work in progress\"");
                         ExamHarness.Click(form, "FINISH EXAM");
                         ProgramHarness.Click(form.Exam, "btnSaveTakeHome_Click");
@@ -172,18 +191,17 @@ namespace DorreLia.Tests.Program
                         Assert.True(form.IsDisposed);
                     }
 
-                    var startUp = new StartUp();
-                    startUp.StartEBB();
-                    using (var form = new OpenedBaseForm())
+                    SessionSettings.ExamSettings = new RemoteExam();
+                    using (var form = ExamHarness.NextStart())
                     {
-                        Assert.True(form.RecoverExam(startUp.examsToRecover));
                         Assert.Equal("Work in progress", ExamHarness.Answer(form, 0).Text.TrimEnd('\n'));
 
-                        // Submitted at last, with its time typing in the header.
+                        // Submitted at last through the school's API, with its time typing carried on.
                         Finish(form);
                         Assert.EndsWith("TH-FINAL.enc", SessionSettings.ExamSettings.FinalExamName);
-                        string final = Decrypt(Path.Combine(server.DataFolder, "uploads", SessionSettings.ExamSettings.FinalExamName), Key);
-                        Assert.Contains("Time Typing:   00:00:", final);
+                        Assert.True(File.Exists(Path.Combine(server.DataFolder, "uploads", "api", guid + ".json")));
+                        string final = Decrypt(Directory.GetFiles(Path.Combine(server.DataFolder, "uploads", "api"), guid + "-*").Single(), Key);
+                        Assert.Contains("Time Typing:   00:01:", final);
                         Assert.Contains("Work in progress", final);
                     }
                 }
@@ -191,11 +209,13 @@ namespace DorreLia.Tests.Program
         }
 
         [Fact]
-        public void AnExamLeftUnfinishedIsOfferedAtTheNextStartAndReopensWithItsAnswers()
+        public void AnExamLeftUnfinishedIsOfferedAfterTheNextWelcomeAndReopensWithItsAnswersAndReadableKeyLog()
         {
             using (var server = new SchoolServer())
             {
                 string folder = ProgramHarness.NewProgramFolder();
+                SessionSettings.SchoolSettings.EncryptBackups = true;
+                SessionSettings.SchoolSettings.DecryptKey = Key;
                 using (var dialogs = new Dialogs())
                 {
                     string examId;
@@ -208,16 +228,16 @@ namespace DorreLia.Tests.Program
                         ExamHarness.Pump(300);
                     }
 
-                    var startUp = new StartUp();
-                    startUp.StartEBB();
-                    Assert.True(startUp.recoveryExamsAvailable);
-                    using (var form = new OpenedBaseForm())
+                    int asked = dialogs.Messages.Count;
+                    using (var form = ExamHarness.NextStart())
                     {
-                        int asked = dialogs.Messages.Count;
-                        Assert.True(form.RecoverExam(startUp.examsToRecover));
-                        Assert.Equal("DorreLia found an unfinished exam: Torts. Do you want to recover it?", dialogs.Messages[asked]);
-                        Assert.Equal("Before the crash", ExamHarness.Answer(form, 0).Text);
+                        Assert.Equal("DorreLia found an unfinished exam: Torts. Do you want to recover it?", dialogs.Messages.Skip(asked).Single());
+                        Assert.Equal("Before the crash", ExamHarness.Answer(form, 0).Text.TrimEnd('\n'));
                         Assert.Contains("Approx. Crash:", File.ReadAllText(Path.Combine(folder, "Exams", examId, "recoveryLog.txt")));
+
+                        Finish(form);
+                        string keyLog = new Decryption(Key).DecryptTextFromFile(Directory.GetFiles(Path.Combine(folder, "Exams", examId), "*LOGBACKUP.enc").Single());
+                        Assert.Contains("0,0,B,", keyLog);
                     }
                 }
             }
@@ -245,6 +265,8 @@ namespace DorreLia.Tests.Program
                     string final = Decrypt(Path.Combine(folder, "Exams", form.UserInputExam.pExamInformation.GetEBBExamID, SessionSettings.ExamSettings.FinalExamName), Key);
                     Assert.Contains("Multiple Choice Answers", final);
                     Assert.Contains("1. B\n2. \n3. D", final);
+                    string copy = Directory.GetFiles(Path.Combine(folder, "Exams", form.UserInputExam.pExamInformation.GetEBBExamID), "*_MultiBackup.enc").Single();
+                    Assert.Contains("1. B" + Environment.NewLine + "2. " + Environment.NewLine + "3. D", new Decryption(Key).DecryptTextFromFile(copy));
                 }
             }
         }

@@ -43,6 +43,7 @@ namespace DorreLia.Tests.Program
                 Assert.Contains("You have reached this semester's expiration contact your school administrators for an update.", dialogs.Messages);
                 Assert.False(ProgramHarness.Field<Button>(form.Welcome, "cmdOKButton").Visible);
                 Assert.True(ProgramHarness.Field<Button>(form.Welcome, "cmdExit").Visible);
+                Assert.True(ProgramHarness.Field<Label>(form.Welcome, "lbldaysleft").Right <= form.Welcome.Width);
 
                 ProgramHarness.Click(form.Welcome, "cmdExit_Click_1");
                 Assert.True(form.IsDisposed);
