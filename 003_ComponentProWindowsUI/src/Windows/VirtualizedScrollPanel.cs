@@ -115,7 +115,8 @@ namespace ComponentPro.Windows
 				for (int i = 0; i < Items.Count; i++)
 				{
 					offset += ElementProvider.GetElementSize(Items[i]).Height + ItemSpacing;
-					if (offset > scrollbar.Value)
+					// the end is cut to an int as the scroll position to the next item is
+					if ((int)offset > scrollbar.Value)
 						return i;
 				}
 				return Items.Count;

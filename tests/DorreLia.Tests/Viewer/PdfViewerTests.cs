@@ -163,8 +163,18 @@ namespace DorreLia.Tests.Viewer
                     Assert.Equal(Color.White.ToArgb(), shown.GetPixel(heading.X + 400, heading.Y + 200).ToArgb());
                 }
                 // a mouse click on Next page goes to page 2
-                viewer.Controls.OfType<TestNavigator>().Single().ClickButton("Next page");
+                TestNavigator navigator = viewer.Controls.OfType<TestNavigator>().Single();
+                navigator.ClickButton("Next page");
                 Assert.Equal(2, viewer.PdfViewerElement.CurrentPage.PageNo);
+                // and once zoomed to a scale that is not whole, Next page and Previous page still move
+                foreach (string button in new[] { "Zoom in", "Zoom in", "Zoom out", "Zoom out", "Zoom out" })
+                    navigator.ClickButton(button);
+                navigator.ClickButton("Previous page");
+                Assert.Equal(1, viewer.PdfViewerElement.CurrentPage.PageNo);
+                navigator.ClickButton("Next page");
+                Assert.Equal(2, viewer.PdfViewerElement.CurrentPage.PageNo);
+                navigator.ClickButton("Previous page");
+                Assert.Equal(1, viewer.PdfViewerElement.CurrentPage.PageNo);
 
                 SearchResult found = viewer.PdfViewerElement.Find("photosynthesis");
                 viewer.Select(found);
