@@ -353,7 +353,7 @@ internal class CffPredefinedCharsets
     {
         IsoAdobe = new CffPredefinedCharsets();
         // The array length fixes the size of the copy that GetCharset returns for charset 0.
-        IsoAdobe.sids = new ushort[229];
+        IsoAdobe.sids = new ushort[228];
         IsoAdobe.sids[0] = 1;
         IsoAdobe.sids[1] = 2;
         IsoAdobe.sids[2] = 3;
