@@ -292,7 +292,7 @@ namespace ComponentPro.Documents.FormatProviders
 
         private void ExecuteOperator(string op, object[] operands)
         {
-            var num = operands.Length;
+            var num = operands == null ? 0 : operands.Length;
             var text = op;
             string[] matchs = { "begincodespacerange", "beginbfchar", "beginbfrange", "begincidchar", "begincidrange", "beginnotdefchar", "beginnotdefrange" };
             if (Array.IndexOf(matchs, text) < 0)
