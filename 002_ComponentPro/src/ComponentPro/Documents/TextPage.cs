@@ -180,6 +180,7 @@ namespace ComponentPro.Documents
 						if (num4 < num2)
 						{
 							num2 = num4;
+							num = num3;
 							pageLine = current;
 						}
 						else if (System.Math.Abs(num2 - num4) < 0.00001 && num3 < num)
