@@ -46,7 +46,7 @@ namespace ComponentPro.Documents
         /// <summary>
         /// findAll carries the caseSensitive flag from callers; when it is false, the page text and
         /// the pattern are both lowered. With stop set, the first accepted match is returned on its
-        /// own.
+        /// own: the earliest one on the page across all patterns.
         /// </summary>
         private static IList<SearchResult> FindAllMatchesCaseSensitive(PdfTextPage textMiningPage, string[] searchStrings, int startingPoint, bool findAll, bool wholeWordsOnly, bool stop)
         {
@@ -57,6 +57,7 @@ namespace ComponentPro.Documents
             startingPoint += TextSearchTools.GetLengthNewLines(startingPoint, textMiningPage, TextSearchOptions.Default);
 
             List<SearchResult> searchResults = new List<SearchResult>();
+            int bestStart = 0;
 
             // A start outside the page text yields no results, and so does any start on an empty
             // page.
@@ -98,11 +99,11 @@ namespace ComponentPro.Documents
                         bool check = true;
                         if (wholeWordsOnly)
                         {
-                            if (index < data.Length - 1 && !CharTools.IsLetterOrDigit(data[index + 1]))
+                            if (index < data.Length - 1 && CharTools.IsLetterOrDigit(data[index + 1]))
                             {
                                 check = false;
                             }
-                            else if (index - search.Length >= 0 && !CharTools.IsLetterOrDigit(data[index - search.Length]))
+                            else if (index - search.Length >= 0 && CharTools.IsLetterOrDigit(data[index - search.Length]))
                             {
                                 check = false;
                             }
@@ -118,8 +119,17 @@ namespace ComponentPro.Documents
 
                             TextPosition startingPosition = new TextPosition(textMiningPage, sIndex);
                             TextPosition endingPosition = new TextPosition(textMiningPage, sIndex + search.Length);
+                            if (stop)
+                            {
+                                if (searchResults.Count == 0 || sIndex < bestStart)
+                                {
+                                    searchResults.Clear();
+                                    searchResults.Add(new SearchResult(startingPosition, endingPosition, k));
+                                    bestStart = sIndex;
+                                }
+                                break;
+                            }
                             searchResults.Add(new SearchResult(startingPosition, endingPosition, k));
-                            if (stop) return searchResults;
                         }
 
                         // If so, roll back to next best suffix array index
@@ -160,8 +170,8 @@ namespace ComponentPro.Documents
 
             for (int i = page; i < textMiningPage.PagesCount; i++)
             {
-                // With stop set, each page gives at most one result: the first match of the
-                // lowest-index pattern that matches on that page, not the earliest match overall.
+                // With stop set, each page gives at most one result: the earliest match of any
+                // pattern on that page.
                 var resultList = FindAllMatchesCaseSensitive(textMiningPage.GetPageTextMiningPage(i), searchStrings, startingPoint, caseSensitive, wholeWordsOnly, true);
                 if (resultList.Count > 0)
                     return resultList[0];
@@ -177,9 +187,14 @@ namespace ComponentPro.Documents
             int page = textMiningPage.GetPageNo(currentTextPosition.TextPage);
 
             var resultList = FindAllMatchesCaseSensitive(textMiningPage.GetPageTextMiningPage(page), searchStrings, 0, caseSensitive, wholeWordsOnly, false);
-            // Takes the last result in list order whose end is not past the current position. List
+            // Takes the result with the latest end that is not past the current position. List
             // order is pattern index, then position.
-            var item = resultList.LastOrDefault(p => p.Range.EndPosition <= currentTextPosition);
+            SearchResult item = null;
+            foreach (var p in resultList)
+            {
+                if (p.Range.EndPosition <= currentTextPosition && (item == null || item.Range.EndPosition <= p.Range.EndPosition))
+                    item = p;
+            }
 
             if (item != null)
             {
