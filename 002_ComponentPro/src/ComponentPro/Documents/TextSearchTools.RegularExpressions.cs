@@ -57,7 +57,7 @@ namespace ComponentPro.Documents
 				var matches = Regex.Matches(pageContents, search, options);
 				foreach (Match match in matches)
 				{
-					int groupIndex = GetGroupIndex(match);
+					int groupIndex = wholeWordsOnly ? GetGroupIndex(match) : 0;
 					// Group offsets are in the page text, which includes line separators; removing
 					// those gives the TextPosition index.
 					int start = match.Groups[groupIndex].Index - GetSpacesToIncrementIndex(match.Groups[groupIndex].Index, textPage, TextSearchOptions.Default);
@@ -86,7 +86,7 @@ namespace ComponentPro.Documents
 
 			if (match.Success)
 			{
-				int groupIndex = GetGroupIndex(match);
+				int groupIndex = wholeWordsOnly ? GetGroupIndex(match) : 0;
 				int index = match.Groups[groupIndex].Index - GetSpacesToIncrementIndex(start + match.Groups[groupIndex].Index, textPage, TextSearchOptions.Default);
 				var endPosition = new TextPosition(textPage, start + index + match.Groups[groupIndex].Length);
 				var startPosition = new TextPosition(textPage, start + index);
@@ -125,6 +125,7 @@ namespace ComponentPro.Documents
 			for (int searchIndex = 0; searchIndex < searchStrings.Length; searchIndex++)
 			{
 				string searchString = searchStrings[searchIndex];
+				startingPoint = currentTextPosition.Index;
 				for (int pageNo = page; pageNo < textPage.PagesCount; pageNo++)
 				{
 					var result = FindSearchStringOccurence(textPage.GetPageTextMiningPage(pageNo), startingPoint, searchString, caseSensitive, wholeWordsOnly, searchIndex);
