@@ -59,8 +59,8 @@ namespace ComponentPro.Exceptions {
         /// <returns>Delegate whose target makes use of the parameterless constructor.</returns>
         public CreateObject GetCreateMethod(Type type) {
             CreateObject method;
-            // The first lookup takes no lock, so a cache hit costs only a dictionary read.
-            if (!this.createMethods.TryGetValue(type, out method)) {
+            // Every lookup and store takes the cache lock, because the dictionary is not safe for concurrent reads and writes.
+            lock (this.createMethods) {
                 // double-check locking pattern
                 lock (type) {
                     // Checked again under the lock, because another thread locking the same Type
@@ -121,7 +121,7 @@ namespace ComponentPro.Exceptions {
             // Each closed type such as FastObjectFactory<string> keeps its own cache, separate
             // from the non-generic one.
             CreateObject method;
-            if (!this.createMethods.TryGetValue(type, out method)) {
+            lock (this.createMethods) {
                 // double-check locking pattern
                 lock (type) {
                     if (!this.createMethods.TryGetValue(type, out method)) {
@@ -174,7 +174,7 @@ namespace ComponentPro.Exceptions {
         /// <returns>Delegate whose target makes use of the specified constructor.</returns>
         public CreateObject GetCreateMethod(Type type) {
             CreateObject method;
-            if (!this.createMethods.TryGetValue(type, out method)) {
+            lock (this.createMethods) {
                 // double-check locking pattern
                 lock (type) {
                     if (!this.createMethods.TryGetValue(type, out method)) {
