@@ -130,9 +130,11 @@ namespace ComponentPro.Pdf.ContentManagement
             PdfObjectConvertible result;
             if (!contentProvider.TryGetReferencedObject(data, out result))
             {
-                result = PdfObjectFromData(type, contentProvider, contentProvider.ReadObjectFromReference(data).Value) as PdfObjectConvertible;
-                if (result != null)
-                    result.Reference = data;
+                object converted = PdfObjectFromData(type, contentProvider, contentProvider.ReadObjectFromReference(data).Value);
+                result = converted as PdfObjectConvertible;
+                if (result == null)
+                    return converted;
+                result.Reference = data;
                 contentProvider.SetReferencedObject(data, result);
             }
             return result;
