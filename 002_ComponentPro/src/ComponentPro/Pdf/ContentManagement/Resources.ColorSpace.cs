@@ -85,7 +85,7 @@ namespace ComponentPro.Pdf.ContentManagement
         {
             ColorSpace alternateColorSpace = AlternateColorSpace;
             Function tintTransform = TintTransform;
-            double[] tints = new double[] { components[i] };
+            double[] tints = new double[] { components[i] / 255d };
             return alternateColorSpace.CreateColor(ArrayHelper.ToObjectArray<double>((tintTransform.ExecuteFunction(tints))));
         }
         /// <summary>
