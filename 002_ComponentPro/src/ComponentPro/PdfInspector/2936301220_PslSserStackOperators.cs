@@ -14,7 +14,7 @@ namespace ComponentPro.PdfInspector
 				s[n++] = (char)parser.Reader.NextChar();
 			}
 			parser.Operands.Push( s );
-			parser.Operands.Push( true );
+			parser.Operands.Push( n == s.Capacity );
 		}
 	}
 
