@@ -45,7 +45,7 @@ namespace ComponentPro.PdfInspector.Internal
 
 		private void WriteLine(string text, params object[] args)
 		{
-			if (args != null)
+			if (args != null && args.Length > 0)
 			{
 				text = string.Format(text, args);
 			}
