@@ -14,7 +14,7 @@ namespace ComponentPro.PdfInspector
 		/// <summary>
 		/// The standard PostScript's NUL character.
 		/// </summary>
-		public const char Nul = ' ';
+		public const char Nul = '\0';
 
 		/// <summary>
 		/// The standard PostScript's TAB character.
@@ -29,7 +29,7 @@ namespace ComponentPro.PdfInspector
 		/// <summary>
 		/// The standard PostScript's whitespace character.
 		/// </summary>
-		public const char Whitespace = '\u200D';
+		public const char Whitespace = ' ';
 
 		/// <summary>
 		/// The universally opaque character. Used for unspecified characters.
@@ -90,7 +90,7 @@ namespace ComponentPro.PdfInspector
 		/// <returns></returns>
 		public static bool IsNul( char ch )
 		{
-			return ( ch == ' ' );
+			return ( ch == '\0' );
 		}
 	}
 }
