@@ -117,7 +117,7 @@ namespace ComponentPro.PdfInspector
 		{
 			var builder = new System.Text.StringBuilder();
 
-			while( !reader.EndOfFile && !_PslTokenizer.IsDelimiter( reader.Peek() ) && !char.IsNumber( (char)reader.Peek() ) )
+			while( !reader.EndOfFile && !_PslTokenizer.IsDelimiter( reader.Peek() ) && _PslTokenizer.IsRegular( reader ) )
 			{
 				builder.Append( (char)reader.NextChar() );
 			}
