@@ -59,9 +59,9 @@ internal class SubRule : FontObject {
     public override void Read(FontReader reader) {
         ushort glyphCount = reader.ReadUInt16();
         ushort recordCount = reader.ReadUInt16();
-        inputGlyphs = new ushort[(int)glyphCount];
+        inputGlyphs = new ushort[System.Math.Max(0, glyphCount - 1)];
         lookupRecords = new SubstitutionLookupRecord[(int)recordCount];
-        for (int i = 0; i < glyphCount; i++) {
+        for (int i = 0; i < inputGlyphs.Length; i++) {
             inputGlyphs[i] = reader.ReadUInt16();
         }
         for (int i = 0; i < recordCount; i++) {
@@ -553,8 +553,8 @@ internal class KernTable : FontTable {
     }
     internal override void Load(FontReader reader) {
         ushort count = reader.ReadUInt16();
+        subtables = new System.Collections.Generic.List<KerningSubtable>((int)count);
         if (count > 0) {
-            subtables = new System.Collections.Generic.List<KerningSubtable>((int)count);
             for (int i = 0; i < count; i++) {
                 subtables.Add(KerningSubtable.LoadSubtable(FontSource, reader));
             }
