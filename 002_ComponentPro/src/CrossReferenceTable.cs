@@ -18,7 +18,8 @@ internal class CrossReferenceTable {
     }
 
     public long GetOffset(c_hz reference) {
-        var entry = entries[reference.ObjectNumber];
+        c_hy entry;
+        entries.TryGetValue(reference.ObjectNumber, out entry);
 
         // Free entries report -1 instead of a byte position.
         if (entry == null || entry.Type == c_hs.Free) {
