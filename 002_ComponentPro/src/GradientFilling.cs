@@ -75,10 +75,10 @@ internal abstract class GradientFilling : c_qy {
     }
     public override Filling CreateCopy() {
         GradientFilling copy = CreateInstance();
-        // Clone throws NullReferenceException if no stops were ever assigned. Because each stop is
+        // If no stops were ever assigned, the copy keeps them null as well. Because each stop is
         // an immutable struct, the shallow array copy fully separates the copy's stops from the
         // original's.
-        copy.GradientStops = (GradientFillingStop[]) GradientStops.Clone();
+        copy.GradientStops = GradientStops == null ? null : (GradientFillingStop[]) GradientStops.Clone();
         return copy;
     }
     /// <summary>
