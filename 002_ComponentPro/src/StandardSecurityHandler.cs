@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text;
 
 /// <summary>
 /// Standard security handler. It derives one document key, then a separate RC4 key for each object
@@ -64,7 +65,7 @@ internal class StandardSecurityHandler : PdfEncryptionDictionary {
             var firstId = documentId == null ? null : documentId.c_d94be03d<c_ih>(0).get_Value();
 
             encryptionKey = ComputeEncryptionKey(
-                null,
+                password == null ? null : Encoding.GetEncoding("ISO-8859-1").GetBytes(password),
                 firstId,
                 Length.get_Value(),
                 (int)Revision.get_Value(),
@@ -139,7 +140,8 @@ internal class StandardSecurityHandler : PdfEncryptionDictionary {
         // start.
         if (revisionNumber >= 3) {
             for (var round = 0; round < 50; round++) {
-                hash = c_hq.c_7aa0065c(hash);
+                Array.Copy(hash, key, key.Length);
+                hash = c_hq.c_7aa0065c(key);
             }
         }
 
