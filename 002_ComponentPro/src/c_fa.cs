@@ -120,8 +120,8 @@ internal class c_fa
             return false;
         }
 
-        // Equality depends only on the reference, not on loaded property values.
-        return get_Reference() == other.get_Reference();
+        // Equality depends only on the reference, or object identity without one, not on loaded property values.
+        return get_Reference() == null ? ReferenceEquals(this, other) : get_Reference() == other.get_Reference();
     }
 
     public override int GetHashCode()
