@@ -6,8 +6,8 @@ internal static class c_gr
 
 	public const string d = "begincidchar";
 	public const string e = "begincidrange";
-	public const string f = "beginnotdefchar,";
-	public const string g = "beginnotdefrange,";
+	public const string f = "beginnotdefchar";
+	public const string g = "beginnotdefrange";
 
 	/// <summary>
 	/// True only for an exact, case-sensitive match with one of the constants above.
