@@ -301,12 +301,17 @@ internal class c_ij
 	}
 
 	/// <summary>
-	/// Fill runs first and marks every figure closed, so the stroked outline is closed too.
+	/// Figures are filled without being marked closed, so open subpaths are stroked open.
 	/// </summary>
 	public c_xc c_9b919772(c_el fillRule)
 	{
 		c_xc xc = c_216132d0();
-	    c_47aaa7f8(xc, fillRule);
+		foreach (c_em figure in xc.get_Data().get_Figures())
+		{
+			figure.IsFilled = true;
+		}
+		xc.get_Data().set_FillRule(fillRule);
+		xc.set_Fill(get_GraphicsState().c_ca8b047e());
 	    c_551d80a(xc);
 		set_CurrentPathGeometry(new c_en());
 		set_CurrentPathFigure(null);
