@@ -110,7 +110,7 @@ internal abstract class c_su : c_ck
 	public string c_2b0aa7e1()
 	{
 		StringBuilder stringBuilder = new StringBuilder();
-		while (this.c_8ae6c181(0) != 10)
+		while (this.c_8ae6c181(0) != 10 && this.Position < this.aon)
 		{
 			stringBuilder.Append((char)this.c_19bbef13());
 		}
