@@ -29,7 +29,7 @@ internal class c_ui : c_mm
         {
             return defaultWidth;
         }
-        return (glyph.AdvancedWidth + nominalWidth);
+        return ((short) glyph.AdvancedWidth + nominalWidth);
     }
 
     public void c_edf0f790(c_n glyph, double size)
