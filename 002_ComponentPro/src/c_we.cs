@@ -238,7 +238,7 @@ internal class c_we : c_rq
         int thirdWidth;
         get_W().c_1f5be4ff(2, out thirdWidth);
         c_hy entry = new c_hy();
-        entry.set_Type((c_fb) c_gy.c_f9dcbef7(buffer, position, typeWidth));
+        entry.set_Type(typeWidth == 0 ? c_fb.b : (c_fb) c_gy.c_f9dcbef7(buffer, position, typeWidth));
         position += typeWidth;
         entry.set_Field2(c_gy.c_f9dcbef7(buffer, position, secondWidth));
         position += secondWidth;
