@@ -126,7 +126,7 @@ class c_xe : c_ub{
     internal override string c_cdba1c7a(
             ushort encodingId,
             ushort languageId){
-        return ReadFontFamily(get_Reader(),encodingId, languageId);
+        return ReadFontFamily(get_Reader(),languageId, encodingId);
     }
     public override void c_19bbef13(c_lh reader){
         // WARNING: We assume a open type font here.
