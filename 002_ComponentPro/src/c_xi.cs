@@ -20,5 +20,6 @@ class c_xi : c_uc{
     /// Abstract method for reading all data.
     /// </summary>
     public override void c_19bbef13(c_lh reader){
+        base.c_19bbef13(reader);
     }
 }
