@@ -643,7 +643,7 @@ class c_ty : c_ma
 	internal override void c_759a07c9(c_m writer)
 	{
 		Coverage.c_759a07c9(writer);
-		writer.c_80961673((ushort)ligatureSetOffsets.Length);
+		writer.c_80961673((ushort)LigatureSets.Length);
 		foreach (var ligatureSet in LigatureSets) ligatureSet.c_759a07c9(writer);
 	}
 
@@ -734,7 +734,7 @@ class c_mb : c_t
 	{
 		writer.c_80961673(Type);
 		writer.c_80961673(Flags);
-		writer.c_80961673((ushort)subTableOffsets.Length);
+		writer.c_80961673((ushort)(subTableOffsets != null ? subTableOffsets.Length : subTables.Length));
 
 		foreach (var subTable in SubTables)
 			subTable.c_759a07c9(writer);
@@ -767,7 +767,11 @@ class c_mc : c_t
 		ushort lookupType = reader.c_3d465abd();
 		// Unsupported lookup types are left unloaded, and the slot stays null, so it is read again
 		// on each request.
-		if (!c_mb.c_377343e9(lookupType)) return null;
+		if (!c_mb.c_377343e9(lookupType))
+		{
+			reader.c_56f4e565();
+			return null;
+		}
 		c_mb lookup = new c_mb(FontSource, lookupType);
 		lookup.Offset = position;
 		lookup.c_19bbef13(reader);
@@ -797,8 +801,8 @@ class c_mc : c_t
 
 	internal override void c_759a07c9(c_m writer)
 	{
-		writer.c_80961673((ushort)lookupOffsets.Length);
-		for (ushort i = 0; i < lookupOffsets.Length; i++)
+		writer.c_80961673((ushort)lookups.Length);
+		for (ushort i = 0; i < lookups.Length; i++)
 		{
 			c_mb lookup = c_f027c8a0(i);
 			if (lookup == null)
