@@ -288,7 +288,7 @@ namespace ComponentPro.Windows.UI
 			RectangleF drawingRect = new RectangleF(
 										(int) ((pageWidth - sizeOfPageNumber.Width) / 2),
 										pageHeight - sizeOfPageNumber.Height - PdfViewerSettings.ThumbnailListPagePadding.Bottom + 2,
-										pageWidth - sizeOfPageNumber.Width,
+										sizeOfPageNumber.Width,
 										sizeOfPageNumber.Height);
 			// Fills the left, right, top and bottom padding bands with the list background,
 			// painting over anything drawn into them earlier in PaintContent.
@@ -338,7 +338,7 @@ namespace ComponentPro.Windows.UI
 			graphics.DrawLine(Color.FromArgb(255, 237, 237, 237), startPoint.X + 3, startPoint.Y + 4, endPoint.X + 4, endPoint.Y + 4);
 			graphics.DrawLine(Color.FromArgb(255, 237, 237, 237), endPoint.X + 4, endPoint.Y + 3, endVLinePoint.X + 4, endVLinePoint.Y + 3);
 			// The page number is drawn below the frame, horizontally centered by drawingRect.
-			graphics.DrawString(pageNumberStr, drawingRect, font, Color.Black, ContentAlignment.BottomRight, StringFormat.GenericDefault, Orientation.Horizontal, false);
+			graphics.DrawString(pageNumberStr, drawingRect, font, Color.Black, ContentAlignment.BottomCenter, StringFormat.GenericDefault, Orientation.Horizontal, false);
 		}
 		
         /// <summary>
@@ -516,6 +516,10 @@ namespace ComponentPro.Windows.UI
 			// Completion can arrive after the owner or this element has been disposed; in that
 			// case the result is dropped.
 			if (this.pdfViewerElement.IsDisposed || this.pdfViewerElement.IsDisposing || this.IsDisposed || this.IsDisposing)
+			{
+				return;
+			}
+			if (e.Error != null || e.Cancelled)
 			{
 				return;
 			}
