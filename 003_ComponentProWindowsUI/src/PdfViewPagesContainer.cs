@@ -21,7 +21,7 @@ namespace ComponentPro.Windows.UI
 			// 800 gives X = 100. A wider element keeps its location and scrolls.
 			PointF pt = elementBounds.Width > arrangeBounds.Width ? elementBounds.Location : new PointF((arrangeBounds.Width - elementBounds.Width) / 2, elementBounds.Y);
 
-			elementBounds = new RectangleF(pt, new SizeF(arrangeBounds.Width, elementBounds.Height));
+			elementBounds = new RectangleF(pt, new SizeF(elementBounds.Width, elementBounds.Height));
 			
 			// In right-to-left layout, the computed bounds are mirrored within the client
 			// rectangle.
