@@ -450,7 +450,7 @@ namespace ComponentPro.Windows.UI
 		public void LoadDocument(string path)
         {
 			if (stream != null && worker.IsBusy)
-				cancel = true;
+				worker.CancelAsync();
 
 			stream = File.OpenRead(path);
 			LoadDocument(stream);
@@ -470,7 +470,7 @@ namespace ComponentPro.Windows.UI
 			if (worker != null)
 			{
 				if (worker.IsBusy)
-					cancel = true;
+					worker.CancelAsync();
 
 				worker.Dispose();
 			}
@@ -600,8 +600,7 @@ namespace ComponentPro.Windows.UI
             {
                 // The text callback can run off the UI thread. Clipboard access must happen on the
                 // UI thread, so it is marshalled through Invoke.
-                this.ElementTree.Control.Invoke(new MethodInvoker(() => Clipboard.SetText(text)));
-                StopWaiting();
+                this.ElementTree.Control.Invoke(new MethodInvoker(() => { Clipboard.SetText(text); StopWaiting(); }));
             });
 		}	
 
@@ -1010,7 +1009,7 @@ namespace ComponentPro.Windows.UI
 			// The horizontal range follows the widest item. The value is clamped down when content
 			// shrinks, so it never lies past the new last position.
 			HScrollBar.Maximum = Scroller.MaxItemWidth;
-			HScrollBar.Value = Math.Min(HScrollBar.Value, HScrollBar.Maximum - HScrollBar.LargeChange + 1);
+			HScrollBar.Value = Math.Max(0, Math.Min(HScrollBar.Value, HScrollBar.Maximum - HScrollBar.LargeChange + 1));
 
 			return base.UpdateOnMeasure(availableSize);
 		}
@@ -1074,7 +1073,7 @@ namespace ComponentPro.Windows.UI
 			}
 			else
 			{
-				worker.DoWork -= new DoWorkEventHandler(worker_DoWork);
+				((BackgroundWorker)sender).DoWork -= new DoWorkEventHandler(worker_DoWork);
 				Stream stream = e.Argument as Stream;
 				if (stream != null)
 				{
@@ -1082,7 +1081,7 @@ namespace ComponentPro.Windows.UI
 					// that one value is used for the whole import.
 					ReadingMode readingMode = this.readingMode;
 
-					document = new PdfFormatProvider(
+					e.Result = new PdfFormatProvider(
 						stream: stream, 
 						settings: new FormatProviderSettings(readingMode)).Import();
 				}
@@ -1101,6 +1100,7 @@ namespace ComponentPro.Windows.UI
 			pdfComponentElementRenderer.ClearStock();
 			mouseController.Clear();
 			UnwireDocumentEvents();
+			document = null;
 			((IEnumerator)Scroller.Traverser).Reset();
 			Scroller.Scrollbar.Value = 0;
 			Items = new List<PdfViewPage>();
@@ -1136,6 +1136,8 @@ namespace ComponentPro.Windows.UI
 			// Completion can arrive after the element is gone. Nothing is touched in that case.
 			if (IsDisposed || IsDisposing)
 				return;
+			if (sender != worker)
+				return;
 			worker.RunWorkerCompleted -= new RunWorkerCompletedEventHandler(worker_RunWorkerCompleted);
 			pdfComponentElementRenderer.ClearStock();
 			mouseController.Clear();
@@ -1154,6 +1156,8 @@ namespace ComponentPro.Windows.UI
 					return;
 				}
 			}
+			if (e.Error == null && !e.Cancelled)
+				document = e.Result as PdfViewDocument;
 			((IEnumerator)Scroller.Traverser).Reset();
 			Scroller.Scrollbar.Value = 0;
 			// A load error is reported through DataError, and the viewer is re-enabled without
