@@ -102,13 +102,13 @@ namespace DorreLia.Controls
 
             }
 
-            // Question text assumes 92 characters per line and uses rounding. For example, 230
-            // characters gives Math.Round(2.5) = 2 lines = 40. The newline adjustment applies at
+            // Question text assumes 92 characters per line and rounds up. For example, 230
+            // characters gives Math.Ceiling(2.5) = 3 lines = 60. The newline adjustment applies at
             // any length, unlike for answers.
             int qNumberOfLines = question.Question.Split('\n').Length;
             if (question.Question.Length > 92)
             {
-                newRowHeight = (int)Math.Round(((double)question.Question.Length / 92)) * rowHeight;
+                newRowHeight = (int)Math.Ceiling(((double)question.Question.Length / 92)) * rowHeight;
             }
 
             if (qNumberOfLines > 2)
