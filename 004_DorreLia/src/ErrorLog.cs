@@ -40,7 +40,7 @@ namespace DorreLia.Utilities
                 // file before any critical handling runs.
                 using (StreamWriter fs = File.AppendText(errorLogPath))
                 {
-                    fs.WriteLine(DateTime.Now.ToString() + "--" + GlobalApplicationSettings.gExamIdentifier + "-- ERROR: In " + pClassName + " at " + pFunctionName + " reported as " + pReportedError);
+                    fs.WriteLine(DateTime.Now.ToString() + "--" + pEBBExamID + "-- ERROR: In " + pClassName + " at " + pFunctionName + " reported as " + pReportedError);
                 }
 
                 if (isCriticalError)
