@@ -606,7 +606,8 @@ defaults write ""com.apple.AppleMultitouchTrackpad"" ""TrackpadThreeFingerVertSw
                 SplitViewOutlet.Enabled = false;
                 if (SessionSettings.ExamSettings.IsSpellCheck)
                 {
-                    EnableSpellButtons();
+                    DisableSpellButtons();
+                    SpellStopOutlet.Enabled = false;
                 }
             }
             else if (currentTab.IsMultipleChoice)
@@ -1672,9 +1673,9 @@ defaults write ""com.apple.AppleMultitouchTrackpad"" ""TrackpadThreeFingerVertSw
             EnableSound();
             EnableScreenSaver();
 
-            // Key mapping and system settings are undone only above major version 11, but are
-            // applied above 10. Undoing happens only for locked exams.
-            if (device.MajorVersion > 11 && SessionSettings.ExamSettings.ExamTypeId == 1)
+            // Key mapping and system settings are undone above major version 10, matching where
+            // they are applied. Undoing happens only for locked exams.
+            if (device.MajorVersion > 10 && SessionSettings.ExamSettings.ExamTypeId == 1)
             {
                 // The remapping is cleared only when MapKeys ran in this session.
                 if (IsButtonsRemapped)
@@ -2257,12 +2258,12 @@ defaults write ""com.apple.AppleMultitouchTrackpad"" ""TrackpadThreeFingerVertSw
             ExamTabView.Hidden = false;
             // The timer restarts because returning from the exit screen resumes the exam.
             timerService.EnableTimer();
-            if (!SessionSettings.IsMultipleChoiceSelected || SessionSettings.IsExamViewSelected)
+            if (!SessionSettings.IsMultipleChoiceSelected && !SessionSettings.IsExamViewSelected)
             {
                 ToolBar.Hidden = true;
                 ToolBar.Hidden = false;
             }
-            else
+            else if (SessionSettings.IsMultipleChoiceSelected)
             {
                 FinishExamMCOutlet.Hidden = false;
             }
