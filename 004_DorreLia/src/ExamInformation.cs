@@ -162,12 +162,12 @@ namespace DorreLia
         }
         public int WordLimit
         {
-            get { return wordLimit; }
+            get { return wordLimit != 0 ? wordLimit : GetIntegerValue("wLimit", false); }
             set { SetWordLimit(value); wordLimit = value; }
         }
         public int CharacterLimit
         {
-            get { return characterLimit; }
+            get { return characterLimit != 0 ? characterLimit : GetIntegerValue("cLimit", false); }
             set { SetCharacterLimit(value); characterLimit = value; }
         }
         public string SemesterID
