@@ -141,8 +141,8 @@ namespace DorreLia
                     fIsTimerCall = true;
                 }
 
-                //if there is no logs to write to the file
-                if (colThirtySecLog.Count == 0)
+                //if there is no logs and no time stamp to write to the file
+                if (colThirtySecLog.Count == 0 && sSaveString.Length == 0)
                 {
                     //return
                     return fIsTimerCall;
@@ -174,12 +174,28 @@ namespace DorreLia
                     // The encrypted file cannot be appended to, so the whole earlier log is read
                     // back, the new records are added after it, and everything is encrypted again.
                     sAppendSaveLog = getLogFromEncryptedFile(decryptKey);
-                    // If the read failed, the text "ERROR" becomes the start of the re-encrypted
-                    // log.
+                    // If the read failed, nothing is written and the buffered records are kept
+                    // for the next save.
+                    if (sAppendSaveLog == "ERROR")
+                    {
+                        return false;
+                    }
                     sSaveString = sAppendSaveLog + sSaveString;
 
                     //encrypt file
-                    EncryptLogFile(logFilePath, sSaveString, decryptKey);
+                    try
+                    {
+                        EncryptLogFile(logFilePath, sSaveString, decryptKey);
+                    }
+                    catch
+                    {
+                        //put the plain log back so the earlier records are kept
+                        if (!fileIsEncrypted)
+                        {
+                            File.WriteAllText(logFilePath, sAppendSaveLog);
+                        }
+                        throw;
+                    }
                     // From here on, reads go through decryption. Before this, the first encrypted
                     // save reads the plain file and deletes it.
                     fileIsEncrypted = true;
@@ -332,6 +348,7 @@ namespace DorreLia
             {
                 //catch error and log it.
                 ErrorLog.RecordError(CLASS_NAME, sMethodName, e.Message, false);
+                throw;
             }
         }
 
