@@ -214,8 +214,8 @@ namespace DorreLia
                 if ((plngCurrentLine - pMinWords) > pTempMinWords)
                 {
                     // Integer division runs before the double is added. Example: line 30 gives
-                    // 30/25 = 1, then floor(1 + 0.9999999 + 1) = 2.
-                    plngPageNumber = (int)Math.Floor((double)((plngCurrentLine - pMinWords) / pWords + 0.9999999 + 1));
+                    // 29/25 = 1, then floor(1 + 0.9999999 + 1) = 2.
+                    plngPageNumber = (int)Math.Floor((double)((plngCurrentLine - pMinWords - 1) / pWords + 0.9999999 + 1));
                 }
 
                 if ((plngTotalLines - pMinWords) <= pTempMinWords)
@@ -224,7 +224,7 @@ namespace DorreLia
                 }
                 if ((plngTotalLines - pMinWords) > pTempMinWords)
                 {
-                    plngPageCount = (int)Math.Floor((double)((plngTotalLines - pMinWords) / pWords + 0.9999999 + 1));
+                    plngPageCount = (int)Math.Floor((double)((plngTotalLines - pMinWords - 1) / pWords + 0.9999999 + 1));
                 }
 
             }
