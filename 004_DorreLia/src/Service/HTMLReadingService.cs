@@ -337,27 +337,35 @@ namespace DorreLia.Service
         }
 
         /// <summary>
-        /// Runs on a thread-pool thread; an exception from EndGetResponse or the read is not caught
-        /// here.
+        /// Runs on a thread-pool thread; an exception from EndGetResponse or the read is logged and
+        /// counts as a failed upload.
         /// </summary>
         private void DataUploadCompleted(IAsyncResult HTTPwebResponse)
         {
             HttpWebRequest webRequest = (HttpWebRequest)HTTPwebResponse.AsyncState;
 
-            WebResponse webResponse = webRequest.EndGetResponse(HTTPwebResponse);
-            Stream responseStream = webResponse.GetResponseStream();
-
-            StreamReader reader = new StreamReader(responseStream);
-
-            string results = reader.ReadToEnd();
-
-            if (results.IndexOf("SUCCESS", 0, StringComparison.CurrentCulture) > -1)
+            try
             {
-                intNetworkFail = 0;
+                using (WebResponse webResponse = webRequest.EndGetResponse(HTTPwebResponse))
+                using (Stream responseStream = webResponse.GetResponseStream())
+                using (StreamReader reader = new StreamReader(responseStream))
+                {
+                    string results = reader.ReadToEnd();
+
+                    if (results.IndexOf("SUCCESS", 0, StringComparison.CurrentCulture) > -1)
+                    {
+                        intNetworkFail = 0;
+                    }
+                    else
+                    {
+                        intNetworkFail++;
+                    }
+                }
             }
-            else
+            catch (Exception ex)
             {
                 intNetworkFail++;
+                ErrorLogService.WriteErrorLog(CLASS_NAME, "Uploading Exam Backup", ex.Message);
             }
         }
     }
