@@ -43,8 +43,8 @@ namespace DorreLia.Services
         {
             get
             {
-                // Only empty strings are excluded here, so a null answer counts toward this total.
-                return (SessionSettings.MultipleChoicesAnswers.Count == SessionSettings.MultipleChoicesAnswers.FindAll(x => x.Answer != "").Count);
+                // Null and empty answers are both excluded from this total.
+                return (SessionSettings.MultipleChoicesAnswers.Count == SessionSettings.MultipleChoicesAnswers.FindAll(x => x.Answer != "" && x.Answer != null).Count);
             }
         }
         #endregion
