@@ -249,8 +249,8 @@ namespace DorreLia.Services
             {
 
                 var httpResponse = (HttpWebRequest)HTTPwebResponse.AsyncState;
-                // Calls GetResponse rather than EndGetResponse with the async result.
-                var responseStream = httpResponse.GetResponse().GetResponseStream();
+                // Calls EndGetResponse with the async result.
+                var responseStream = httpResponse.EndGetResponse(HTTPwebResponse).GetResponseStream();
                 var reader = new StreamReader(responseStream);
                 var response = reader.ReadToEnd();
 
