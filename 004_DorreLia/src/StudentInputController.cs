@@ -783,6 +783,11 @@ namespace DorreLia
             }
             else
             {
+                // A typed-in entry gets its own settings object so the listed exam is left as it was.
+                if (SessionSettings.AvailableExams.Any(x => ReferenceEquals(x, SessionSettings.ExamSettings)))
+                {
+                    SessionSettings.ExamSettings = new RemoteExam { ExamTypeId = SessionSettings.ExamSettings.ExamTypeId };
+                }
                 SessionSettings.ExamSettings.Professor = "";
                 SessionSettings.ExamSettings.CourseName = "";
                 SessionSettings.ExamSettings.EssayCount = 1;
