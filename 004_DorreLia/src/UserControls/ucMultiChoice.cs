@@ -436,6 +436,12 @@ namespace DorreLia.UserControls
                 RadioButton5.Checked = true;
                 this.previousSeletedRadioButton = RadioButton5;
             }
+
+            if (this.previousSeletedRadioButton != null && this.previousSeletedRadioButton.Name == value)
+            {
+                this.pSelectedValue = value;
+                this.valueSelected = true;
+            }
         }
 
         /// <summary>
@@ -513,7 +519,8 @@ namespace DorreLia.UserControls
             // Restored to true at the end.
             this.logAnsewr = false;
             this.RadioButton1.Checked = true;
-            this.SelectRadioButton(this.RadioButton1, this.RadioButton1.Name);
+            if (this.previousSeletedRadioButton != this.RadioButton1)
+                this.SelectRadioButton(this.RadioButton1, this.RadioButton1.Name);
             this.RadioButton1.Checked = false;
             this.SelectRadioButton(this.RadioButton1, this.RadioButton1.Name);
             this.logAnsewr = true;
