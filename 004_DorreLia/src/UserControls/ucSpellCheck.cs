@@ -156,7 +156,7 @@ namespace DorreLia.UserControls
         {
             // The placeholder row is never copied, so the change buttons stay off until the user
             // types a replacement.
-            if (suggestionBox.SelectedItem.ToString() != "No Spelling suggestions...")
+            if (suggestionBox.SelectedItem != null && suggestionBox.SelectedItem.ToString() != "No Spelling suggestions...")
                 changeToText.Text = suggestionBox.SelectedItem.ToString();
         }
 
@@ -194,6 +194,7 @@ namespace DorreLia.UserControls
                 }
                 else
                 {
+                    changeToText.Text = "";
                     suggestionBox.Items.Add("No Spelling suggestions...");
                 }
                 // Selecting the first row raises SelectedIndexChanged, which copies the top
