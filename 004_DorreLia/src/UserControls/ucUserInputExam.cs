@@ -428,14 +428,22 @@ namespace DorreLia.UserControls
                 int qnumber = 0;
                 if (txtNumberOfQuestions.TextLength > 0)
                 {
-                    qnumber = Convert.ToInt32(txtNumberOfQuestions.Text.Trim());
+                    if (!int.TryParse(txtNumberOfQuestions.Text.Trim(), out qnumber))
+                    {
+                        MessageBox.Show("The number of essay " + SessionSettings.SchoolSettings.QuestionSection.ToLower() + "s must be a whole number.");
+                        return false;
+                    }
                 }
                 if (txtNumberOfMultiChoice.Visible)
                 {
                     int qnumber2 = 0;
                     if (txtNumberOfMultiChoice.TextLength > 0)
                     {
-                        qnumber2 = Convert.ToInt32(txtNumberOfMultiChoice.Text.Trim());
+                        if (!int.TryParse(txtNumberOfMultiChoice.Text.Trim(), out qnumber2))
+                        {
+                            MessageBox.Show("The number of multiple choice must be a whole number.");
+                            return false;
+                        }
                     }
 
                     // This runs before the both-zero check, so at least one essay is required even
@@ -807,6 +815,8 @@ namespace DorreLia.UserControls
 
                     ///['LastName'],['InstitutionID'],['UserName'],['AnonymousNumber'],['Professor'], ['CourseName'],['Class_ID'],['ExamPassword'], 
                     //['EssayCount'],['MultiChoiceCount'],['IsSpellCheck'],['ExamTypeID'],['ExamType'],['EssayTitle'],['DueDate'],['Title'],['ExamID'],['StudentEmail'],['IsActive'],['UserID']
+                    try
+                    {
                     for (int x = 0; x < arrRecord.Length; x++)
                     {
                         switch (x)
@@ -926,6 +936,13 @@ namespace DorreLia.UserControls
                                 break;
                         }//end switch
                     }//end for loop
+                    }
+                    catch (Exception ex)
+                    {
+                        // A record that cannot be read is skipped.
+                        ErrorLog.RecordError(CLASS_NAME, "Load Encrypted Classes", ex.Message, false);
+                        continue;
+                    }
 
                     // Only exams whose window contains the current time are offered.
                     if (remoteExam.ReleaseDate < DateTime.Now && remoteExam.DueDate > DateTime.Now)
