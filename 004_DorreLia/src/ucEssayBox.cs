@@ -1194,17 +1194,17 @@ namespace DorreLia
 
             // IndexOf returns -1 when there is no page break, so adding 1 gives 0 and the scan is
             // skipped. A break at index 0 gives 1 and still triggers the scan.
-            iPageBreakPosition = gstrCutPasteText.IndexOf(pageBreakText, 0) + 1;
+            iPageBreakPosition = pText.IndexOf(pageBreakText, 0) + 1;
             if (iPageBreakPosition > 0)
             {
-                // The page-break scan uses the stored cut text, not the clipboard text.
-                iLengthOfTextToSearchForPageBreak = iPositionToStartFind + gstrCutPasteText.Length;
+                // The page-break scan uses the pasted clipboard text.
+                iLengthOfTextToSearchForPageBreak = iPositionToStartFind + pText.Length;
                 //loop through the area where we pasted and make sure to set the managepagebreaks class for any possible page breaks pasted in
                 while (true)
                 {
                     // Each pass searches from just past the previous hit, so every pasted page
                     // break is found once. The loop ends only when Find returns -1.
-                    iPositionOfPageBreak = RTB.Find(pageBreakText.ToCharArray(), iPositionToStartFind, iLengthOfTextToSearchForPageBreak);
+                    iPositionOfPageBreak = RTB.Find(pageBreakText, iPositionToStartFind, iLengthOfTextToSearchForPageBreak, RichTextBoxFinds.None);
                     if (iPositionOfPageBreak == -1) break;
                     RTB.SelectionStart = iPositionOfPageBreak;
                     mManagePageBreaks.AddPageBreak(GetCurrentLine() + 1);
@@ -1270,7 +1270,7 @@ namespace DorreLia
                 {
                     // Each pass searches from just past the previous hit, so every pasted page
                     // break is found once. The loop ends only when Find returns -1.
-                    iPositionOfPageBreak = RTB.Find(pageBreakText.ToCharArray(), iPositionToStartFind, iLengthOfTextToSearchForPageBreak);
+                    iPositionOfPageBreak = RTB.Find(pageBreakText, iPositionToStartFind, iLengthOfTextToSearchForPageBreak, RichTextBoxFinds.None);
                     if (iPositionOfPageBreak == -1) break;
                     RTB.SelectionStart = iPositionOfPageBreak;
                     mManagePageBreaks.AddPageBreak(GetCurrentLine() + 1);
