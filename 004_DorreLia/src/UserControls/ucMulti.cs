@@ -299,14 +299,15 @@ namespace DorreLia.UserControls
 
         /// <summary>
         /// Leaves the row with no answer and no highlight, and writes nothing to the log, because
-        /// choosing A twice goes through the clear branch. This holds only when A is not the
-        /// current choice. MultipleChanged is raised twice.
+        /// choosing A twice goes through the clear branch. When A is already the current choice
+        /// it is only cleared. MultipleChanged is raised twice.
         /// </summary>
         public void setAnswerAToNothing()
         {
             logAnsewr = false;
             RadioButtonA.Checked = true;
-            SelectRadioButton(RadioButtonA, LabelA);
+            if (previousSeletedRadioButton != RadioButtonA)
+                SelectRadioButton(RadioButtonA, LabelA);
             RadioButtonA.Checked = false;
             SelectRadioButton(RadioButtonA, LabelA);
             logAnsewr = true;
