@@ -143,9 +143,14 @@ namespace ComponentPro.Documents
 
 			var resultList = FindAllMatches(textPage.GetPageTextMiningPage(page), searchStrings, caseSensitive, wholeWordsOnly);
 
-			// Takes the last result in list order, pattern index then position, whose end is not
-			// past the current position.
-			var item = resultList.LastOrDefault(p => p.Range.EndPosition <= currentTextPosition);
+			// Takes the result with the latest end that is not past the current position. List
+			// order is pattern index, then position.
+			SearchResult item = null;
+			foreach (var p in resultList)
+			{
+				if (p.Range.EndPosition <= currentTextPosition && (item == null || item.Range.EndPosition <= p.Range.EndPosition))
+					item = p;
+			}
 			if (item != null)
 			{
 				return item;
