@@ -33,9 +33,7 @@ namespace DorreLia.Service
 
                 using (StreamWriter w = File.AppendText(Path.GetDirectoryName(Application.ExecutablePath) + "\\EBBErrorLog.txt"))
                 {
-                    // The line records the session ExamId, not pEBBExamID, so the id passed in is
-                    // never written.
-                    w.WriteLine(DateTime.Now.ToString() + "--" + SessionSettings.ExamSettings.ExamId.ToString() + "-- ERROR: In " + pClassName + " at " + pFunctionName + " reported as " + pReportedError);
+                    w.WriteLine(DateTime.Now.ToString() + "--" + pEBBExamID + "-- ERROR: In " + pClassName + " at " + pFunctionName + " reported as " + pReportedError);
                 }
 
                 // A critical error takes the exit path whether or not the log write worked, which

@@ -36,9 +36,7 @@ namespace DorreLia.Services
             {
                 using (StreamWriter sw = File.AppendText(logFile))
                 {
-                    // The line uses the session exam id, not pEBBExamID, so the value passed in is
-                    // not written.
-                    sw.WriteLine(DateTime.Now.ToString() + "--" + SessionSettings.ExamSettings.ExamId.ToString() + "-- ERROR: In " + pClassName + " at " + pFunctionName + " reported as " + pReportedError);
+                    sw.WriteLine(DateTime.Now.ToString() + "--" + pEBBExamID + "-- ERROR: In " + pClassName + " at " + pFunctionName + " reported as " + pReportedError);
                 }
 
                 if (isCriticalError)
