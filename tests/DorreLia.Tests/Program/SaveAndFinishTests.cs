@@ -216,14 +216,25 @@ namespace DorreLia.Tests.Program
                 string folder = ProgramHarness.NewProgramFolder();
                 SessionSettings.SchoolSettings.EncryptBackups = true;
                 SessionSettings.SchoolSettings.DecryptKey = Key;
+                SessionSettings.SchoolSettings.MChoice = true;
+                RemoteExam exam = ExamHarness.Exam(2, 2);
+                exam.MultipleChoiceQuestions = Enumerable.Range(1, 2).Select(n => new MultipleChoiceQuestion
+                {
+                    Id = n, Number = n, Question = "Question " + n + "?",
+                    Answers = { new QuestionAnswer { Letter = "A", AnswerText = "Yes" }, new QuestionAnswer { Letter = "B", AnswerText = "No" } }
+                }).ToList();
                 using (var dialogs = new Dialogs())
                 {
                     string examId;
-                    using (var form = ExamHarness.StartExam(server, folder, ExamHarness.Exam(2, 2)))
+                    using (var form = ExamHarness.StartExam(server, folder, exam))
                     {
                         examId = form.UserInputExam.pExamInformation.GetEBBExamID;
                         ExamHarness.Keys(ExamHarness.Answer(form, 0), "type \"Before the crash\"");
-                        // Moving to question 2 backs question 1 up; then the program stops.
+                        // Moving to the multiple choice backs question 1 up, and moving on to
+                        // question 2 backs the chosen answer up; then the program stops.
+                        ProgramHarness.Field<TabControl>(form.Exam, "SectionTabStrip").SelectedIndex = 2;
+                        var questions = ProgramHarness.Field<System.Collections.Generic.List<UserControls.ucMultiChoice>>(form.Exam, "multipleChoiceQuestions");
+                        ProgramHarness.Field<RadioButton>(questions.Single(q => q.Id == 2), "RadioButton1").PerformClick();
                         ProgramHarness.Field<TabControl>(form.Exam, "SectionTabStrip").SelectedIndex = 1;
                         ExamHarness.Pump(300);
                     }
@@ -238,6 +249,7 @@ namespace DorreLia.Tests.Program
                         Finish(form);
                         string keyLog = new Decryption(Key).DecryptTextFromFile(Directory.GetFiles(Path.Combine(folder, "Exams", examId), "*LOGBACKUP.enc").Single());
                         Assert.Contains("0,0,B,", keyLog);
+                        Assert.Contains("1. \n2. A", Decrypt(Path.Combine(folder, "Exams", examId, SessionSettings.ExamSettings.FinalExamName), Key));
                     }
                 }
             }
