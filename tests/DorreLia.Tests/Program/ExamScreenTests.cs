@@ -113,6 +113,16 @@ namespace DorreLia.Tests.Program
                     // (Mono's rich text box ends pasted rich text with a line break.)
                     Assert.Equal("worldHello ", answer.Text.TrimEnd('\n'));
                     Assert.False(ExamHarness.Button(form, "Paste").Enabled);
+
+                    // Cut text holding a page break registers that one break again when pasted.
+                    ExamHarness.Click(form, "New Page");
+                    var pageBreaks = ProgramHarness.Field<MPageNumber>(ExamHarness.EssayBoxes(form)[0], "mManagePageBreaks");
+                    int breaks = pageBreaks.PageBreakCount;
+                    answer.SelectAll();
+                    ExamHarness.Click(form, "Cut");
+                    ExamHarness.Click(form, "Paste");
+                    Assert.Contains("________<PAGE_BREAK>________", answer.Text);
+                    Assert.Equal(breaks, pageBreaks.PageBreakCount);
                 }
             }
         }
