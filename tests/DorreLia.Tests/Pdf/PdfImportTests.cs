@@ -212,6 +212,10 @@ namespace DorreLia.Tests.Pdf
 
             SearchResult found = document.TextSearch.FindNext(new[] { "photosynthesis" }, TextSearchOptions.Default);
             Assert.Equal("photosynthesis", found.Result);
+
+            // RC4 40-bit (R 3): its key is hashed again over the first 5 bytes only
+            found = Import("protected-40.pdf").TextSearch.FindNext(new[] { "photosynthesis" }, TextSearchOptions.Default);
+            Assert.Equal("photosynthesis", found.Result);
         }
 
         [Fact]
