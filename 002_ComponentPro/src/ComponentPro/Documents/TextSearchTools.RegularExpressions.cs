@@ -143,14 +143,7 @@ namespace ComponentPro.Documents
 
 			var resultList = FindAllMatches(textPage.GetPageTextMiningPage(page), searchStrings, caseSensitive, wholeWordsOnly);
 
-			// Takes the result with the latest end that is not past the current position. List
-			// order is pattern index, then position.
-			SearchResult item = null;
-			foreach (var p in resultList)
-			{
-				if (p.Range.EndPosition <= currentTextPosition && (item == null || item.Range.EndPosition <= p.Range.EndPosition))
-					item = p;
-			}
+			var item = LatestEndingAtOrBefore(resultList, currentTextPosition);
 			if (item != null)
 			{
 				return item;

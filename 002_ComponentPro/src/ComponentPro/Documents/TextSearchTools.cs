@@ -78,6 +78,20 @@ namespace ComponentPro.Documents
 			return true;
 		}
 
+		/// <summary>
+		/// The result with the latest end that is not past the position, or null. Of equal ends the
+		/// later in the list is taken (list order is pattern index, then position).
+		/// </summary>
+		internal static SearchResult LatestEndingAtOrBefore(System.Collections.Generic.IList<SearchResult> resultList, TextPosition position)
+		{
+			SearchResult item = null;
+			foreach (var p in resultList)
+			{
+				if (p.Range.EndPosition <= position && (item == null || item.Range.EndPosition <= p.Range.EndPosition))
+					item = p;
+			}
+			return item;
+		}
 		#endregion
 	}
 }
