@@ -730,7 +730,6 @@ namespace ComponentPro.Windows.UI
             this.Enabled = true;
 		}
 
-		private bool cancel;
         #endregion
 
 		#region Handle Inputs
@@ -1066,10 +1065,9 @@ namespace ComponentPro.Windows.UI
 		/// </summary>
 		void worker_DoWork(object sender, DoWorkEventArgs e)
 		{
-			if (cancel)
+			if (((BackgroundWorker)sender).CancellationPending)
 			{
 				e.Cancel = true;
-				cancel = false;
 			}
 			else
 			{
