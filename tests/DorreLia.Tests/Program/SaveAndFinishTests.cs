@@ -24,6 +24,16 @@ namespace DorreLia.Tests.Program
             ProgramHarness.Click(form.Exam, "btnCompleteExam_Click");
         }
 
+        /// <summary>Two questions from the server, each with the answers Yes (A) and No (B).</summary>
+        private static System.Collections.Generic.List<MultipleChoiceQuestion> TwoServerQuestions()
+        {
+            return Enumerable.Range(1, 2).Select(n => new MultipleChoiceQuestion
+            {
+                Id = n, Number = n, Question = "Question " + n + "?",
+                Answers = { new QuestionAnswer { Letter = "A", AnswerText = "Yes" }, new QuestionAnswer { Letter = "B", AnswerText = "No" } }
+            }).ToList();
+        }
+
         /// <summary>The text of an encrypted rich-text answer file.</summary>
         private static string Decrypt(string file, string key)
         {
@@ -218,11 +228,7 @@ namespace DorreLia.Tests.Program
                 SessionSettings.SchoolSettings.DecryptKey = Key;
                 SessionSettings.SchoolSettings.MChoice = true;
                 RemoteExam exam = ExamHarness.Exam(2, 2);
-                exam.MultipleChoiceQuestions = Enumerable.Range(1, 2).Select(n => new MultipleChoiceQuestion
-                {
-                    Id = n, Number = n, Question = "Question " + n + "?",
-                    Answers = { new QuestionAnswer { Letter = "A", AnswerText = "Yes" }, new QuestionAnswer { Letter = "B", AnswerText = "No" } }
-                }).ToList();
+                exam.MultipleChoiceQuestions = TwoServerQuestions();
                 using (var dialogs = new Dialogs())
                 {
                     string examId;
@@ -292,11 +298,7 @@ namespace DorreLia.Tests.Program
                 SessionSettings.SchoolSettings.MChoice = true;
                 SessionSettings.SchoolSettings.DecryptKey = Key;
                 RemoteExam exam = ExamHarness.Exam(2, 1);
-                exam.MultipleChoiceQuestions = Enumerable.Range(1, 2).Select(n => new MultipleChoiceQuestion
-                {
-                    Id = n, Number = n, Question = "Question " + n + "?",
-                    Answers = { new QuestionAnswer { Letter = "A", AnswerText = "Yes" }, new QuestionAnswer { Letter = "B", AnswerText = "No" } }
-                }).ToList();
+                exam.MultipleChoiceQuestions = TwoServerQuestions();
                 using (var dialogs = new Dialogs())
                 using (var form = ExamHarness.StartExam(server, folder, exam))
                 {
