@@ -35,6 +35,7 @@ namespace DorreLia
             OperatingSystem osInfo = Environment.OSVersion;
             pLockDown = new LockDown(osInfo.Version.Major);
             pVersionControl = new VersionControl();
+            pNetwork = new NetworkTools();
 
             try
             {
@@ -94,42 +95,42 @@ namespace DorreLia
                     ErrorLog.RecordError(CLASS_NAME, "Closing Requested Processes", ex.Message,false);
                 }
 
-                // Reads pNetwork, which IsEBBUpdateToDate creates only outside API mode.
                 if (!SessionSettings.SchoolSettings.AutoLoadCourseList)
                 {
                     //donwload the courses 
                     pFilesPath.WriteFileClasses(pFilesPath.EBBAppPath + pFilesPath.ClassesFileName, pNetwork.DownloadExams(SessionSettings.SchoolSettings.DownloadExamsURL, SessionSettings.SchoolSettings.Username, SessionSettings.SchoolSettings.Password));
                 }
-
-                //check to see if the student can run this program
-                if (pLockDown.IsInsideVM)
-                {
-                    this.messageString = "DorreLia cannot be operated inside a virtual computer.";
-                    this.shutdown = true;
-                    return;
-                }
-
-                if (pLockDown.IsCustomBackGround)
-                {
-                    this.messageString = "DorreLia cannot be operated when a custom background is applied.";
-                    this.shutdown = true;
-                    return;
-                }
-
-                if (pLockDown.IsCurrentRemoteSession)
-                {
-                    this.messageString = "DorreLia cannot be operated while this is an active remote desktop session.";
-                    this.shutdown = true;
-                    return;
-                }
-
-                // Only reached when every check passed.
-                getExamsForRecovery();
             }
             catch (Exception ex)
             {
                 ErrorLogService.WriteErrorLog(CLASS_NAME, "InitializeSystem", ex.Message);
             }
+
+            // A failed step above is logged, and these checks still run.
+            //check to see if the student can run this program
+            if (pLockDown.IsInsideVM)
+            {
+                this.messageString = "DorreLia cannot be operated inside a virtual computer.";
+                this.shutdown = true;
+                return;
+            }
+
+            if (pLockDown.IsCustomBackGround)
+            {
+                this.messageString = "DorreLia cannot be operated when a custom background is applied.";
+                this.shutdown = true;
+                return;
+            }
+
+            if (pLockDown.IsCurrentRemoteSession)
+            {
+                this.messageString = "DorreLia cannot be operated while this is an active remote desktop session.";
+                this.shutdown = true;
+                return;
+            }
+
+            // Only reached when every check passed.
+            getExamsForRecovery();
         }
 
         private bool IsEBBUpdateToDate()

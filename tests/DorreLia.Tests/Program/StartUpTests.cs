@@ -1,4 +1,5 @@
 using DorreLia.Models;
+using Microsoft.Win32;
 using System;
 using System.IO;
 using Xunit;
@@ -8,11 +9,11 @@ namespace DorreLia.Tests.Program
     public class StartUpTests
     {
         [Fact]
-        public void ApiModeRefusesAnOlderVersionThenAcceptsAndReadsTheKillList()
+        public void ApiModeRefusesAnOlderVersionThenAcceptsAndReadsTheKillListAndClassList()
         {
             using (var server = new SchoolServer())
             {
-                ProgramHarness.NewProgramFolder();
+                string folder = ProgramHarness.NewProgramFolder();
                 server.Write("api/processes.json", "[\"notepad\",\"calc\"]");
                 SessionSettings.AppSettings.IsApi = true;
                 SessionSettings.AppSettings.APIUrl = server.Url;
@@ -25,10 +26,25 @@ namespace DorreLia.Tests.Program
                 Assert.Equal("EBB requires an update before it can run. EBB will close.", refused.messageString);
 
                 SessionSettings.SchoolSettings.PcMinVer = "1.0.0.0";
+                SessionSettings.SchoolSettings.AutoLoadCourseList = false;
+                SessionSettings.SchoolSettings.DownloadExamsURL = server.Url + "/exams";
+                server.Write("classes.txt", "--[Classes]--\r\n101,Prof. Smith,Torts,3\r\n");
                 var accepted = new StartUp();
                 accepted.StartEBB();
                 Assert.False(accepted.shutdown);
                 Assert.Equal(new[] { "notepad", "calc" }, SessionSettings.KillProcesses);
+                Assert.Contains("101,Prof. Smith,Torts,3", File.ReadAllText(Path.Combine(folder, "classes.txt")));
+
+                // A step that fails (a school with no minimum version) still leaves the machine
+                // checks to refuse a custom background.
+                const string policy = @"SOFTWARE\Policies\Microsoft\Windows\System";
+                SessionSettings.SchoolSettings.PcMinVer = "";
+                Registry.LocalMachine.CreateSubKey(policy).SetValue("UseOEMBackground", 1, RegistryValueKind.DWord);
+                var background = new StartUp();
+                background.StartEBB();
+                Registry.LocalMachine.OpenSubKey(policy, true).DeleteValue("UseOEMBackground");
+                Assert.True(background.shutdown);
+                Assert.Equal("DorreLia cannot be operated when a custom background is applied.", background.messageString);
             }
         }
 
