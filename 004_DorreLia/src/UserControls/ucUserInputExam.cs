@@ -1438,6 +1438,8 @@ namespace DorreLia.UserControls
                     string apiResponse = ApiService.ApiPost(SessionSettings.AppSettings.APIUrl + "/api/software/exam/start", JsonConvert.SerializeObject(selectedExam));
                     if (apiResponse != "true")
                     {
+                        // A blocked exam locked the computer down above; it is undone here.
+                        if (selectedExam.ExamTypeId == 1) pLockDown.UnlockComputer();
                         btnStartExam.Enabled = true;
                         MessageBox.Show("Exam is currently unavailable.", "DorreLia", MessageBoxButtons.OK);
                         return;

@@ -224,6 +224,18 @@ namespace DorreLia.Tests.Program
                 const string touchPad = @"SOFTWARE\Microsoft\Windows\CurrentVersion\PrecisionTouchPad";
                 const string terminalServer = @"SYSTEM\CurrentControlSet\Control\Terminal Server";
                 Registry.CurrentUser.CreateSubKey(touchPad).SetValue("ThreeFingerSlideEnabled", 1, RegistryValueKind.DWord);
+                // The server declines an exam past its due date: the lockdown is undone.
+                RemoteExam closed = ExamHarness.Exam(1, 1);
+                closed.DueDate = DateTime.Now.AddMinutes(-1);
+                using (var dialogs = new Dialogs())
+                using (var form = ExamHarness.StartExam(server, folder, closed))
+                {
+                    Assert.Contains("Exam is currently unavailable.", dialogs.Messages);
+                    Assert.Equal(0, Registry.CurrentUser.OpenSubKey(policies).GetValue("DisableTaskMgr"));
+                    Assert.Equal(1, Registry.CurrentUser.OpenSubKey(touchPad).GetValue("ThreeFingerSlideEnabled"));
+                    Assert.Equal(0, Registry.LocalMachine.OpenSubKey(terminalServer).GetValue("fDenyTSConnections"));
+                }
+
                 using (var dialogs = new Dialogs())
                 using (var form = ExamHarness.StartExam(server, folder, ExamHarness.Exam(1, 1)))
                 {
