@@ -378,13 +378,13 @@ namespace DorreLia
                 SetInitialQuestions();
             }
 
-            // With an exam file, the viewer is shown first and CurrentQuestion is 0. This requires
-            // at least one essay question, or pQuestionManager is still null.
+            // With an exam file, the viewer is shown first and CurrentQuestion is 0. A
+            // multiple-choice-only exam has no pQuestionManager.
             if (!String.IsNullOrEmpty(pExamInformation.ExamFile))
             {
                 ExamBoxPanel.Visible = false;
                 ExamViewPDF.Visible = true;
-                pQuestionManager.CurrentQuestion = 0;
+                if (pQuestionManager != null) pQuestionManager.CurrentQuestion = 0;
                 isFileViewSelected = true;
             }
         }
@@ -2163,9 +2163,10 @@ namespace DorreLia
             {
                 var apiService = new ApiRestCalls();
                 var examSaveResult = apiService.UploadExamInformation();
-                // On the API path the result is kept but not shown. btnNetworkRetry stays hidden,
-                // so the screen below turns green unless encryption failed.
+                // A failed upload shows btnNetworkRetry, so the screen below turns yellow, not
+                // green. The retry itself goes through the HTTP path.
                 result = apiService.UploadExam(pExamInformation.finalExamName);
+                btnNetworkRetry.Visible = !result;
             }
             else
             {
@@ -3566,8 +3567,11 @@ namespace DorreLia
                             multiChoiceAnswer = multipleChoice.Substring(multiStringlocationBeforeQN + (i.ToString()).Length + 1, 2);
                         }
                         // When the multiple-choice section is missing, every answer is set to an
-                        // empty string.
-                        multipleChoiceBubbleSheet[i].setValue = multiChoiceAnswer.Trim();
+                        // empty string. The answers go where loadRecoveredExamInformation puts them.
+                        if (pExamInformation.MultipleChoiceQuestions == null || pExamInformation.MultipleChoiceQuestions.Count == 0)
+                            multipleChoiceBubbleSheet[i].setValue = multiChoiceAnswer.Trim();
+                        else
+                            multipleChoiceQuestions.Find(x => x.Id == i + 1).setValue = multiChoiceAnswer.Trim();
                     }
                 }
             }
@@ -3594,18 +3598,17 @@ namespace DorreLia
         }
 
         /// <summary>
-        /// Returns the text between the first start marker and the last end marker, or an empty
-        /// string when either is missing.
+        /// Returns the text between the first start marker and the first end marker after it, or
+        /// an empty string when either is missing.
         /// </summary>
         private string GetSubStrings(string input, string start, string end)
         {
-            // The start marker is the first occurrence and the end marker is the last occurrence
-            // in the whole text. The end must lie after the start plus its length, or Substring
-            // gets a negative length and throws.
+            // The start marker is the first occurrence, and the end marker is searched for after
+            // it, so "-->End of Question 1" does not match the end of question 10.
             int s = input.IndexOf(start);
             if (s != -1)
             {
-                int e = input.LastIndexOf(end);
+                int e = input.IndexOf(end, s + start.Length);
                 if (e != -1)
                 {
                     // Example: input "ab-->X-body-->End", start "-->X-". s moves from 2 to 7, and

@@ -68,6 +68,24 @@ namespace DorreLia.Tests.Program
         }
 
         [Fact]
+        public void AnApiUploadThatFailsIsNotShownAsSavedAndOffersTheRetry()
+        {
+            using (var server = new SchoolServer())
+            {
+                string folder = ProgramHarness.NewProgramFolder();
+                SessionSettings.SchoolSettings.ApiSave = true;
+                using (var dialogs = new Dialogs())
+                using (var form = ExamHarness.StartExam(server, folder, ExamHarness.Exam(2, 1)))
+                {
+                    server.Dispose();
+                    Finish(form);
+                    Assert.True(ProgramHarness.Field<Button>(form.Exam, "btnNetworkRetry").Visible);
+                    Assert.Equal(Color.Yellow, form.Exam.BackColor);
+                }
+            }
+        }
+
+        [Fact]
         public void FinishingInUrlModeUploadsOverHttpsAndARefusedUploadCanBeRetried()
         {
             using (var server = new SchoolServer())
@@ -183,14 +201,24 @@ namespace DorreLia.Tests.Program
                 school.HTTPServer = server.HttpsHost;
                 school.HTTPUploadURL = "upload";
                 school.ApiSave = true;
+                school.MChoice = true;
+                // Ten questions: the end of question 1 is not taken for that of question 10.
+                RemoteExam exam = ExamHarness.Exam(3, 10);
+                exam.MultipleChoiceQuestions = TwoServerQuestions();
                 using (var dialogs = new Dialogs())
                 {
                     string guid;
-                    using (var form = ExamHarness.StartExam(server, folder, ExamHarness.Exam(3, 1)))
+                    using (var form = ExamHarness.StartExam(server, folder, exam))
                     {
                         guid = SessionSettings.ExamSettings.GUID;
                         form.UserInputExam.pExamInformation.SetTakeHomeSettings(0, 1, 14);
                         ExamHarness.Keys(ExamHarness.Answer(form, 0), "type \"Work in progress\"");
+                        var tabs = ProgramHarness.Field<TabControl>(form.Exam, "SectionTabStrip");
+                        tabs.SelectedIndex = 9;
+                        ExamHarness.Keys(ExamHarness.Answer(form, 9), "type \"Tenth answer\"");
+                        tabs.SelectedIndex = 10;
+                        var questions = ProgramHarness.Field<System.Collections.Generic.List<UserControls.ucMultiChoice>>(form.Exam, "multipleChoiceQuestions");
+                        ProgramHarness.Field<RadioButton>(questions.Single(q => q.Id == 2), "RadioButton1").PerformClick();
                         ExamHarness.Click(form, "FINISH EXAM");
                         ProgramHarness.Click(form.Exam, "btnSaveTakeHome_Click");
 
@@ -205,6 +233,7 @@ namespace DorreLia.Tests.Program
                     using (var form = ExamHarness.NextStart())
                     {
                         Assert.Equal("Work in progress", ExamHarness.Answer(form, 0).Text.TrimEnd('\n'));
+                        Assert.Equal("Tenth answer", ExamHarness.Answer(form, 9).Text.TrimEnd('\n'));
 
                         // Submitted at last through the school's API, with its time typing carried on.
                         Finish(form);
@@ -213,6 +242,7 @@ namespace DorreLia.Tests.Program
                         string final = Decrypt(Directory.GetFiles(Path.Combine(server.DataFolder, "uploads", "api"), guid + "-*").Single(), Key);
                         Assert.Contains("Time Typing:   00:01:", final);
                         Assert.Contains("Work in progress", final);
+                        Assert.Contains("1. \n2. A", final);
                     }
                 }
             }
