@@ -84,7 +84,7 @@ namespace DorreLia
             RTB.FontChanged += new EventHandler(RTB_FontChanged);
             // The right margin is worked out from the width of "W" so the line width stays in step
             // with the fixed-width font.
-            RTB.RightMargin = (int)(TextWidth("W", RTB.Font) * ((pDPISetting + 4) / 100) * (49.5 * RTB.ZoomFactor));
+            RTB.RightMargin = (int)(TextWidth("W", RTB.Font) * ((pDPISetting + 4) / 100f) * (49.5 * RTB.ZoomFactor));
         }
 
         private void RTB_FontChanged(object sender, EventArgs e)
@@ -204,7 +204,7 @@ namespace DorreLia
             {
                 case 10:
                     RTB.ZoomFactor = 1;
-                    RTB.RightMargin = (int)(TextWidth("W", RTB.Font)*((pDPISetting+4)/100) * (49.5 * RTB.ZoomFactor));
+                    RTB.RightMargin = (int)(TextWidth("W", RTB.Font)*((pDPISetting+4)/100f) * (49.5 * RTB.ZoomFactor));
                     break;
                 case 11:
                     RTB.ZoomFactor = 1.125F;
@@ -238,7 +238,7 @@ namespace DorreLia
                     break;
                 default:
                     RTB.ZoomFactor = 1;
-                    RTB.RightMargin = (int)(TextWidth("W", RTB.Font) * ((pDPISetting + 4) / 100) * (49.5 * RTB.ZoomFactor));
+                    RTB.RightMargin = (int)(TextWidth("W", RTB.Font) * ((pDPISetting + 4) / 100f) * (49.5 * RTB.ZoomFactor));
                     break;
             }//end switch
         }
