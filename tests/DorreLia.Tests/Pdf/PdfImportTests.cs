@@ -11,7 +11,8 @@ namespace DorreLia.Tests.Pdf
     /// <summary>
     /// The PDF engine as the viewer calls it: new PdfFormatProvider(stream, settings).Import(),
     /// then the pages' content and the document's text search. The PDFs in data/pdf were made on
-    /// Debian with Ghostscript (and pdftocairo for the TrueType one).
+    /// Debian with Ghostscript (and pdftocairo for the TrueType one); cff-nominal-width.pdf is
+    /// cff.pdf with nominalWidthX 100 added to its font's Private DICT and the /Widths taken out.
     /// </summary>
     public class PdfImportTests
     {
@@ -135,6 +136,12 @@ namespace DorreLia.Tests.Pdf
             Assert.True(b.Top < -40);
             var g = glyphs[5].Outlines.Geometry.c_6a8144d3(c_b.Identity);
             Assert.True(g.Bottom > 10);
+
+            // The same font with nominalWidthX 100 in its Private DICT and no /Widths: the
+            // advance is the charstring's width (600) plus the nominal width
+            PdfViewPage nominal = Import("cff-nominal-width.pdf").Pages[0];
+            nominal.LoadContent();
+            Assert.Equal(0.7, Glyphs(nominal.Content)[0].AdvancedWidth, 3);
         }
 
         [Fact]

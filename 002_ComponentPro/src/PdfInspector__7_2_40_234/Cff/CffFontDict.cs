@@ -190,7 +190,7 @@ namespace PdfInspector__7_2_40_234.Cff
             {
                 if (!this.defaultWidthX.HasValue)
                 {
-                    this.defaultWidthX = new System.Nullable<int>(this.c_f9dcbef7(DefaultWidthXOperator));
+                    this.defaultWidthX = new System.Nullable<int>(this.Private.DefaultWidthX);
                 }
                 return this.defaultWidthX.Value;
             }
@@ -202,7 +202,7 @@ namespace PdfInspector__7_2_40_234.Cff
             {
                 if (!this.nominalWidthX.HasValue)
                 {
-                    this.nominalWidthX = new System.Nullable<int>(this.c_f9dcbef7(NominalWidthXOperator));
+                    this.nominalWidthX = new System.Nullable<int>(this.Private.NominalWidthX);
                 }
                 return this.nominalWidthX.Value;
             }

@@ -29,5 +29,16 @@ namespace PdfInspector__7_2_40_234.Cff
                 return this.subrs;
             }
         }
+
+        // The widths are Private DICT operators; the top dict's own are not used.
+        public int DefaultWidthX
+        {
+            get { return this.c_f9dcbef7(CffFontDict.DefaultWidthXOperator); }
+        }
+
+        public int NominalWidthX
+        {
+            get { return this.c_f9dcbef7(CffFontDict.NominalWidthXOperator); }
+        }
     }
 }
