@@ -16,6 +16,7 @@ internal class c_hl
         {
             existing = (c_fa) c_fn.c_a6c9785e<T>(manager);
             existing.set_Reference(reference);
+            manager.c_dbcf1614(reference, existing);
         }
 
         return (T) (object) existing;

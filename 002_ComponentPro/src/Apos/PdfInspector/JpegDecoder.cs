@@ -119,8 +119,8 @@ namespace Apos.PdfInspector
 		{
 			marker.Decode(this);
 
-			var components = new ScanComponent[this.FrameHeader.ImageComponents];
-			for (int i = 0; i < this.FrameHeader.ImageComponents; i++)
+			var components = new ScanComponent[this.ScanHeader.Components.Length];
+			for (int i = 0; i < components.Length; i++)
 			{
 				ScanSelector ss = this.ScanHeader.Components[i];
 				components[i] = this.GetScanComponent(ss);

@@ -107,7 +107,7 @@ namespace Apos.PdfInspector
 					byte m = (byte)components[1][yy, xx];
 					byte y = (byte)components[2][yy, xx];
 					byte k = (byte)components[3][yy, xx];
-					CmykConverter.CmykToYcck(ref c, ref m, ref y, ref k);
+					CmykConverter.YcckToCmyk(ref c, ref m, ref y, ref k);
 					pixels[p++] = Color.FromCmyk(c, m, y, k).ToRgba();
 				}
 			}

@@ -42,7 +42,7 @@ namespace ComponentPro.Documents
 				{
 					break;
 				}
-				if (line.LastWord.EndsWithSpace)
+				if (line.LastWord != null && line.LastWord.EndsWithSpace)
 				{
 					spacesToIgnore += wordSeparator.Length;
 				}

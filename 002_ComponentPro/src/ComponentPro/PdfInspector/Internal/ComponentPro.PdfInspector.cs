@@ -469,11 +469,11 @@ namespace ComponentPro.PdfInspector.Internal
 			foreach (c_e<c_kp, c_e<c_kp, c_kp>> range in this.cidRanges)
 			{
 				// Ranges are checked in the order they were added, and the first one that holds
-				// the code wins. Item2.Item2 is the CID of the range start; the code's offset
-				// within the range is never added.
+				// the code wins. Item2.Item2 is the CID of the range start, and the code's offset
+				// within the range is added to it.
 				if (range.Item1 <= code && code <= range.Item2.Item1)
 				{
-					return range.Item2.Item2;
+					return new c_kp(range.Item2.Item2.get_IntValue() + code.get_IntValue() - range.Item1.get_IntValue());
 				}
 			}
 			// The default value means no CID was found; GetCids checks it with IsEmpty.
